@@ -1,0 +1,17 @@
+using System;
+
+namespace Start {
+	/// <summary>Loads the menu, then runs one typed command a line from standard input until `quit` or the end of input.</summary>
+	public static class Program {
+		public static int Main(string[] args) {
+			Session session = new Session();
+			string line;
+			while ((line = Console.ReadLine()) != null) {
+				string output = session.Run(line);
+				if (output.Length > 0) Console.WriteLine(output);
+				if (session.Quit) break;
+			}
+			return 0;
+		}
+	}
+}

@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Start {
+	/// <summary>
+	/// One run of the game: loads "Menu", then takes the typed commands, as a player's touches would come.
+	/// Frames run only on commands: one after tap, drag and key; as many as `wait SECONDS` names.
+	/// </summary>
+	public class Session {
+		public bool Quit { get; private set; }
+
+		public Session() {
+			Engine.Reset();
+			Scenes.Register();
+			Engine.LoadNow("Menu");
+			Frames(1);
+		}
+
+		public static void Frames(int count) { for (int i = 0; i < count; i++) Engine.Frame(); }
+		public static void Wait(float seconds) { Frames(Mathf.CeilToInt(seconds / Engine.Step)); }
+
+		/// <summary>Runs one command line; returns what the command itself prints (the game logs on its own).</summary>
+		public string Run(string line) {
+			string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0) return "";
+			string arg = string.Join(" ", words.Skip(1));
+			switch (words[0]) {
+			case "tap":
+				if (!Tap(arg)) return "nothing to tap named " + arg;
+				Frames(1);
+				return "";
+			case "key":
+				KeyCode key;
+				if (!Enum.TryParse(arg, true, out key)) return "no key " + arg;
+				Input.Press(key);
+				Frames(1);
+				return "";
+			case "wait":
+				float seconds;
+				if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) return "wait takes seconds";
+				Wait(seconds);
+				return "";
+			case "screen":
+				return Screen();
+			case "pause":
+			case "resume":
+				Engine.Broadcast("OnApplicationPause", words[0] == "pause");
+				Frames(1);
+				return "";
+			case "quit":
+				Quit = true;
+				return "";
+			default:
+				return "commands: tap NAME, drag DX DY, key KEY, wait SECONDS, screen, pause, resume, quit";
+			}
+		}
+
+		static IEnumerable<GameObject> Active() { return Engine.AllObjects().Where(g => g.activeInHierarchy); }
+
+		/// <summary>Clicks the active button named name: its onClick runs.</summary>
+		public static bool Tap(string name) {
+			foreach (GameObject go in Active().Where(g => g.name == name).ToArray()) {
+				Button button = go.GetComponent<Button>();
+				if (button != null && button.enabled && button.interactable) { button.onClick.Invoke(); return true; }
+			}
+			return false;
+		}
+
+		/// <summary>What the player would see: the scene, the active buttons and every visible text.</summary>
+		public static string Screen() {
+			StringBuilder sb = new StringBuilder();
+			sb.AppendLine("scene: " + Engine.LoadedScene);
+			sb.AppendLine("buttons: " + string.Join(", ", Active().Where(g => g.GetComponent<Button>() != null && g.GetComponent<Button>().enabled).Select(g => g.name)));
+			foreach (GameObject go in Active()) {
+				Text text = go.GetComponent<Text>();
+				if (text != null && text.enabled && text.text.Length > 0) sb.AppendLine(go.name + ": " + text.text);
+				TextMesh mesh = go.GetComponent<TextMesh>();
+				if (mesh != null && mesh.text.Length > 0) sb.AppendLine(go.name + ": " + mesh.text);
+			}
+			return sb.ToString().TrimEnd();
+		}
+	}
+}
