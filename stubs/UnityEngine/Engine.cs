@@ -1,5 +1,5 @@
 // Stand-in for the engine's runtime: the scene of live objects, the frame loop with the script life cycle,
-// coroutines and invokes, scenes loaded by name through a registry of builders, and Time / Application / Debug.
+// coroutines and invokes, scenes loaded by name through a registry of builders, and Time / Application / Debug / Resources.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -398,6 +398,13 @@ namespace UnityEngine {
 		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message) { Log(message); }
 		public static void LogException(Exception e) { Engine.Report(e); }
+		/// <summary>Draws in the editor's scene view only: nothing here.</summary>
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+	}
+
+	public static class Resources {
+		/// <summary>Nothing is loaded from disk, so nothing is unloaded: done at once.</summary>
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
@@ -407,3 +414,6 @@ namespace UnityEngine {
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { internal Type type; public RequireComponent(Type type) { this.type = type; } }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 }
+
+// Imported by src/ for scene loading; the game loads scenes through Application (above).
+namespace UnityEngine.SceneManagement { }

@@ -1,4 +1,4 @@
-// Stand-in for the engine's object model: Object, GameObject, Component, Behaviour, MonoBehaviour.
+// Stand-in for the engine's object model: Object, GameObject, Component, Behaviour, MonoBehaviour, ScriptableObject.
 // Objects live in the scene of Engine (Engine.cs); their scripts' messages run from its frame loop.
 using System;
 using System.Collections;
@@ -194,6 +194,9 @@ namespace UnityEngine {
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObjectValue.SendMessage(methodName, value, options); }
 		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObjectValue.BroadcastMessage(methodName, value, options); }
 	}
+
+	/// <summary>A data asset: the game's own data classes derive from it.</summary>
+	public class ScriptableObject : Object { }
 
 	public class Behaviour : Component {
 		internal bool enabledValue = true;

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine {
 	public enum ForceMode { Force, Impulse }
-	public enum RigidbodyConstraints { None = 0, FreezeRotation = 112, FreezeAll = 126 }
+	public enum RigidbodyConstraints { None = 0, FreezePositionY = 4, FreezeRotation = 112, FreezeAll = 126 }
 
 	public class Collider : Component {
 		public bool enabled = true;
@@ -88,9 +88,11 @@ namespace UnityEngine {
 		public bool useGravity = true, isKinematic, freezeRotation;
 		public RigidbodyConstraints constraints;
 		public Vector3 velocity;
-		public float mass = 1f;
+		public float mass = 1f, drag, angularDrag = 0.05f;
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		public void AddForce(Vector3 force, ForceMode mode) { if (!isKinematic) velocity += (mode == ForceMode.Impulse ? force : force * Time.fixedDeltaTime) / mass; }
+		/// <summary>No rotation is simulated: the torque is dropped.</summary>
+		public void AddTorque(Vector3 torque) { }
 	}
 
 	public class CharacterJoint : Component { }
