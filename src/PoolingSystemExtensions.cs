@@ -13,4 +13,7 @@ public static class PoolingSystemExtensions{
 	public static void PlaySound(this GameObject soundSource) {
 		PoolingSystem.PlaySound (soundSource);
 	}
+	public static void Recycle(this Component pooledObject){
+		PoolingSystem.DestroyAPS (pooledObject.gameObject);
+	}
 }
