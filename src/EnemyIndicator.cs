@@ -11,7 +11,7 @@ public class EnemyIndicator : MonoBehaviour
 	public Vector2 IndicatorDimension;
 	public Vector3 Offset;
 	private bool is_Initialized;
-	private DamageManager _dm;
+	private EnemyScript _dm;
 	private MouseLook _Cam;
 	/// <summary>
 	/// The clamp box scales with screen width: 375 units at 800 pixels wide, 750 at 1600.
@@ -25,7 +25,7 @@ public class EnemyIndicator : MonoBehaviour
 		_Cam = FindObjectOfType(typeof(MouseLook)) as MouseLook;
 		_PointerTarget = _PointerTarget = transform.FindChild(PointerTargetTag);
 		is_Initialized = true;
-		_dm = 	GetComponent<DamageManager>();
+		_dm = 	GetComponent<EnemyScript>();
 	}
 	
 	void Update ()
@@ -37,7 +37,7 @@ public class EnemyIndicator : MonoBehaviour
 		if(Constants.BeginPressed)
 			if(is_Initialized)
 				if(Camera.main!=null)
-					if(_dm.hp > 0)
+					if(_dm.currentHealth > 0)
 						if(Indicator)
 							if(!Constants.isGameOver && !Methods.isPausedVar && !Constants.LevelFail && !Constants.MenuFromPause && LMC.g_enemyUnitsRemaining>0)
 							{

@@ -14,7 +14,7 @@ public class EnemyScript : MonoBehaviour
 
 	private bool isAlive = true;
 
-	public bool IsAlive = true;
+	public bool IsAlive { get { return isAlive; } }
 
 	private int _stateBeforeHit = 1;
 
@@ -567,7 +567,6 @@ public class EnemyScript : MonoBehaviour
 				yield return new WaitForEndOfFrame();
 			}
 		}
-		// This checks the public IsAlive field, not the private isAlive that damage clears.
 		if (IsAlive)
 		{
 			OnStartingFire();
@@ -795,6 +794,14 @@ public class EnemyScript : MonoBehaviour
 			return true;
 		}
 		return false;
+	}
+
+	/// <summary>
+	/// Whether a hit of this damage, not sticky, would kill: as setDamage, robots take no such damage.
+	/// </summary>
+	public bool WillDie(int damage)
+	{
+		return myData.health > 0f && !isRobotEnemy && myData.health <= damage;
 	}
 
 	public void makeDeadBodyFall()

@@ -103,7 +103,7 @@ public class KillShotManager : MonoBehaviour {
 
 		
 			ExpectedDamage = hit.collider.GetComponentInParent<AS_BulletHiter>().GetExpectedDamage(hit,this.GetComponent<FPSController>().FPSmain.transform.position);
-			value = hit.collider.GetComponentInParent<DamageManager>().WillDie(ExpectedDamage);
+			value = hit.collider.GetComponentInParent<EnemyScript>().WillDie(ExpectedDamage);
 		}
 		
 		if(value)
@@ -201,7 +201,7 @@ public class KillShotManager : MonoBehaviour {
 						SoundManager.GetInstance ().Play (SoundManager.Sound.COMPLETE);
 		
 		// 1000 damage makes sure the enemy dies after the cinematic.
-		enemy.GetComponent<DamageManager>().ApplyDamage(1000,Vector3.zero,0);
+		enemy.GetComponent<EnemyScript>().setDamage(1000,Vector3.zero);
 
 		enemyAnim.speed = 1f ;
 		bulletModel.SetActive (false) ; 

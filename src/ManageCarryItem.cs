@@ -32,7 +32,7 @@ public class ManageCarryItem : MonoBehaviour {
 
 		if(itemHolderDummy!=null)
 			if(itemHolderDummy.tag.Equals("CarryItemReceiver"))
-				if(recieverPB && recieverPB.gameObject.GetComponent<DamageManager>().hp>0)
+				if(recieverPB && recieverPB.gameObject.GetComponent<EnemyScript>().currentHealth>0)
 				{
 					recieverPB = other.GetComponent<PrisonerBehaviour>();
 					recieverPB.animator.SetInteger("State" , (int ) ANIMATIONSTATES.Infantry.BriefCasePick);
@@ -48,7 +48,7 @@ public class ManageCarryItem : MonoBehaviour {
 	IEnumerator enableItemInHand()
 	{
 		yield return new WaitForSeconds(0.1f);
-		if(recieverPB && recieverPB.gameObject.GetComponent<DamageManager>().hp>0)
+		if(recieverPB && recieverPB.gameObject.GetComponent<EnemyScript>().currentHealth>0)
 		{
 			recieverPB.CarryItem.SetActive(true);
 			// 30 is Infantry.HandShake; hp is checked again because the receiver may have died

@@ -59,7 +59,7 @@ public class PrisonerBehaviour : MonoBehaviour
 		public GameObject MuzzleFlash;
 		Vector3 MuzzleScale;
 		Transform _PointerTarget;
-		DamageManager damageManager;
+		EnemyScript damageManager;
 	
 		public bool canShoot;
 		public bool ShootMode;
@@ -164,7 +164,7 @@ public class PrisonerBehaviour : MonoBehaviour
 				}
 			}
 				
-				damageManager = GetComponent<DamageManager> ();
+				damageManager = GetComponent<EnemyScript> ();
 				sm = GameObject.FindObjectOfType<SoundManager> ();
 				
 				//for shooting
@@ -242,7 +242,7 @@ public class PrisonerBehaviour : MonoBehaviour
 				} else {
 						HudScript.PlayerFire += PanicInVehicle;
 				}
-				GetComponent<DamageManager> ().OnEnemyDead += makeDeadBodyFall;
+				GetComponent<EnemyScript> ().OnEnemyDead += makeDeadBodyFall;
 		}
   
   void OnDisable ()
@@ -252,7 +252,7 @@ public class PrisonerBehaviour : MonoBehaviour
 				} else {
 						HudScript.PlayerFire -= PanicInVehicle;
 				}
-				GetComponent<DamageManager> ().OnEnemyDead -= makeDeadBodyFall;
+				GetComponent<EnemyScript> ().OnEnemyDead -= makeDeadBodyFall;
 		}
   
   IEnumerator StartLookAtTargetForShootMode ()
@@ -344,7 +344,7 @@ public class PrisonerBehaviour : MonoBehaviour
 				counter += Time.deltaTime;
 		
 				//chasing enemy for thug gang leader in mission and enemy hunting in sniper alley
-				if (isChasingEnemy && chaseTarget && damageManager.hp > 0) {
+				if (isChasingEnemy && chaseTarget && damageManager.currentHealth > 0) {
 						// Inside distThreshold the chase target is dealt damage large enough to
 						// kill it at once.
 						if (Vector3.Distance (this.transform.position, chaseTarget.transform.position) < distThreshold) {
@@ -452,7 +452,7 @@ public class PrisonerBehaviour : MonoBehaviour
 				// One shot attempt per second. A shot fires when Random.Range(1,100) is below 75,
 				// that is 74 of the 99 possible values, about 75%.
 				while (isShooting && !Constants.isGameOver) {
-						DamageManager _dm;
+						EnemyScript _dm;
 						// Stops firing once the carried item has been unparented, meaning it was
 						// handed over or dropped.
 						if (CarryItem && CarryItem.transform.parent == null) {
@@ -465,9 +465,9 @@ public class PrisonerBehaviour : MonoBehaviour
 								}
 								
 								if (ShootingTarget) {
-										_dm = ShootingTarget.GetComponent<DamageManager> ();
-										if (this.GetComponent<DamageManager> ().hp > 0) {
-												_dm.ApplyDamage ((int)shootDamage, ShootingTarget.transform.position, 0);
+										_dm = ShootingTarget.GetComponent<EnemyScript> ();
+										if (this.GetComponent<EnemyScript> ().currentHealth > 0) {
+												_dm.setDamage ((int)shootDamage, ShootingTarget.transform.position);
 										}
 										if ((GetComponentInChildren<MultiShooter> ())) {
 												GetComponentInChildren<MultiShooter> ().ShootEffect ();
@@ -475,12 +475,12 @@ public class PrisonerBehaviour : MonoBehaviour
 
 										// Firing ends when the target or the player reaches zero
 										// hp.
-										if (_dm.hp <= 0) {
+										if (_dm.currentHealth <= 0) {
 												isShooting = false;
 												canShoot = false;
 										}
 								} else {
-										if (this.GetComponent<DamageManager> ().hp > 0) {
+										if (this.GetComponent<EnemyScript> ().currentHealth > 0) {
 												playerScript.DamageHealth (shootDamage);
 										}
 										if ((GetComponentInChildren<MultiShooter> ())) {
@@ -531,7 +531,7 @@ public class PrisonerBehaviour : MonoBehaviour
   void onMuzzleComplete ()
 		{
 				MuzzleFlash.SetActive (false);
-				if ((damageManager.hp) > 0) {
+				if ((damageManager.currentHealth) > 0) {
 						if (!AimUp) {
 								animator.SetInteger ("State", 27);
 						} else {
@@ -560,7 +560,7 @@ public class PrisonerBehaviour : MonoBehaviour
 		fireAnimPlaying = false;
 				if (SoundManager.GetInstance ())	
 						SoundManager.GetInstance ().StopSound (SoundManager.Sound.SILLYLAUGH);
-				if (damageManager.hp <= 0)
+				if (damageManager.currentHealth <= 0)
 						return;
 				if (agent && AdjustOffsetWhileSitting) {
 						agent.baseOffset = initialOffset;
@@ -585,7 +585,7 @@ public class PrisonerBehaviour : MonoBehaviour
 						animator.SetInteger ("State", 7);//panic run
 				} else if (rideArrived && panic) {
 						animator.SetInteger ("State", 7);//panic run
-				} else if ((damageManager.hp) > 0) {
+				} else if ((damageManager.currentHealth) > 0) {
 						if (NextPoint.ArrivePointAnim == Point.Transition.IDLE) {
 								animator.SetInteger ("State", 2);//Idle
 						} else if (NextPoint.ArrivePointAnim == Point.Transition.MALERUN) {
@@ -693,7 +693,7 @@ public class PrisonerBehaviour : MonoBehaviour
   void switchState ()
 		{
 		
-				if (damageManager.hp > 0) {
+				if (damageManager.currentHealth > 0) {
 						// Arrival at a point: stayTime becomes the new wait and counter restarts
 						// from zero. The point's action plays after a 0.01 s Invoke.
 						NextPoint = currentTarget.GetComponent<Point> ();
@@ -716,7 +716,7 @@ public class PrisonerBehaviour : MonoBehaviour
   
   void ShootTarget ()
 		{
-				if (damageManager.hp > 0) {
+				if (damageManager.currentHealth > 0) {
 						if (!AimUp) {
 								animator.SetInteger ("State", 27);//aim Animation
 						} else {
@@ -733,7 +733,7 @@ public class PrisonerBehaviour : MonoBehaviour
   
   void switchAfterDelay ()
 		{
-				if (damageManager.hp <= 0)
+				if (damageManager.currentHealth <= 0)
 						return;
 				if (NextPoint.PlayAnimation == Point.Anim.ARGUE) {
 						animator.SetInteger ("State", 8);//argue anim
@@ -795,7 +795,7 @@ public class PrisonerBehaviour : MonoBehaviour
 				} else if (NextPoint.PlayAnimation == Point.Anim.SCARED) {
 						animator.SetInteger ("State", 26);//scared anim
 						counter = 0;
-				} else if (NextPoint.PlayAnimation == Point.Anim.GolfShot && damageManager.hp > 0) {                        
+				} else if (NextPoint.PlayAnimation == Point.Anim.GolfShot && damageManager.currentHealth > 0) {                        
 						animator.SetInteger ("State", 31);//golfShot anim
 						counter = 0;
 				} else if (NextPoint.PlayAnimation == Point.Anim.SIT) {
@@ -840,7 +840,7 @@ public class PrisonerBehaviour : MonoBehaviour
 				} else if (NextPoint.PlayAnimation == Point.Anim.IDLELOOKAROUND) {
 						animator.SetInteger ("State", 63);//idle look around anim
 						counter = 0;
-				} else if (NextPoint.PlayAnimation == Point.Anim.AIM && damageManager.hp > 0) {
+				} else if (NextPoint.PlayAnimation == Point.Anim.AIM && damageManager.currentHealth > 0) {
 						if (!AimUp) {
 								animator.SetInteger ("State", 27);//aim Animation
 						} else {
@@ -1031,7 +1031,7 @@ public class PrisonerBehaviour : MonoBehaviour
 			if(!damageManager.isCivilian || showCivilianIndicator){
 						if (_PointerTarget && !Constants.isGameOver
 				               && !Methods.isPausedVar && !Constants.LevelFail
-				               && LMC.g_enemyUnitsRemaining > 0 && Constants.BeginPressed && !Constants.MenuFromPause && damageManager.hp > 0) {
+				               && LMC.g_enemyUnitsRemaining > 0 && Constants.BeginPressed && !Constants.MenuFromPause && damageManager.currentHealth > 0) {
 								
 								Vector3 pos = Camera.main.WorldToScreenPoint (_PointerTarget.position);
 								// Keeps the screen point inside a square of side Radial around the
@@ -1083,7 +1083,7 @@ public class PrisonerBehaviour : MonoBehaviour
 		}
 		
   //Called after enemy dies
-  public void makeDeadBodyFall (DamageManager dm)
+  public void makeDeadBodyFall (EnemyScript dm)
 		{
 				// Detaches the carried body so it falls on its own when the carrier dies.
 				if (isKillerWithBody) {

@@ -81,17 +81,17 @@ public class Sniper3DEnemyHandler : MonoBehaviour {
         {
             Constants.Selected_Level = test_mission_no;
         }
-        DamageManager.OnEnemyKilled +=  enemyKilled;
+        EnemyScript.OnEnemyKilled +=  enemyKilled;
         FiringRangeDummy.OnDummyHit += OnDummyHit;
-        DamageManager.OnCivilianKilled += civilianKilled;
+        EnemyScript.OnCivilianKilled += civilianKilled;
       
     }
 
     void OnDisable()
     {
-        DamageManager.OnEnemyKilled -= enemyKilled;
+        EnemyScript.OnEnemyKilled -= enemyKilled;
         FiringRangeDummy.OnDummyHit-=OnDummyHit;
-        DamageManager.OnCivilianKilled -= civilianKilled;
+        EnemyScript.OnCivilianKilled -= civilianKilled;
     }
 
     void enemySuccessed()

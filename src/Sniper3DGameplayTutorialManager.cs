@@ -477,9 +477,9 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
         {
             target = enemey_head.gameObject;
         }
-        DamageManager health = SlowMOTutorialEnemy.GetComponent<DamageManager>();
+        EnemyScript health = SlowMOTutorialEnemy.GetComponent<EnemyScript>();
 
-        while (target != null && health.hp > 0)
+        while (target != null && health.currentHealth > 0)
         {
             GameObject mainplayerObject = SingeltonBase<GameManager>.Instance.fpsController.FPSmain;
 
@@ -525,11 +525,11 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
         }
         int enemiesRemaining = 2;
         int maxEnemies = 5;
-        DamageManager health = SlowMOTutorialEnemy.GetComponent<DamageManager>();
+        EnemyScript health = SlowMOTutorialEnemy.GetComponent<EnemyScript>();
         int enemy_type_count = 5;
         // target is not checked for null here. If SlowMOTutorialEnemy has no Hit_Head child, the
         // loop body throws. The loop also stops when a kill shot starts.
-        while (health.hp > 0 && !Constants.KillShotActive)
+        while (health.currentHealth > 0 && !Constants.KillShotActive)
         {
             GameObject mainplayerObject = SingeltonBase<GameManager>.Instance.fpsController.FPSmain;
 
