@@ -50,6 +50,7 @@ namespace UnityEngine {
 		public float duration = 1f;
 		float startedAt;
 		void OnEnable() { startedAt = Time.time; }
+		public void Emit(int count) { startedAt = Time.time; }
 		public bool IsAlive(bool withChildren) {
 			return withChildren ? GetComponentsInChildren<ParticleSystem>().Any(p => p.IsAlive(false)) : Time.time < startedAt + duration;
 		}
