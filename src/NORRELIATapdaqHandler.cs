@@ -3,7 +3,8 @@ using UnityEngine.UI;
 using ComScore;
 
 /// <summary>
-/// Cross-promotion and mediation ad hooks; every method is empty, so calls do nothing.
+/// Cross-promotion and mediation ads through the Tapdaq manager: a level loads its mediation ad and, at the levels
+/// listed, a cross-promotion, which the level end shows.
 /// </summary>
 public class NORRELIATapdaqHandler : SingeltonBase<NORRELIATapdaqHandler> {
 	public GameObject		mainMenuCPObject;
@@ -56,9 +57,19 @@ public class NORRELIATapdaqHandler : SingeltonBase<NORRELIATapdaqHandler> {
 	}
 
 	public void RequestLevelEndAd(int currentLevel){
+		string level = "," + currentLevel.ToString("00") + ",";
+		if(("," + overallAtLevel + ",").Contains(level))
+			cpAdType = AdTypes.CPOverAll;
+		else if(("," + categoryAtLevel + ",").Contains(level))
+			cpAdType = AdTypes.CPCategory;
+		else
+			return;
+		SingeltonBase<TapdaqManager>.Instance.LoadCrossPromotion(cpAdType, AdSizes.Large);
 	}
 
 	public void ShowLevelEndAd(){
+		if(SingeltonBase<TapdaqManager>.Instance.IsAdLoaded(cpAdType))
+			SingeltonBase<TapdaqManager>.Instance.ShowCrosspromotionAd(levelEndImage, cpAdType, AdSizes.Large);
 	}
 
 	public void ClickMainMenuAd(){
@@ -74,11 +85,32 @@ public class NORRELIATapdaqHandler : SingeltonBase<NORRELIATapdaqHandler> {
 	public void CloseAd(GameObject adObject){
 	}
 
+	/// <summary>
+	/// With no mediation ad to show, a cross-promotion takes its place: every CP_Range levels the type changes, category
+	/// then overall, as in the level lists.
+	/// </summary>
 	public void ShowCrossPromotionOnNoInventory(int currentLevel){
+		if(SingeltonBase<TapdaqManager>.Instance.IsAdLoaded(mediationAdType))
+			return;
+		cpAdType = (currentLevel / CP_Range) % NoOfCPType == 1 ? AdTypes.CPCategory : AdTypes.CPOverAll;
+		SingeltonBase<TapdaqManager>.Instance.LoadCrossPromotion(cpAdType, AdSizes.Large);
+		SingeltonBase<TapdaqManager>.Instance.ShowCrosspromotionAd(levelEndImage, cpAdType, AdSizes.Large);
 	}
 
+	/// <summary>
+	/// The mediation letters take turns by level (v a video, i an interstitial); a rewarded video is loaded too, for the
+	/// level end's reward button.
+	/// </summary>
 	public void LoadAd(int currentLevel){
+		mediationStratergyArray = mediationStratergy.Split(',');
+		mediationAdType = mediationStratergyArray[currentLevel % mediationStratergyArray.Length] == "i" ? AdTypes.Interstitial : AdTypes.Video;
+		SingeltonBase<TapdaqManager>.Instance.LoadAd(mediationAdType);
+		SingeltonBase<TapdaqManager>.Instance.LoadAd(AdTypes.Rewarded);
 	}
 	public void ShowAd(){
+		if(mediationAdType == AdTypes.Interstitial)
+			SingeltonBase<TapdaqManager>.Instance.ShowInterstitial();
+		else
+			SingeltonBase<TapdaqManager>.Instance.ShowVideo();
 	}
 }

@@ -20,7 +20,7 @@ public class TapdaqDemoGUI : MonoBehaviour {
 
 	void Start() {
 		// mgr is only set here, so every button handler throws if pressed before Start has run.
-		mgr = TapdaqManager.Instance;
+		mgr = SingeltonBase<TapdaqManager>.Instance;
 	}
 
 	public void OnAdAvailable (AdTypes type, AdSizes AdSize) {
