@@ -80,5 +80,6 @@ public class ANIMATIONSTATES : MonoBehaviour {
         ZombieEating = 66,
         SitAndFire = 68,
         SitAndReload = 69,
+        DEATH_THROW = 70,
     }
 }

@@ -257,7 +257,7 @@ public class EnemyScript : MonoBehaviour
 						{
 							shouldAnimateRunAutomatically = false;
 							ModelAnimatorScript component2 = ((Component)this).GetComponent<ModelAnimatorScript>();
-							component2.playAnim(ANIMSTATES.Infantry.ATTACK);
+							component2.playAnim(ANIMATIONSTATES.Infantry.HITPUNCHKICK);
 							yield return new WaitForSeconds(0.5f);
 							// A damage of 1000 is meant to kill the target outright, whatever its
 							// health.

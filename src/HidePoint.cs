@@ -11,6 +11,7 @@ public class HidePoint : MonoBehaviour {
 		DUCK,
 		CROUCHAIM,
 		STANDAIM,
+		CROUCH,
 	}
 	public Type animType;
 	public float stayTime=3;

@@ -39,16 +39,6 @@ public class ModelAnimatorScript : MonoBehaviour
 	
 	public Animator getAnimator {get{ return animator;}}
 	
-	/// <summary>
-	/// Two overloads take different enums but write the same "State" parameter, so both enums must
-	/// map to the same Animator integers.
-	/// </summary>
-	public void playAnim(ANIMSTATES.Infantry anim)
-	{
-		if(animator != null)
-			animator.SetInteger("State",(int)anim);
-	}
-	
 	public void playAnim(ANIMATIONSTATES.Infantry anim)
 	{
 		if(animator != null)

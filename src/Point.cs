@@ -86,6 +86,7 @@ public class Point : MonoBehaviour
         FATMANWALK = 10,
         THIEFWALK = 11,
         WALKONROPE = 12,
+        IDLE = 13,
     }
 
 	// Use this for initialization

@@ -65,7 +65,7 @@ public class Sniper3DClimberZombie : MonoBehaviour
 
         Vector3 targetPos = script.target.transform.position;
         transform.LookAt(new Vector3(targetPos.x, transform.position.y,targetPos.z));
-        anim.playAnim(ANIMSTATES.Infantry.WALKING);
+        anim.playAnim(ANIMATIONSTATES.Infantry.MALEWALK);
         // The walk duration comes from distance over climbSpeed, so the walk and the climb share
         // one speed.
         float time = Vector3.Distance(transform.position, script.target.transform.position) / climbSpeed;
@@ -82,7 +82,7 @@ public class Sniper3DClimberZombie : MonoBehaviour
             if (Vector3.Distance(transform.position, script.target.transform.position) <= script.targetDistanceThreshold)
             {
                 LeanTween.cancel(gameObject);
-                anim.playAnim(ANIMSTATES.Infantry.IDLE);
+                anim.playAnim(ANIMATIONSTATES.Infantry.IDLE);
                 EnemyScript target = script.target.GetComponent<EnemyScript>();
 
                 if (target!=null && target.IsAlive)
