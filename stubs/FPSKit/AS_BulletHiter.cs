@@ -1,13 +1,10 @@
 // Replacement for the FPS kit's bullet hitter: on a hit object or its parents, it gives the bullet's damage to the
 // game's damage receiver (EnemyScript) and scores a head shot as MouseLook's shot does.
-using System;
-using System.Linq;
 using UnityEngine;
 
 public class AS_BulletHiter : MonoBehaviour {
 
 	public AudioClip HitSound;
-	static readonly Type[] SetDamage = { typeof (float), typeof (Vector3), typeof (bool) };
 
 	public virtual void OnHit (RaycastHit hit, AS_Bullet bullet)
 	{
@@ -32,25 +29,23 @@ public class AS_BulletHiter : MonoBehaviour {
 		return this is Hit_Head ? damage * 2 : damage;
 	}
 
-	// The kit is built before the game, so it reaches the game's receiver (EnemyScript) and counters (Constants) by
-	// name, as the engine's messages do. The steps are MouseLook.OnTap's for a hit enemy.
+	// The steps are MouseLook.OnTap's for a hit enemy.
 	void Score (RaycastHit hit, Vector3 origin, int damage)
 	{
-		MonoBehaviour enemy = GetComponentsInParent<MonoBehaviour> ().FirstOrDefault (m => m.GetType ().GetMethod ("setDamage", SetDamage) != null);
+		EnemyScript enemy = GetComponentInParent<EnemyScript> ();
 		if (enemy == null)
 			return;
-		Type constants = Type.GetType ("Constants, Game");
 		bool head = this is Hit_Head;
-		enemy.SendMessage ("SetIsHeadShot", head);
+		enemy.SetIsHeadShot (head);
 		if (head) {
-			constants.GetField ("HeadShots").SetValue (null, (int)constants.GetField ("HeadShots").GetValue (null) + 1);
+			Constants.HeadShots++;
 			GameObject hud = GameObject.FindGameObjectWithTag ("Hud");
 			if (hud)
 				hud.SendMessage ("ShowHeadShot");
 		}
-		enemy.SendMessage ("setColoredExplosionPosition", hit.point);
-		if ((bool)enemy.GetType ().GetField ("isCivilian").GetValue (enemy))
-			constants.GetField ("IsKilledByPlayer").SetValue (null, true);
-		enemy.GetType ().GetMethod ("setDamage", SetDamage).Invoke (enemy, new object[] { (float)damage, origin, false });
+		enemy.setColoredExplosionPosition (hit.point);
+		if (enemy.isCivilian)
+			Constants.IsKilledByPlayer = true;
+		enemy.setDamage (damage, origin, false);
 	}
 }
