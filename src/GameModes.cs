@@ -17,13 +17,13 @@ public class GameModes : MonoBehaviour
 
     public int Modes;
 
-    MainMenuManager menuScript;
+    MainMenu menuScript;
     // Use this for initialization
     IEnumerator Start()
     {
-        // The 0.2 s wait lets the MainMenuManager singleton be ready before it is used.
+        // The 0.2 s wait lets the MainMenu singleton be ready before it is used.
         yield return new WaitForSeconds(0.2f);
-        menuScript = SingeltonBase<MainMenuManager>.Instance;
+        menuScript = SingeltonBase<MainMenu>.Instance;
         menuScript.LevelModes = GetComponent<AnimateTweenUsingPositionArray>();
         Initializer();
     }
@@ -96,7 +96,7 @@ public class GameModes : MonoBehaviour
     
     public void OnEpisode()
     {
-        
+        OnEpisode(Constants.CURRENT_EPISODE);
     }
 
     public void OnEpisode(int EpNum)

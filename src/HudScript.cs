@@ -586,7 +586,7 @@ public class HudScript : MonoBehaviour
 		SwitchScreenScript.Target = "Menu";
 		Application.LoadLevel("LoadingScene");
 		
-		SingeltonBase<MainMenuManager>.Instance.LoadMenuItems();
+		SingeltonBase<MainMenu>.Instance.LoadMenuItems();
 	}
 	
 	public void onPauseNo()

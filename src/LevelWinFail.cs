@@ -172,7 +172,7 @@ public class LevelWinFail : MonoBehaviour
         SwitchScreenScript.Target = "Menu";
         Application.LoadLevel("LoadingScene");
 
-        SingeltonBase<MainMenuManager>.Instance.LoadMenuItems();
+        SingeltonBase<MainMenu>.Instance.LoadMenuItems();
     }
     
 
@@ -279,7 +279,7 @@ public class LevelWinFail : MonoBehaviour
         }
         Application.LoadLevel("LoadingScene");
 
-        SingeltonBase<MainMenuManager>.Instance.LoadMenuItems();
+        SingeltonBase<MainMenu>.Instance.LoadMenuItems();
     }
 
     private void setMissionDetails(Sniper3DLevelData data)

@@ -87,7 +87,7 @@ public class LevelWindowManager : MonoBehaviour {
 
     IEnumerator Start()
     {
-        SingeltonBase<MainMenuManager>.Instance.LevelModes = GetComponent<AnimateTweenUsingPositionArray>();
+        SingeltonBase<MainMenu>.Instance.LevelModes = GetComponent<AnimateTweenUsingPositionArray>();
         SetLatestLevel();
 
         // Boss unlock threshold moves up by 5 levels for each boss already unlocked. Example:

@@ -553,10 +553,20 @@ public class MainMenu : MonoBehaviour {
 
     public void ShowConnectingScreen(string mesage)
     {
+        messageToShowOnConnectionScreen = mesage;
+        isOnConnectingScreen = true;
+        ConnectingScreen.InAnimation();
+        StartCoroutine("LoadingAnim");
     }
 
+    // Server answers call this whether or not the screen was shown.
     public void HideConnectingScreen()
     {
+        if (!isOnConnectingScreen)
+            return;
+        isOnConnectingScreen = false;
+        StopCoroutine("LoadingAnim");
+        ConnectingScreen.OutAnimation();
     }
 
     #endregion
@@ -581,6 +591,20 @@ public class MainMenu : MonoBehaviour {
 
 	void Update()
 	{
+    }
+
+    /// <summary>
+    /// Brings in the top and bottom bars with the current balances. Gameplay calls it as it leaves
+    /// for the menu, on an instance made without the menu's items: then it does nothing, and the
+    /// menu's Start brings them in when the menu scene comes.
+    /// </summary>
+    public void LoadMenuItems()
+    {
+        if (TopBar == null)
+            return;
+        TopBar.InAnimation();
+        MainMenuBottomBar.InAnimation();
+        reloadCash();
     }
 
     public void reloadCash()

@@ -17,7 +17,7 @@ public class Sniper3DLevelManager : MonoBehaviour {
     [Tooltip("Level Info For All Episodes")]
     public Sniper3dEpisodeInfo _EpisodeInfo;
 
-    private MainMenuManager MenuScript;
+    private MainMenu MenuScript;
 
     public AnimateTweenUsingPositionArray IAPScreen;
 
@@ -35,7 +35,7 @@ public class Sniper3DLevelManager : MonoBehaviour {
     {
         // The wait gives the menu manager singleton time to become available.
         yield return new WaitForSeconds(0.2f);
-        MenuScript = SingeltonBase<MainMenuManager>.Instance;
+        MenuScript = SingeltonBase<MainMenu>.Instance;
         MenuScript.LevelsEpisode = GetComponent<AnimateTweenUsingPositionArray>();
     }
 

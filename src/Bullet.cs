@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The bullet that hit an enemy, kept by EnemyScript (hitBullet); nothing in the game calls it yet.
+/// </summary>
+public class Bullet : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// An enemy's gun, held in EnemyScript.gun; nothing in the game calls it yet.
+/// </summary>
+public class Canon : MonoBehaviour
+{
+}
