@@ -2,15 +2,15 @@ using UnityEngine;
 
 public class ScaleUpDown2 : MonoBehaviour
 {
-		AnimateTweenUsingPositionArray2 _tweener;
+		AnimateTweenUsingPositionArray _tweener;
 		public float scaleUpValue = 1.3f;
 
 		// Use this for initialization
 		void Start ()
 		{
-				// With AnimateTweenUsingPositionArray2, InAnimation plays first and the pulse
+				// With AnimateTweenUsingPositionArray, InAnimation plays first and the pulse
 				// starts 1.5 s later; otherwise the pulse starts at once.
-				_tweener = GetComponent<AnimateTweenUsingPositionArray2> ();
+				_tweener = GetComponent<AnimateTweenUsingPositionArray> ();
 				if (_tweener) {
 						_tweener.InAnimation ();
 						Invoke ("StartScale", 1.5f);
