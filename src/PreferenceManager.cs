@@ -82,6 +82,11 @@ public class PreferenceManager
 		return PlayerPrefs.GetInt(SELECTED_GUN, 0);
 	}
 
+	public static void setSelectedGun(int gun)
+	{
+		PlayerPrefs.SetInt(SELECTED_GUN, gun);
+	}
+
 	// A gun's clip size, stability and rate of fire (gun list index) are the gun list's.
 	public static int getAirGunCapacity(int gun)
 	{

@@ -416,4 +416,5 @@ namespace UnityEngine {
 }
 
 // Imported by src/ for scene loading; the game loads scenes through Application (above).
-namespace UnityEngine.SceneManagement { }
+// Imported by PrisonerBehaviour.cs, which uses nothing from it; a namespace reaches the game only through a type.
+namespace UnityEngine.SceneManagement { internal static class SceneNamespace { } }

@@ -91,8 +91,10 @@ namespace UnityEngine {
 		public float mass = 1f, drag, angularDrag = 0.05f;
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		public void AddForce(Vector3 force, ForceMode mode) { if (!isKinematic) velocity += (mode == ForceMode.Impulse ? force : force * Time.fixedDeltaTime) / mass; }
-		/// <summary>No rotation is simulated: the torque is dropped.</summary>
+		public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.TransformDirection(force), mode); }
+		/// <summary>No rotation is simulated: torques are dropped.</summary>
 		public void AddTorque(Vector3 torque) { }
+		public void AddRelativeTorque(Vector3 torque) { }
 	}
 
 	public class CharacterJoint : Component { }

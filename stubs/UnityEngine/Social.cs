@@ -28,7 +28,8 @@ namespace UnityEngine.SocialPlatforms {
 }
 
 // Imported by src/LeaderBoardManager.cs; nothing in it is used.
-namespace UnityEngine.SocialPlatforms.GameCenter { }
+// Imported by LeaderBoardManager.cs, which uses nothing from it; a namespace reaches the game only through a type.
+namespace UnityEngine.SocialPlatforms.GameCenter { internal static class GameCenterNamespace { } }
 
 namespace UnityEngine {
 	public static class Social {
