@@ -6,7 +6,7 @@ public class SwitchScreenScript : MonoBehaviour {
 	/// <summary>
 	/// Scene loaded next; callers set it before opening this loading scene.
 	/// </summary>
-	public static string Target = "菜单";
+	public static string Target = "Menu";
 	public TextMesh loading;
 
 	// Use this for initialization

@@ -7,11 +7,19 @@ namespace Start {
 	/// </summary>
 	public static class Scenes {
 		public static void Register() {
-			Engine.Scenes["Menu"] = Menu;
+			Engine.Scenes["Menu"] = MenuScene.Build;
+			Engine.Scenes["LoadingScene"] = Loading;
+			foreach (string name in GameplayScene.Names) {
+				string scene = name;
+				Engine.Scenes[scene] = () => GameplayScene.Build(scene);
+			}
 		}
 
-		static void Menu() {
-			new GameObject("Main Camera") { tag = "MainCamera" };
+		/// <summary>The loading screen: SwitchScreenScript shows "Loading" and loads SwitchScreenScript.Target.</summary>
+		static void Loading() {
+			Camera camera = SceneKit.Add<Camera>("Main Camera");
+			camera.tag = "MainCamera";
+			SceneKit.Add<SwitchScreenScript>("Loading").loading = SceneKit.Add<TextMesh>("LoadingText");
 		}
 	}
 }

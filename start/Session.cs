@@ -34,6 +34,13 @@ namespace Start {
 				if (!Tap(arg)) return "nothing to tap named " + arg;
 				Frames(1);
 				return "";
+			case "drag":
+				float dx, dy;
+				if (words.Length != 3 || !float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dx)
+					|| !float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out dy)) return "drag takes DX DY";
+				foreach (DragRecognizer drag in Active().SelectMany(g => g.GetComponents<DragRecognizer>()).ToArray()) drag.Drag(new Vector2(dx, dy));
+				Frames(1);
+				return "";
 			case "key":
 				KeyCode key;
 				if (!Enum.TryParse(arg, true, out key)) return "no key " + arg;
@@ -62,21 +69,33 @@ namespace Start {
 
 		static IEnumerable<GameObject> Active() { return Engine.AllObjects().Where(g => g.activeInHierarchy); }
 
-		/// <summary>Clicks the active button named name: its onClick runs.</summary>
+		/// <summary>Panels slide off the screen to hide: what lies this far from the origin is out of view.</summary>
+		public const float OffScreen = 5000f;
+		static IEnumerable<GameObject> Visible() {
+			return Active().Where(g => Mathf.Abs(g.transform.position.x) < OffScreen && Mathf.Abs(g.transform.position.y) < OffScreen).ToArray();
+		}
+		static bool IsButton(GameObject go) {
+			Button button = go.GetComponent<Button>();
+			tk2dUIItem item = go.GetComponent<tk2dUIItem>();
+			return (button != null && button.enabled && button.interactable) || (item != null && item.enabled);
+		}
+
+		/// <summary>Clicks the visible button or 2D Toolkit UI item named name: its onClick or its message runs.</summary>
 		public static bool Tap(string name) {
-			foreach (GameObject go in Active().Where(g => g.name == name).ToArray()) {
+			foreach (GameObject go in Visible().Where(g => g.name == name && IsButton(g))) {
 				Button button = go.GetComponent<Button>();
 				if (button != null && button.enabled && button.interactable) { button.onClick.Invoke(); return true; }
+				if (go.GetComponent<tk2dUIItem>().Click()) return true;
 			}
 			return false;
 		}
 
-		/// <summary>What the player would see: the scene, the active buttons and every visible text.</summary>
+		/// <summary>What the player would see: the scene, the visible buttons and every visible text.</summary>
 		public static string Screen() {
 			StringBuilder sb = new StringBuilder();
 			sb.AppendLine("scene: " + Engine.LoadedScene);
-			sb.AppendLine("buttons: " + string.Join(", ", Active().Where(g => g.GetComponent<Button>() != null && g.GetComponent<Button>().enabled).Select(g => g.name)));
-			foreach (GameObject go in Active()) {
+			sb.AppendLine("buttons: " + string.Join(", ", Visible().Where(IsButton).Select(g => g.name)));
+			foreach (GameObject go in Visible()) {
 				Text text = go.GetComponent<Text>();
 				if (text != null && text.enabled && text.text.Length > 0) sb.AppendLine(go.name + ": " + text.text);
 				TextMesh mesh = go.GetComponent<TextMesh>();

@@ -19,18 +19,16 @@ public class tk2dSprite : MonoBehaviour {
 	}
 }
 
-/// <summary>A clickable UI item: a click raises OnClick and sends its message to its target.</summary>
+/// <summary>A clickable UI item: a click sends its message to its target.</summary>
 public class tk2dUIItem : MonoBehaviour {
 	public GameObject sendMessageTarget;
 	public string SendMessageOnClickMethodName = "";
-	public event Action OnClick;
 
 	/// <summary>A touch on the item, as the start's `tap NAME` gives: false when the item takes no input
 	/// (inactive, disabled, or its collider turned off).</summary>
 	public bool Click() {
 		Collider collider = GetComponent<Collider>();
 		if (!isActiveAndEnabled || (collider != null && !collider.enabled)) return false;
-		if (OnClick != null) OnClick();
 		if (sendMessageTarget != null && SendMessageOnClickMethodName != "")
 			sendMessageTarget.SendMessage(SendMessageOnClickMethodName, SendMessageOptions.DontRequireReceiver);
 		return true;

@@ -302,18 +302,22 @@ namespace UnityEngine {
 
 		// ---- scenes ----
 		public static string LoadedScene { get; private set; }
-		internal static AsyncOperation RequestLoad(string name, bool additive) {
-			AsyncOperation op = new AsyncOperation { additive = additive };
+		/// <summary>An asynchronous load takes this long in real time, so its loading screen is seen.</summary>
+		public const float AsyncLoadSeconds = 1f;
+		/// <summary>A scene load happens at the end of the frame (after the delay for an asynchronous one); a later
+		/// load replaces one still pending.</summary>
+		internal static AsyncOperation RequestLoad(string name, bool additive, float delay = 0f) {
+			AsyncOperation op = new AsyncOperation { additive = additive, readyAt = Time.unscaledTime + delay };
+			if (!additive) toLoad.RemoveAll(l => !l.Value.additive);
 			toLoad.Add(new KeyValuePair<string, AsyncOperation>(name, op));
 			return op;
 		}
 		static void LoadPending() {
-			while (toLoad.Count > 0) {
-				KeyValuePair<string, AsyncOperation> next = toLoad[0];
-				toLoad.RemoveAt(0);
-				LoadNow(next.Key, next.Value.additive);
-				next.Value.isDone = true;
-			}
+			foreach (KeyValuePair<string, AsyncOperation> next in toLoad.ToArray())
+				if (next.Value.readyAt <= Time.unscaledTime && toLoad.Remove(next)) {
+					LoadNow(next.Key, next.Value.additive);
+					next.Value.isDone = true;
+				}
 		}
 		/// <summary>Loads a scene at once: drops what is not kept (unless additive), then builds and wakes the new objects.</summary>
 		public static void LoadNow(string name, bool additive = false) {
@@ -356,6 +360,7 @@ namespace UnityEngine {
 	}
 	public class AsyncOperation : YieldInstruction {
 		internal bool additive;
+		internal float readyAt;
 		public bool isDone { get; internal set; }
 		public float progress { get { return isDone ? 1f : 0f; } }
 		public bool allowSceneActivation { get; set; }
@@ -386,7 +391,7 @@ namespace UnityEngine {
 	public static class Application {
 		public static string loadedLevelName { get { return Engine.LoadedScene; } }
 		public static void LoadLevel(string name) { Engine.RequestLoad(name, false); }
-		public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestLoad(name, false); }
+		public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestLoad(name, false, Engine.AsyncLoadSeconds); }
 		public static void LoadLevelAdditive(string name) { Engine.RequestLoad(name, true); }
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 		public static void Quit() { Debug.Log("Application.Quit"); }
