@@ -50,6 +50,8 @@ namespace UnityEngine.UI {
 		public class ButtonClickedEvent : UnityEvent { }
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 		public bool interactable = true;
+		/// <summary>Listeners added by scripts are not copied to a copy of the button.</summary>
+		internal override void OnCloned() { base.OnCloned(); onClick = new ButtonClickedEvent(); }
 	}
 }
 
