@@ -1131,7 +1131,6 @@ public class MainMenu : MonoBehaviour {
                 {
                     case ServerConstants.ResponceStatusCodes.Success:
                         HealthManager.FillHealth();
-                        Constants.decrementPlayerCoins(10);
                         reloadCash();
                         OnHealthRefillCanceled();
                         break;

@@ -22,7 +22,6 @@ public class PreferenceManager
 	const string PROMO_SHOWN_TWICE = "PROMO_SHOWN_TWICE";
 	const string LEADERBOARD_SCORE = "LEADERBOARD_SCORE";
 	const string HUNTS = "HUNTS";
-	const string XP = "XP";
 	const string KILL_SHOTS = "KILL_SHOTS";
 	const string ADS_REMOVED = "ADS_REMOVED";
 	const string RATED_US = "RATED_US";
@@ -245,9 +244,12 @@ public class PreferenceManager
 		PlayerPrefs.SetInt(HUNTS, hunts);
 	}
 
+	/// <summary>
+	/// The experience points the server has added up from the missions completed.
+	/// </summary>
 	public static int getXP()
 	{
-		return PlayerPrefs.GetInt(XP, 0);
+		return ServerPreference.GetXP();
 	}
 
 	public static int getKillShots()

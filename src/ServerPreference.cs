@@ -1,5 +1,5 @@
 /// <summary>
-/// The player's balances as the game server keeps them: gold, cash and training points.
+/// The player's balances as the game server keeps them: gold, cash, experience and training points.
 /// </summary>
 public static class ServerPreference
 {
@@ -11,6 +11,11 @@ public static class ServerPreference
 	public static int GetCash()
 	{
 		return GameServer.Cash;
+	}
+
+	public static int GetXP()
+	{
+		return GameServer.Experience;
 	}
 
 	/// <summary>

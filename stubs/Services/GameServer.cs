@@ -13,7 +13,7 @@ public static class GameServer {
 
 	public static int Gold { get { return PlayerPrefs.GetInt(Key + "Gold"); } }
 	public static int Cash { get { return PlayerPrefs.GetInt(Key + "Cash"); } }
-	static int Experience { get { return PlayerPrefs.GetInt(Key + "XP"); } }
+	public static int Experience { get { return PlayerPrefs.GetInt(Key + "XP"); } }
 	/// <summary>Training points, counted from 2 as the latest level is (2 means no training mission cleared).</summary>
 	public static int TrainingPoints { get { return PlayerPrefs.GetInt(Key + "TP", 2); } }
 	static float Energy { get { return PlayerPrefs.GetFloat(Key + "Energy"); } }
