@@ -28,7 +28,7 @@ namespace Tests {
 			SceneKit.Fill(result);
 			foreach (AnimateTweenUsingPositionArray panel in screen.GetComponentsInChildren<AnimateTweenUsingPositionArray>(true)) SceneKit.Panel(panel, false);
 			screen.SetActive(true);
-			Session.Wait(5);
+			Session.Wait(7);
 			return result;
 		}
 
