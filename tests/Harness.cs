@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -38,14 +39,23 @@ namespace Tests {
 			return new Start.Session();
 		}
 
-		/// <summary>The game's statics as a fresh process has them: zeroed, then their initialisers run again.</summary>
+		/// <summary>The statics of the game and of the stand-ins as a fresh process has them: zeroed, then their
+		/// initialisers run again (through a call of their own, as the runtime runs one only once). The objects of the
+		/// run before are dropped first, while the engine still holds them.</summary>
 		static void ResetStatics() {
-			foreach (Type t in typeof(SingeltonBase<>).Assembly.GetTypes()) {
+			Engine.Reset();
+			foreach (Type t in typeof(SingeltonBase<>).Assembly.GetTypes().Concat(typeof(Engine).Assembly.GetTypes())) {
 				if (t.IsGenericTypeDefinition) continue;
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-				if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+				if (t.TypeInitializer == null) continue;
+				DynamicMethod init = new DynamicMethod("init", null, Type.EmptyTypes, typeof(Harness).Module, true);
+				ILGenerator il = init.GetILGenerator();
+				il.Emit(OpCodes.Call, t.TypeInitializer);
+				il.Emit(OpCodes.Ret);
+				init.Invoke(null, null);
 			}
+			Engine.Reset();
 		}
 
 		public void Dispose() {
