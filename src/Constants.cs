@@ -99,8 +99,6 @@ public class Constants
 	// Analytics flows: each step is appended to a string and the whole string is logged as one design event.
 	public static string EventFlowString = "", EventFlowString2 = "", EventTutorialString = "", EventTutorialFinish = "";
 
-	const string PLAYER_COINS = "PLAYER_COINS";
-	const string PLAYER_CASH = "PLAYER_CASH";
 	const string GUN_UNLOCKED = "GUN_UNLOCKED_";
 
 	static Dictionary<MonoBehaviour, Coroutine> textTypers = new Dictionary<MonoBehaviour, Coroutine>();
@@ -163,14 +161,15 @@ public class Constants
 		LMC.gameplayOver = false;
 	}
 
+	// Coins and cash are the gold and cash the game server keeps (ServerPreference): one balance each.
 	public static int getPlayerCoins()
 	{
-		return PlayerPrefs.GetInt(PLAYER_COINS, 0);
+		return ServerPreference.GetGold();
 	}
 
 	public static void setPlayerCoins(int coins)
 	{
-		PlayerPrefs.SetInt(PLAYER_COINS, coins);
+		ServerPreference.AddGold(coins - getPlayerCoins());
 	}
 
 	public static void incrementPlayerCoins(int coins)
@@ -185,12 +184,12 @@ public class Constants
 
 	public static int getPlayerCash()
 	{
-		return PlayerPrefs.GetInt(PLAYER_CASH, 0);
+		return ServerPreference.GetCash();
 	}
 
 	public static void setPlayerCash(int cash)
 	{
-		PlayerPrefs.SetInt(PLAYER_CASH, cash);
+		ServerPreference.AddCash(cash - getPlayerCash());
 	}
 
 	public static void incrementPlayerCash(int cash)

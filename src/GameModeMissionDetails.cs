@@ -40,7 +40,8 @@ public class GameModeMissionDetails : MonoBehaviour
             Missions.text = LevelsCleared + "/" + TotalCampaignLevels;
             LeanTween.scaleX(LevelsBar.gameObject, ((float)LevelsCleared / (float)TotalCampaignLevels), 1.0f);
         }
-        // LevelToPlay is never assigned in this class, so it must be set before Start runs.
+        // The next mission to play is the latest level's.
+        LevelToPlay = _LevelInfo._LevelData[LatestLevel - 1];
         levelDetail.text = Constants.ResolveTextSize(LevelToPlay.Message1, 25);
         reward.text = LevelToPlay.CashCost.ToString();
     }

@@ -51,9 +51,9 @@ public class LevelInfoManager : SingeltonBase<LevelInfoManager>
 
 	private int prefSetForOldPlayers;
 
-	private int unlockBossAt;
+	private int unlockBossAt = 10;
 
-	private int unlockEndlessAt;
+	private int unlockEndlessAt = 15;
 
 	private int unlockBossFirstTime;
 

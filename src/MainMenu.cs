@@ -109,7 +109,7 @@ public class MainMenu : MonoBehaviour {
 
     bool ignoreInput = false, isOnConnectingScreen = false;
 
-    SquadMemberMenuData[] squadDetails;
+    public SquadMemberMenuData[] squadDetails;
     public TextMesh squadMemberName, Speciality, BIO, SquadPriceText;
     public GameObject squadBuy, squadSelect, BuyGoldIcon, BuyCashIcon;
     int index;
@@ -591,6 +591,10 @@ public class MainMenu : MonoBehaviour {
 
 	void Update()
 	{
+        energyTime.text = (int)EnergyManager.EnergyValue + "/" + EnergyManager.MAX_ENERGY + " " + TimeSpan.FromSeconds(Mathf.Ceil(EnergyManager.RemainingSeconds)).ToString(@"mm\:ss");
+        healthTime.text = (int)HealthManager.HealthValue + "/" + HealthManager.MAX_HEALTH + " " + TimeSpan.FromSeconds(Mathf.Ceil(HealthManager.RemainingSeconds)).ToString(@"mm\:ss");
+        levelNumber.text = "" + PreferenceManager.getLatestLevel();
+        reloadCash();
     }
 
     /// <summary>

@@ -24,6 +24,52 @@ public class NewStoreScript : MonoBehaviour
 	public int DiscountedPrice;
 
 	/// <summary>
+	/// The shown gun's name, and its price (or that the player owns it).
+	/// </summary>
+	public TextMesh GunName, GunPrice;
+
+	void Start()
+	{
+		ShowGun();
+	}
+
+	public void OnNextGun()
+	{
+		gunMoveCounter = (gunMoveCounter + 1) % GunPrices.Length;
+		ShowGun();
+	}
+
+	public void OnPreviousGun()
+	{
+		gunMoveCounter = (gunMoveCounter + GunPrices.Length - 1) % GunPrices.Length;
+		ShowGun();
+	}
+
+	void ShowGun()
+	{
+		GunName.text = SingeltonBase<LoadGunData>.Instance.GunDataList[gunMoveCounter].GunName;
+		if (!Constants.getIsGunUnLocked(gunMoveCounter + 1))
+			GunPrice.text = GunPrices[gunMoveCounter] + (STATCONSTANTS.gunPurchasePriceType[gunMoveCounter] == 2 ? " coins" : " cash");
+		else
+			GunPrice.text = PreferenceManager.getSelectedGun() == gunMoveCounter ? "Selected" : "Owned";
+	}
+
+	/// <summary>
+	/// The upgrade buttons tell the store tutorial that the player has tapped them.
+	/// </summary>
+	public void OnUpgradeGun()
+	{
+		if (OnGunUpgraded != null)
+			OnGunUpgraded();
+	}
+
+	public void OnUpgradeShield()
+	{
+		if (OnShieldUpgraded != null)
+			OnShieldUpgraded();
+	}
+
+	/// <summary>
 	/// Unlocks and selects the shown gun when the balance covers its price; otherwise nothing
 	/// changes.
 	/// </summary>
@@ -60,6 +106,7 @@ public class NewStoreScript : MonoBehaviour
 	{
 		if (Constants.getIsGunUnLocked(gunMoveCounter + 1))
 			PreferenceManager.setSelectedGun(gunMoveCounter);
+		ShowGun();
 	}
 
 	public void ToGunShop()

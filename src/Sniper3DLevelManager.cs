@@ -6,7 +6,7 @@ public class Sniper3DLevelManager : MonoBehaviour {
 
     [Tooltip("Is Level Panel Grid or Scroll")]
     public bool isScrollablePanel;
-    private int EpisodeNum = 1;
+    private int EpisodeNum = 0;
 
     [Tooltip("Level Button Object to be created in LevelButtonContainer")]
     public GameObject LevelButtonPrefab;

@@ -1,0 +1,38 @@
+using UnityEngine;
+using Xunit;
+
+namespace Tests {
+	/// <summary>The menu's jobs, as a player taps through them from the launch.</summary>
+	public class MenuTests {
+		/// <summary>A player who has played before: the intro and the first-run tutorials are behind, with gold and cash.</summary>
+		static Harness Returning(int gold = 0, int cash = 0) {
+			return new Harness(h => {
+				PreferenceManager.NumberOfTimesGameIsPlayed = 1;
+				PreferenceManager.setGameTutorialShown();
+				PreferenceManager.setStoreTutorialShowin();
+				Sniper3DTutorialPreferenceManager.SetHasBeenThroughMenuTutorial(true);
+				Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(true);
+				ServerPreference.AddGold(gold);
+				ServerPreference.AddCash(cash);
+			});
+		}
+
+		[Fact]
+		public void LaunchPlaysTheIntroThenShowsTheMenuAndBackClosesPanels() {
+			using (Harness h = new Harness()) {
+				Assert.Contains("ZombieCam: A zombie walks the empty street.", h.Screen());
+				h.Run("wait 12");
+				string menu = h.Screen();
+				Assert.Contains("buttons: Coins, Cash, Energy, Health, Play, Missions", menu);
+				Assert.Contains("Coins: 0\nCash: 0\nEnergy: 5/5 00:00\nHealth: 100/100 00:00\nLevel: 1", menu);
+				Assert.Contains("Tutorial: Tap Play", menu);
+				Assert.DoesNotContain("ZombieCam", menu);
+				h.Run("tap Missions", "wait 1");
+				Assert.Contains("Mission: 1/20", h.Screen());
+				h.Run("tap Back", "wait 1");
+				Assert.DoesNotContain("Mission: 1/20", h.Screen());
+				Assert.Contains("Missions", h.Screen());
+			}
+		}
+	}
+}
