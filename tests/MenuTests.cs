@@ -1,3 +1,6 @@
+using System;
+using System.Text.RegularExpressions;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -5,8 +8,9 @@ namespace Tests {
 	/// <summary>The menu's jobs, as a player taps through them from the launch.</summary>
 	public class MenuTests {
 		/// <summary>A player who has played before: the intro and the first-run tutorials are behind, with gold and cash.</summary>
-		static Harness Returning(int gold = 0, int cash = 0) {
+		static Harness Returning(int gold = 0, int cash = 0, Action before = null) {
 			return new Harness(h => {
+				if (before != null) before();
 				PreferenceManager.NumberOfTimesGameIsPlayed = 1;
 				PreferenceManager.setGameTutorialShown();
 				PreferenceManager.setStoreTutorialShowin();
@@ -32,6 +36,24 @@ namespace Tests {
 				h.Run("tap Back", "wait 1");
 				Assert.DoesNotContain("Mission: 1/20", h.Screen());
 				Assert.Contains("Missions", h.Screen());
+			}
+		}
+
+		[Fact]
+		public void ChooseAMissionShowsItsBriefingAndRewardAndKeepsThemForTheMission() {
+			using (Harness h = Returning()) {
+				h.Run("wait 1", "tap Missions", "wait 1", "tap Next", "wait 1");
+				Assert.Contains("Mission: 2/20\nTarget: Zombie\nObjective: Zoom in and take down the\nzombie on the roof.\nEnergyCost: 1\nReward: 120", h.Screen());
+				Assert.Equal(2, Constants.Selected_Level);
+				Assert.Equal(120, Constants.CashReward);
+				Assert.Equal("Zoom In", Constants.MissionTitle);
+				h.Run("tap BossLocked", "wait 1");
+				Assert.Contains("BossUnlock: Play 9 Missions to unlock", h.Screen());
+				h.Run("tap OfferTab", "wait 1");
+				Assert.Contains("OfferGun: Marksman\nWas: 25\nNow: 12\nDiscount: 50%", h.Screen());
+				h.Run("tap Campaign", "wait 1", "tap Area1", "wait 1", "tap Mission1");
+				Assert.Contains("Briefing: Shoot the zombie before it reaches the civilian.\nMissionReward: 100", h.Screen());
+				Assert.Equal(1, Constants.Selected_Level);
 			}
 		}
 	}
