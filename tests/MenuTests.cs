@@ -56,5 +56,18 @@ namespace Tests {
 				Assert.Equal(1, Constants.Selected_Level);
 			}
 		}
+
+		[Fact]
+		public void StartAMissionSpendsEnergyShowsLoadingAndLoadsTheChosenLevel() {
+			using (Harness h = Returning()) {
+				h.Run("wait 1", "tap Missions", "wait 1", "tap Next", "wait 1", "tap Start", "wait 1");
+				Assert.Contains("Energy: 4/5", h.Screen());
+				h.Run("wait 3");
+				Assert.Equal("LoadingScene", Engine.LoadedScene);
+				Assert.Contains("LoadingText: Loading", h.Screen());
+				h.Run("wait 2");
+				Assert.Equal("Level1", Engine.LoadedScene);
+			}
+		}
 	}
 }
