@@ -69,5 +69,27 @@ namespace Tests {
 				Assert.Equal("Level1", Engine.LoadedScene);
 			}
 		}
+
+		[Fact]
+		public void StoreSellsGunsForTheBalanceAndInAppPacksStayUnpaid() {
+			using (Harness h = Returning(gold: 30)) {
+				h.Run("wait 1", "tap Store", "wait 1", "tap NextGun", "tap NextGun", "tap Buy");
+				Assert.Contains("Coins: 30", h.Screen());
+				Assert.Contains("Gun: Falcon\nPrice: 40 coins", h.Screen());
+				h.Run("tap PreviousGun", "tap Buy");
+				Assert.Contains("Coins: 5", h.Screen());
+				Assert.Contains("Gun: Marksman\nPrice: Selected", h.Screen());
+				Assert.Equal(1, PreferenceManager.getSelectedGun());
+				h.Run("tap Offers", "wait 1", "tap BuyCoins", "wait 1", "tap swsgems1", "tap RemoveAds", "tap Restore", "wait 1");
+				Assert.Contains("swsgems1: 15 coins", h.Screen());
+				Assert.Contains("Coins: 5\nCash: 0", h.Screen());
+				Assert.False(PreferenceManager.AdsRemoved);
+				h.Run("tap Missions", "wait 1");
+				string before = Regex.Match(h.Screen(), "OfferEnds: (.*)").Groups[1].Value;
+				Thread.Sleep(1100);
+				h.Run("wait 0.1");
+				Assert.True(string.CompareOrdinal(Regex.Match(h.Screen(), "OfferEnds: (.*)").Groups[1].Value, before) < 0);
+			}
+		}
 	}
 }
