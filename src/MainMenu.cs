@@ -250,6 +250,8 @@ public class MainMenu : MonoBehaviour {
 
     public void OnSquadCharacterCancel()
     {
+        SquadSelectScreen.MoveToPostion(1, false, 0.1f);
+        SquadCharactersScreen.MoveToPostion(0, false, 0.1f);
     }
 
     public void ForceHireSquad()

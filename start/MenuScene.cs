@@ -242,6 +242,7 @@ namespace Start {
 			menu.Speciality = Label("Speciality", one);
 			menu.BIO = Label("Bio", one);
 			menu.squadBuy = Button("Hire", one, m, "onBuyButton").gameObject;
+			Button("Cancel", one, m, "OnSquadCharacterCancel");
 			menu.squadSelect = Label("Hired", one, "In your squad").gameObject;
 			menu.BuyGoldIcon = Label("PaysGold", one, "Hire for gold").gameObject;
 			menu.BuyCashIcon = Label("PaysCash", one, "Hire for cash").gameObject;

@@ -91,5 +91,22 @@ namespace Tests {
 				Assert.True(string.CompareOrdinal(Regex.Match(h.Screen(), "OfferEnds: (.*)").Groups[1].Value, before) < 0);
 			}
 		}
+
+		[Fact]
+		public void SquadMembersAreHiredWithGoldOrCash() {
+			using (Harness h = Returning(gold: 5, cash: 15)) {
+				h.Run("wait 1", "tap Squad", "wait 1");
+				Assert.Contains("Member1: Rook\nMember2: Vega\nMember3: Hale\nMember4: Orion", h.Screen());
+				h.Run("tap Member1", "wait 1");
+				Assert.Contains("Name: Rook\nSpeciality: Steady aim", h.Screen());
+				h.Run("tap Hire", "wait 1", "tap Member1", "wait 1");
+				Assert.Contains("Hired: In your squad", h.Screen());
+				Assert.Contains("Coins: 4", h.Screen());
+				Assert.True(PreferenceManager.getSquad(0));
+				h.Run("tap Cancel", "wait 1", "tap Member2", "wait 1", "tap Hire", "wait 1");
+				Assert.Contains("PaysCash: Hire for cash", h.Screen());
+				Assert.False(PreferenceManager.getSquad(1));
+			}
+		}
 	}
 }
