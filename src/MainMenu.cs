@@ -1137,7 +1137,6 @@ public class MainMenu : MonoBehaviour {
                 {
                     case ServerConstants.ResponceStatusCodes.Success:
                         HealthManager.FillHealth();
-                        Constants.decrementPlayerCoins(10);
                         reloadCash();
                         OnHealthRefillCanceled();
                         break;

@@ -108,5 +108,18 @@ namespace Tests {
 				Assert.False(PreferenceManager.getSquad(1));
 			}
 		}
+
+		[Fact]
+		public void EnergyAndHealthRefillForCoinsAndPauseSchedulesTheReminder() {
+			using (Harness h = Returning(gold: 20, before: () => { EnergyManager.UseEnergy(); EnergyManager.UseEnergy(); HealthManager.DeductHealth(50); })) {
+				h.Run("wait 1", "tap Energy", "wait 1");
+				Assert.Matches("Energy: 3/5 (09:59|10:00)", h.Screen());
+				Assert.Contains("EnergyRefill: Fill your energy for 10 coins", h.Screen());
+				h.Run("tap RefillEnergy", "wait 1", "tap Health", "tap RefillHealth", "wait 1");
+				Assert.Contains("Coins: 0\nCash: 0\nEnergy: 5/5 00:00\nHealth: 100/100 00:00", h.Screen());
+				h.Run("pause");
+				Assert.Contains("Android: com.velmevo.fuelPushManager.MainActivity.appExit(-2000, 86400", h.Log);
+			}
+		}
 	}
 }
