@@ -121,5 +121,30 @@ namespace Tests {
 				Assert.Contains("Android: com.velmevo.fuelPushManager.MainActivity.appExit(-2000, 86400", h.Log);
 			}
 		}
+
+		[Fact]
+		public void MenuTutorialsPointAtTheirButtonsInTurnAndAreKeptDone() {
+			using (Harness h = new Harness(x => { PreferenceManager.NumberOfTimesGameIsPlayed = 1; ServerPreference.AddCash(20); })) {
+				h.Run("wait 1", "tap Store", "wait 1");
+				Assert.Contains("Welcome: Welcome to the gun shop", h.Screen());
+				Assert.Equal("nothing to tap named Buy", h.Run("tap Buy"));
+				h.Run("tap Continue", "tap Continue");
+				Assert.Contains("UpgradeGunDetails: Tap UpgradeGun.\nTutorial: -> UpgradeGun", h.Screen());
+				h.Run("tap UpgradeGun", "tap Continue", "tap Continue");
+				Assert.Contains("Tutorial: Tap UpgradeShield", h.Screen());
+				h.Run("tap UpgradeShield", "tap Continue", "tap Continue");
+				Assert.True(PreferenceManager.getStoreTutorialShown());
+				h.Run("tap HireSquad", "wait 1");
+				Assert.Contains("Tutorial: Tap Member2", h.Screen());
+				h.Run("tap Member2", "wait 1");
+				Assert.Contains("Tutorial: Tap Hire", h.Screen());
+				h.Run("tap Hire", "wait 1");
+				Assert.Contains("Tutorial: Tap Play", h.Screen());
+				h.Restart();
+				h.Run("wait 1", "tap HireSquad", "wait 1");
+				Assert.DoesNotContain("Tutorial: Tap Member2", h.Screen());
+				Assert.DoesNotContain("Welcome", h.Run("tap Store", "wait 1", "screen"));
+			}
+		}
 	}
 }
