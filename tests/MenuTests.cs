@@ -146,5 +146,19 @@ namespace Tests {
 				Assert.DoesNotContain("Welcome", h.Run("tap Store", "wait 1", "screen"));
 			}
 		}
+
+		[Fact]
+		public void SettingsToggleAndAreKeptAfterARestart() {
+			using (Harness h = Returning()) {
+				h.Run("wait 1", "tap Options", "wait 1", "tap Sounds", "tap Music", "tap Notifications", "tap Like");
+				Assert.Contains("Sounds: Sounds / Off\nMusic: Music / Off\nNotifications: Notification / Off", h.Screen());
+				Assert.Contains("OpenURL " + Constants.FACEBOOK_PAGE_LINK, h.Log);
+				h.Restart();
+				h.Run("wait 1", "tap Options", "wait 1", "tap Sounds");
+				Assert.Contains("Sounds: Sounds / On", h.Screen());
+				Assert.False(PreferenceManager.getMusicStatus());
+				Assert.False(PreferenceManager.getNotificationStatus());
+			}
+		}
 	}
 }
