@@ -160,5 +160,46 @@ namespace Tests {
 				Assert.False(PreferenceManager.getNotificationStatus());
 			}
 		}
+	
+
+		[Fact]
+		public void PlayGoesToTheTutorialLevelOnAFreshInstallAndToTheEnergyPanelWhenOut() {
+			using (Harness h = new Harness()) {
+				h.Run("wait 12", "tap Play", "wait 2");
+				Assert.Equal("Level0", Engine.LoadedScene);
+			}
+			Action spendAll = () => { for (int i = 0; i < EnergyManager.MAX_ENERGY; i++) EnergyManager.UseEnergy(); };
+			using (Harness h = Returning(before: spendAll)) {
+				h.Run("wait 1", "tap Play", "wait 4");
+				Assert.Equal("Menu", Engine.LoadedScene);
+				Assert.Contains("RefillEnergy", h.Screen());
+			}
+		}
+
+		[Fact]
+		public void BossAndEndlessTabsOpenOnceUnlocked() {
+			using (Harness h = Returning(before: () => PreferenceManager.setLatestLevel(15))) {
+				h.Run("wait 1", "tap Missions", "wait 1", "tap BossTab", "wait 1");
+				Assert.Contains("Mission: 1/5\nTarget: Boss Zombie", h.Screen());
+				Assert.DoesNotContain("Start", h.Screen());
+				h.Run("tap EndlessTab", "wait 1");
+				Assert.Contains("PlayEndless", h.Screen());
+				Assert.Contains("EndlessMode: Endless: hold out as long as you can", h.Screen());
+				Assert.DoesNotContain("Mission: 1/5", h.Screen());
+			}
+		}
+
+		[Fact]
+		public void AnEpisodesLevelWindowIsChosenAndStarted() {
+			using (Harness h = Returning()) {
+				h.Run("wait 1", "tap Missions", "wait 1", "tap Episode", "wait 1");
+				Assert.Contains("LevelNumber: 1\nLevelNumber: 2\nChosen: Chosen\nLevelNumber: 3\nLocked: Locked", h.Screen());
+				h.Run("tap LevelWindow(Clone)", "tap Start");
+				Assert.Equal(1, Constants.Selected_Level);
+				Assert.Equal("Shoot the zombie before it reaches the civilian.", Constants.Objective);
+				h.Run("wait 5");
+				Assert.Equal("Level0", Engine.LoadedScene);
+			}
+		}
 	}
 }
