@@ -9,7 +9,7 @@ namespace Tests {
 	public class MenuTests {
 		/// <summary>A player who has played before: the intro and the first-run tutorials are behind, with gold and cash.</summary>
 		static Harness Returning(int gold = 0, int cash = 0, Action before = null) {
-			return new Harness(h => {
+			return Launch(() => {
 				if (before != null) before();
 				PreferenceManager.NumberOfTimesGameIsPlayed = 1;
 				PreferenceManager.setGameTutorialShown();
@@ -18,6 +18,14 @@ namespace Tests {
 				Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(true);
 				ServerPreference.AddGold(gold);
 				ServerPreference.AddCash(cash);
+			});
+		}
+
+		/// <summary>A launch on saved settings that before writes to a fresh PlayerPrefs file.</summary>
+		static Harness Launch(Action before) {
+			return new Harness(h => {
+				PlayerPrefs.DeleteAll();
+				before();
 			});
 		}
 
@@ -124,7 +132,7 @@ namespace Tests {
 
 		[Fact]
 		public void MenuTutorialsPointAtTheirButtonsInTurnAndAreKeptDone() {
-			using (Harness h = new Harness(x => { PreferenceManager.NumberOfTimesGameIsPlayed = 1; ServerPreference.AddCash(20); })) {
+			using (Harness h = Launch(() => { PreferenceManager.NumberOfTimesGameIsPlayed = 1; ServerPreference.AddCash(20); })) {
 				h.Run("wait 1", "tap Store", "wait 1");
 				Assert.Contains("Welcome: Welcome to the gun shop", h.Screen());
 				Assert.Equal("nothing to tap named Buy", h.Run("tap Buy"));
