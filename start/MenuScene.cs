@@ -125,7 +125,7 @@ namespace Start {
 			Button("RemoveAds", options, m, "OnRemoveAdsPressed");
 			Button("Restore", options, m, "OnRestorePressed");
 
-			BuildStore(menu, u, guns, play);
+			BuildStore(menu, u, guns);
 			BuildSquad(menu, u);
 			Sniper3DLevelManager levels = BuildMissions(menu, u, episodePrefab, windowPrefab);
 			BuildMaps(menu, u);
@@ -157,7 +157,7 @@ namespace Start {
 		}
 
 		/// <summary>The gun shop with its tutorial, and the in-app screen.</summary>
-		static void BuildStore(MainMenu menu, Transform u, LoadGunData guns, tk2dUIItem play) {
+		static void BuildStore(MainMenu menu, Transform u, LoadGunData guns) {
 			GameObject m = menu.gameObject;
 			menu.StoreCategoryBottom = Panel("Store", u, false);
 			Transform s = menu.StoreCategoryBottom.transform;
