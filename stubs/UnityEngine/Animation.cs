@@ -16,7 +16,8 @@ namespace UnityEngine {
 	/// <summary>
 	/// Parameters and one current state: the last state played, or the state named by the last trigger set.
 	/// Every state lasts 1 second; its time grows each frame by the (scaled or unscaled) frame time times speed.
-	/// There are no clips, so there is no root motion: deltaPosition is zero.
+	/// There are no clips, so the root motion a walk clip would give is rootMotionSpeed (set by the scene), in
+	/// metres a second along the object's forward, scaled by speed.
 	/// </summary>
 	public class Animator : MonoBehaviour {
 		Dictionary<string, float> parameters = new Dictionary<string, float>();
@@ -24,7 +25,10 @@ namespace UnityEngine {
 		float stateTime;
 		public float speed = 1f;
 		public AnimatorUpdateMode updateMode;
-		public Vector3 deltaPosition { get { return Vector3.zero; } }
+		public float rootMotionSpeed;
+		/// <summary>How far the root moved in this frame.</summary>
+		public Vector3 deltaPosition { get { return transform.forward * rootMotionSpeed * speed * FrameTime; } }
+		float FrameTime { get { return updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime; } }
 
 		public void SetInteger(string name, int value) { parameters[name] = value; }
 		public int GetInteger(string name) { return (int)GetFloat(name); }
@@ -40,7 +44,7 @@ namespace UnityEngine {
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(state, stateTime); }
 
 		void Update() {
-			stateTime += (updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime) * speed;
+			stateTime += FrameTime * speed;
 			SendMessage("OnAnimatorMove", SendMessageOptions.DontRequireReceiver);
 		}
 		internal override void OnCloned() {
