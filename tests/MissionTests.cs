@@ -1,0 +1,78 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace Tests {
+	public class MissionTests {
+		readonly ITestOutputHelper output;
+		public MissionTests(ITestOutputHelper output) { this.output = output; }
+
+		/// <summary>
+		/// A player past the tutorials starts mission level, as the menu's Play does: the level's briefing into
+		/// Constants (Sniper3DLevelManager.LevelSelected), then the loading screen to "Level" + (level - 1).
+		/// </summary>
+		static Harness Mission(int level, Action<Harness> beforeLaunch = null) {
+			Harness h = new Harness(x => {
+				PreferenceManager.setGameTutorialShown();
+				Sniper3DTutorialPreferenceManager.SetHasBeenThroughMenuTutorial(true);
+				Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(true);
+				Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial2(true);
+				Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial3(true);
+				Sniper3DTutorialPreferenceManager.SetHasBeenThroughSquadChangeTutorial(true);
+				SingeltonBase<LevelInfoManager>.Instance.UnlockedSniperLevel = level;
+				SingeltonBase<LevelInfoManager>.Instance.SelectedSniperLevel = level;
+				if (beforeLaunch != null) beforeLaunch(x);
+			});
+			Play(level);
+			return h;
+		}
+
+		static void Play(int level) {
+			Sniper3DLevelData data = Sniper3dEpisodeInfo.MissionEpisodes()[0]._LevelData[level - 1];
+			Constants.Selected_Level = level;
+			Constants.LevelType = Sniper3DLevelWindow.LevelType.Level.ToString();
+			Constants.MissionTitle = data.Title;
+			Constants.Objective = data.Objective;
+			Constants.Target = data.Target;
+			Constants.Intel = data.Intel;
+			Constants.WinMessage = data.WinCaseMessage;
+			Constants.FailMessage = data.FailCaseMessage;
+			Constants.TargetImageType = (int)data.imageType;
+			Constants.CashReward = data.CashCost;
+			SwitchScreenScript.Target = "Level" + (level - 1);
+			Application.LoadLevel("LoadingScene");
+			Start.Session.Wait(1.5f);
+		}
+
+		static GameManager Game { get { return GameManager.Instance; } }
+		static Gun Gun { get { return Game.InputController.GetComponent<GunHanddle>().CurrentGun; } }
+
+		[Fact]
+		public void DragTurnsTheViewAndTheScopeZoomsInSteps() {
+			using (Harness h = Mission(6)) {
+				Transform view = Game.fpsController.FPSmain.transform;
+				Camera camera = Game.fpsController.FPSCamera;
+				h.Run("tap Begin", "drag 100 -50", "wait 0.5");
+				// 0.1 degree a pixel: right and down.
+				Assert.Equal(10f, view.eulerAngles.y, 1);
+				Assert.Equal(5f, Mathf.DeltaAngle(0, view.eulerAngles.x), 1);
+				Assert.True(Quaternion.Angle(Quaternion.identity, Gun.transform.localRotation) > 1, "the weapon sways with the drag");
+
+				h.Run("tap Zoom", "wait 2");
+				Assert.InRange(camera.fieldOfView, 26f, 28f);
+				Vector3 sway = camera.transform.localEulerAngles;
+				h.Run("drag 100 0", "wait 0.5");
+				Assert.NotEqual(sway, camera.transform.localEulerAngles);
+				Assert.InRange(view.eulerAngles.y, 13f, 16f);
+				h.Run("tap ZoomIn", "wait 2");
+				Assert.InRange(camera.fieldOfView, 23.5f, 25f);
+				h.Run("tap ZoomOut", "wait 2");
+				Assert.InRange(camera.fieldOfView, 26f, 28f);
+				h.Run("tap Zoom", "wait 3");
+				Assert.InRange(camera.fieldOfView, 58f, 60f);
+			}
+		}
+	}
+}
