@@ -722,12 +722,11 @@ public class EnemyScript : MonoBehaviour
 			// cannot count the kill twice.
 			if (isAlive)
 			{
-				// Only vehicles and prisoners lower the remaining-enemy count. The analytics event
-				// reports the kill index as total minus remaining.
+				// Vehicles and prisoners report their kill index. The enemy handler lowers the
+				// remaining-enemy count on OnEnemyKilled below, so this kill is not counted in it yet.
 				if (isVehical || (bool)GetComponent<PrisonerBehaviour>())
 				{
-					LMC.g_enemyUnitsRemaining--;
-					SingeltonBase<GAManager>.Instance.LogDesignEvent("Mission" + Constants.Selected_Level + ":EnemyKilled" + (TotalEnemiesInLevel - LMC.g_enemyUnitsRemaining));
+					SingeltonBase<GAManager>.Instance.LogDesignEvent("Mission" + Constants.Selected_Level + ":EnemyKilled" + (TotalEnemiesInLevel - LMC.g_enemyUnitsRemaining + 1));
 				}
 				if ((bool)LMC.currentLevelData && LMC.currentLevelData.missionType == LevelData.MissionType.PointAtoB)
 				{
@@ -761,7 +760,7 @@ public class EnemyScript : MonoBehaviour
 					}
 				}
 				float num = Vector3.Distance(((Component)playerScript).gameObject.transform.position, ((Component)base.gameObject.transform).gameObject.transform.position);
-				// The death animation is skipped when this kill leaves no enemies remaining.
+				// The death animation is skipped when no enemies remained before this kill.
 				if (LMC.g_enemyUnitsRemaining >= 1)
 				{
 					if (isBulletSticky)

@@ -44,7 +44,7 @@ namespace Start {
 		const float ShotDamage = 25f;
 		/// <summary>A stay so long that the point is the last.</summary>
 		const float Forever = 1000f;
-		public static readonly Vector3 ExitAt = new Vector3(20, 0, 50);
+		public static readonly Vector3 ExitAt = new Vector3(30, 0, 60);
 
 		public static void Build(string name) {
 			Sniper3DLevelData data = Sniper3dEpisodeInfo.MissionEpisodes()[0]._LevelData[Mathf.Clamp(Constants.Selected_Level, 1, 20) - 1];

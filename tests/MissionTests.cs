@@ -43,7 +43,7 @@ namespace Tests {
 			Constants.CashReward = data.CashCost;
 			SwitchScreenScript.Target = "Level" + (level - 1);
 			Application.LoadLevel("LoadingScene");
-			Start.Session.Wait(1.5f);
+			Start.Session.Wait(3f);
 		}
 
 		static GameManager Game { get { return GameManager.Instance; } }
@@ -72,6 +72,34 @@ namespace Tests {
 				Assert.InRange(camera.fieldOfView, 26f, 28f);
 				h.Run("tap Zoom", "wait 3");
 				Assert.InRange(camera.fieldOfView, 58f, 60f);
+			}
+		}
+
+		static EnemyScript Enemy(string name) { return GameObject.Find(name).GetComponent<EnemyScript>(); }
+
+		[Fact]
+		public void ShotsDamageOrKillAndTheGunCyclesItsBoltAndReloads() {
+			using (Harness h = Mission(4)) {
+				EnemyScript first = Enemy("Zombie1"), second = Enemy("Zombie2");
+				// The space key (MouseLook) at the first zombie's head, straight ahead: a head shot kills it.
+				h.Run("tap Begin", "wait 0.2", "key space");
+				Assert.False(first.IsAlive);
+				Assert.Equal(1, Constants.HeadShots);
+				Assert.Equal(2, LMC.g_enemyUnitsRemaining);
+				// The fire button (the FPS kit) at the second zombie's body, 36 m ahead and 7 m to the left.
+				h.Run("drag -110.03 -14.06", "tap Fire");
+				Assert.Equal(20f, second.currentHealth);
+				Assert.Equal(0, Gun.AmmoIn);
+				h.Run("wait 2.5");
+				Assert.Equal(new[] { 1, 4 }, new[] { Gun.AmmoIn, Gun.Clip });
+				// At the sky: the misses hit nothing, the clip runs out and is reloaded.
+				h.Run("drag 0 300");
+				for (int shot = 0; shot < 4; shot++) h.Run("tap Fire", "wait 2.5");
+				Assert.Equal(0, Gun.Clip);
+				h.Run("tap Fire", "wait 3.5");
+				Assert.Equal(new[] { 1, 4 }, new[] { Gun.AmmoIn, Gun.Clip });
+				Assert.Equal(20f, second.currentHealth);
+				Assert.Equal(2, LMC.g_enemyUnitsRemaining);
 			}
 		}
 	}

@@ -109,7 +109,8 @@ namespace UnityEngine {
 		public Vector3 point, normal;
 		public float distance;
 		public Collider collider { get; internal set; }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
+		/// <summary>The hit collider's Rigidbody's transform if it has one (a part of a body), else the collider's.</summary>
+		public Transform transform { get { return collider == null ? null : rigidbody != null ? rigidbody.transform : collider.transform; } }
 		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
