@@ -102,5 +102,33 @@ namespace Tests {
 				Assert.Equal(2, LMC.g_enemyUnitsRemaining);
 			}
 		}
+
+		/// <summary>What the screen shows as name's text (or the buttons, for "buttons").</summary>
+		static string Shown(Harness h, string name) {
+			string line = h.Screen().Split('\n').FirstOrDefault(l => l.StartsWith(name + ": "));
+			return line == null ? null : line.Substring(name.Length + 2);
+		}
+
+		[Fact]
+		public void TheBriefingTypesOutAndBeginStartsTheTimerAndTheEnemies() {
+			using (Harness h = Mission(4)) {
+				Sniper3DEnemyHandler handler = UnityEngine.Object.FindObjectOfType<Sniper3DEnemyHandler>();
+				Transform zombie = GameObject.Find("Zombie1").transform;
+				Vector3 at = zombie.position;
+				string typed = Shown(h, "Objective");
+				h.Run("wait 1");
+				string more = Shown(h, "Objective");
+				Assert.True(typed.Length > 0 && more.Length > typed.Length && Constants.Objective.StartsWith(more), typed + " / " + more);
+				h.Run("wait 5");
+				Assert.Equal("Begin", Shown(h, "buttons"));
+				Assert.Equal(at, zombie.position);
+				Assert.Equal(135f, handler.levelDuration);
+
+				h.Run("tap Begin", "wait 6");
+				Assert.Equal("Fire, Zoom, ZoomIn, ZoomOut, Pause, SlowMotion", Shown(h, "buttons"));
+				Assert.InRange(handler.levelDuration, 128.5f, 129.5f);
+				Assert.NotEqual(at, zombie.position);
+			}
+		}
 	}
 }
