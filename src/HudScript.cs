@@ -354,6 +354,7 @@ public class HudScript : MonoBehaviour
 	
 	public void updateHealthBar()
 	{
+		HealthBar.fillAmount = player.getHealth() / player.MaxHealth;
 	}
 
 	private void gameOver()

@@ -107,7 +107,7 @@ public class PlayerScript : MonoBehaviour {
 	}
 
 	public bool isPlayerDead() {
-		return true;
+		return isDead;
 	}
 
 	public void moveplayer(Transform moveTransForm, EnemySpawnManager spawn) {
@@ -159,7 +159,7 @@ public class PlayerScript : MonoBehaviour {
 	}
 
 	public float getHealth() {
-		return 0;
+		return playerCurrentHealth;
 	}
 
 	/// <summary>

@@ -25,6 +25,8 @@ namespace Tests {
 				SingeltonBase<LevelInfoManager>.Instance.SelectedSniperLevel = level;
 				if (beforeLaunch != null) beforeLaunch(x);
 			});
+			// The enemies' aim and the game's other chances repeat from run to run.
+			UnityEngine.Random.InitState(level);
 			Play(level);
 			return h;
 		}
@@ -128,6 +130,37 @@ namespace Tests {
 				Assert.Equal("Fire, Zoom, ZoomIn, ZoomOut, Pause, SlowMotion", Shown(h, "buttons"));
 				Assert.InRange(handler.levelDuration, 128.5f, 129.5f);
 				Assert.NotEqual(at, zombie.position);
+			}
+		}
+
+		[Fact]
+		public void EnemiesPatrolTakeCoverShootBackAndEscape() {
+			using (Harness h = Mission(4)) {
+				HudScript hud = Game.hudScript;
+				Animator cover = GameObject.Find("Zombie2").GetComponentInChildren<Animator>();
+				Animator civilian = GameObject.Find("Civilian1").GetComponentInChildren<Animator>();
+				Transform patrol = GameObject.Find("Zombie1").transform;
+				Vector3 at = patrol.position;
+				h.Run("tap Begin", "wait 5");
+				Assert.NotEqual(at, patrol.position);
+
+				// A shot at the sky: one zombie takes cover, one shoots back, the civilians run and hide.
+				h.Run("drag 0 300", "tap Fire", "wait 11");
+				Assert.Equal(44, cover.GetInteger("State"));
+				for (int i = 0; i < 300 && !hud.hitSprite.gameObject.activeSelf; i++) h.Run("wait 0.1");
+				Assert.True(hud.hitSprite.gameObject.activeSelf, "the hit flash shows");
+				Assert.InRange(hud.player.playerCurrentHealth, 0f, 99f);
+				Assert.Equal(hud.player.playerCurrentHealth / 100f, hud.HealthBar.fillAmount);
+
+				// The one shooting back, at its point 26 m ahead and 2 m to the left: a head shot.
+				h.Run("wait 2", "drag -43.987 -300", "tap Fire");
+				Assert.Equal(2, LMC.g_enemyUnitsRemaining);
+				// The third makes for the exit; when it gets there the mission fails.
+				for (int i = 0; i < 40 && Shown(h, "LoseTitle") == null; i++) h.Run("wait 1");
+				Assert.Equal("Mission Failed", Shown(h, "LoseTitle"));
+				Assert.Equal(Constants.FailMessage, Shown(h, "FailMessage"));
+				Assert.Null(GameObject.Find("Zombie3"));
+				Assert.Equal(26, civilian.GetInteger("State"));
 			}
 		}
 	}
