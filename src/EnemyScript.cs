@@ -772,6 +772,11 @@ public class EnemyScript : MonoBehaviour
 						playDeathAnimation();
 					}
 				}
+				// A soldier's kill counts for the level's kill points (Constants.getLevelKP).
+				if (isSoldier)
+				{
+					Constants.kill_count_soldier++;
+				}
 				if (OnEnemyKilled != null)
 				{
 					OnEnemyKilled();

@@ -232,6 +232,7 @@ public class KillShotManager : MonoBehaviour {
 
 	void killShotAnimFinish ()
 	{	
+		Constants.KillShotActive = false;
 	}
 	
 	public bool isEnemyInAim() {		

@@ -39,7 +39,7 @@ public class LevelButtonsInitializer : MonoBehaviour
         Constants.CurrentLevelRequiresSniper = info.isSniperLevel;
 
         // Level data is indexed from zero, hence the minus one.
-        LevelData ldata = LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE, selectedLevel - 1);
+        LMC.currentLevelData = LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE, selectedLevel - 1);
 
 
         // Each selection adds to the analytics flow string, so it grows with every pick.

@@ -163,5 +163,36 @@ namespace Tests {
 				Assert.Equal(26, civilian.GetInteger("State"));
 			}
 		}
+
+		[Fact]
+		public void TheLastKillShowsTheKillCamThenTheRewardsArePaidAndTheNextLevelUnlocks() {
+			using (Harness h = Mission(6)) {
+				int serverCash = GameServer.Cash, cash = Constants.getPlayerCash();
+				h.Run("tap Begin", "wait 0.2", "tap Fire");
+				Assert.True(Constants.KillShotActive && Game.InputController.GetComponent<KillShotManager>().killShotBullet.activeSelf);
+				Assert.DoesNotContain("Fire", h.Screen());
+				for (int i = 0; i < 200 && Shown(h, "WinTitle") == null; i++) h.Run("wait 1");
+				h.Run("wait 6");
+				Assert.Equal("Mission Complete", Shown(h, "WinTitle"));
+				// The level's cash and 10 a kill; time bonus 1000 / seconds (at most 100), accuracy 10 x enemies / shots,
+				// their total paid; the head shot is a gem.
+				Assert.Equal(new[] { "210", "100", "10", "1", "110", "1" }, new[] { "Cash", "TimeBonus", "Accuracy", "HeadShots", "TotalReward", "Gems" }.Select(n => Shown(h, n)));
+				Assert.Equal(serverCash + 110, GameServer.Cash);
+				Assert.Contains("PlayGames: score 110 reported to YOUR_LEADERBOARD_ID", h.Log);
+				Assert.Contains("Tapdaq: showing the CPOverAll ad", h.Log);
+				h.Run("tap RewardedVideo");
+				Assert.Equal(cash + 110, Constants.getPlayerCash());
+				h.Run("tap Next", "wait 2");
+				Assert.Equal("Menu", Engine.LoadedScene);
+
+				// The next mission's leaderboard shows the player's rank; the unlocked level is kept after a restart.
+				Play(7);
+				h.Run("wait 3");
+				Assert.Equal("1.", Shown(h, "Rank1Number"));
+				Assert.Equal("Player", Shown(h, "Rank1Name"));
+				h.Restart();
+				Assert.Equal(7, SingeltonBase<LevelInfoManager>.Instance.UnlockedSniperLevel);
+			}
+		}
 	}
 }

@@ -8,9 +8,16 @@ public class FPSInputController : MonoBehaviour {
 		GetComponent<FPSmotor> ().Aim (gesture.DeltaMove);
 	}
 
+	// A shot the gun can fire that will kill the last enemy plays the kill cam (KillShotManager) instead, which fires
+	// the gun when its bullet gets there.
 	public void Shoot ()
 	{
-		GetComponent<GunHanddle> ().CurrentGun.Shoot ();
+		Gun gun = GetComponent<GunHanddle> ().CurrentGun;
+		KillShotManager killShot = GetComponent<KillShotManager> ();
+		if (gun.Active && gun.gunState == 0 && gun.AmmoIn > 0 && killShot && killShot.WillEnemyDie ())
+			killShot.playKillShot ();
+		else
+			gun.Shoot ();
 	}
 
 	public void Zoom ()

@@ -264,9 +264,11 @@ namespace UnityEngine {
 		}
 
 		// ---- the frame ----
-		/// <summary>Runs one frame of the fixed step: Start, FixedUpdate, physics, Update, coroutines, invokes, LateUpdate, OnGUI, end of frame.</summary>
+		/// <summary>Runs one frame of the fixed step: pending loads, Start, FixedUpdate, physics, Update, coroutines, invokes, LateUpdate, OnGUI, end of frame.</summary>
 		public static void Frame() {
 			Time.Advance(Step);
+			// A load asked for between frames (a tap's) is done before the frame, as a load asked for in one.
+			LoadPending();
 			foreach (MonoBehaviour m in Scripts())
 				if (!m.started && m.enabled && !m.destroyed) { m.started = true; Message(m, "Start"); }
 			if (Time.timeScale > 0) {
