@@ -135,6 +135,10 @@ public class LevelWinFail : MonoBehaviour
 
     private void ShowLevelWinFail()
     {
+        bgscreenFail.SetActive(true);
+        bgscreenWin.SetActive(false);
+        BottomArea.MoveToPostion(0,false, 0.2f);
+        MainScreen.MoveToPostion(0,false, 0.6f);
     }
 
     private void ShowAdd()

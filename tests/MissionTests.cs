@@ -194,5 +194,39 @@ namespace Tests {
 				Assert.Equal(7, SingeltonBase<LevelInfoManager>.Instance.UnlockedSniperLevel);
 			}
 		}
+
+		static void WaitForTheResult(Harness h) {
+			for (int i = 0; i < 600 && !Game.hudScript.levelFailComplete.gameObject.activeSelf; i++) h.Run("wait 0.1");
+		}
+
+		[Fact]
+		public void TheMissionFailsWhenTimeRunsOutOrThePlayerDiesAndTheOfferComesWhenItsCountersSaySo() {
+			using (Harness h = Mission(6)) {
+				h.Run("tap Begin", "wait 44");
+				Assert.Null(Shown(h, "LoseTitle"));
+				WaitForTheResult(h);
+				// The fail screen comes at once, before the server's answer.
+				h.Run("wait 0.7");
+				Assert.Equal("Mission Failed", Shown(h, "LoseTitle"));
+				Assert.Equal("Time is up", Shown(h, "FailReason"));
+				// The enemy handler and the HUD both count this failure: two failures bring the offer of the next
+				// locked gun at half price.
+				Assert.Equal("Marksman", Shown(h, "GunName"));
+				Assert.Equal("50%", Shown(h, "Discount"));
+				h.Run("tap NoThanks");
+				Assert.Null(Shown(h, "GunName"));
+				Assert.Equal("Retry, Menu, RewardedVideo", Shown(h, "buttons"));
+
+				// Again; a shot at the sky, and the zombie shoots back until the player is dead.
+				h.Run("tap Retry", "wait 3", "tap Begin", "drag 0 300", "tap Fire");
+				WaitForTheResult(h);
+				h.Run("wait 1");
+				Assert.Equal("Mission Failed", Shown(h, "LoseTitle"));
+				Assert.InRange(Game.hudScript.player.playerCurrentHealth, -100f, 0f);
+				Assert.Null(Shown(h, "GunName"));
+				h.Run("tap Menu", "wait 2");
+				Assert.Equal("Menu", Engine.LoadedScene);
+			}
+		}
 	}
 }
