@@ -210,15 +210,15 @@ public class GameplaySpecialOfferUIHandler : MonoBehaviour
                    switch (code)
                    {
                        case ServerConstants.ResponceStatusCodes.Success:
-                           SmartDiscountManager.DiscountedGunData discountedGun = SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject;
+                           // The offer bought: onBuyPressed has moved the running offer on by now.
+                           SmartDiscountManager.DiscountedGunData discountedGun = discountedGunData;
 
                            Constants.setIsGunUnLocked(discountedGun.GunId + 1, true);
                            // Checking if gun was bought with gold or not form the gun purchase as shop might change
                            if (GunIsGoldPurchase)
                            {
-                               // Coins are removed only after the server confirms, and the price
-                               // is read again from the offer at that moment.
-                               Constants.decrementPlayerCoins(SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject.DiscountedPrice);
+                               // Coins are removed only after the server confirms.
+                               Constants.decrementPlayerCoins(discountedGun.DiscountedPrice);
                            }
 
                            Constants.EventFlowString += ":Success";

@@ -228,5 +228,28 @@ namespace Tests {
 				Assert.Equal("Menu", Engine.LoadedScene);
 			}
 		}
+
+		[Fact]
+		public void ShootingACivilianFailsTheMissionAndTheOfferSellsTheGunForCoinsOrLetsThePlayerTryIt() {
+			using (Harness h = Mission(4, x => Constants.setPlayerCoins(20))) {
+				// The first civilian, 26 m ahead and 4 m to the left.
+				h.Run("tap Begin", "wait 0.2", "drag -87.46 0", "tap Fire");
+				WaitForTheResult(h);
+				h.Run("wait 1");
+				Assert.Equal("You killed a Civillian", Shown(h, "FailReason"));
+				Assert.Equal("12", Shown(h, "OfferPrice"));
+				h.Run("tap Buy", "wait 0.5");
+				Assert.True(Constants.getIsGunUnLocked(2));
+				Assert.Equal(8, Constants.getPlayerCoins());
+
+				h.Run("tap Retry", "wait 3", "tap Begin", "wait 0.2", "drag -87.46 0", "tap Fire");
+				WaitForTheResult(h);
+				h.Run("wait 1");
+				Assert.Contains("Buy, TryGun, NoThanks", Shown(h, "buttons"));
+				h.Run("tap TryGun", "wait 3");
+				Assert.Equal(1, SingeltonBase<SmartDiscountManager>.Instance.TryGunOfferActive);
+				Assert.Equal("Begin", Shown(h, "buttons"));
+			}
+		}
 	}
 }
