@@ -251,5 +251,23 @@ namespace Tests {
 				Assert.Equal("Begin", Shown(h, "buttons"));
 			}
 		}
+
+		[Fact]
+		public void PauseHoldsTheMissionAndSlowMotionRunsOutByItself() {
+			using (Harness h = Mission(5)) {
+				Sniper3DEnemyHandler handler = UnityEngine.Object.FindObjectOfType<Sniper3DEnemyHandler>();
+				h.Run("tap Begin", "tap Pause", "wait 2");
+				float left = handler.levelDuration;
+				h.Run("wait 2");
+				Assert.Equal(left, handler.levelDuration);
+				Assert.Equal("Resume, Quit", Shown(h, "buttons"));
+				h.Run("tap Resume", "tap SlowMotion", "wait 1");
+				Assert.Equal(0.1f, Time.timeScale);
+				h.Run("wait 10");
+				Assert.Equal(1f, Time.timeScale);
+				h.Run("tap Pause", "tap Quit", "wait 2");
+				Assert.Equal("Menu", Engine.LoadedScene);
+			}
+		}
 	}
 }
