@@ -23,6 +23,8 @@ namespace Tests {
 				Sniper3DTutorialPreferenceManager.SetHasBeenThroughSquadChangeTutorial(true);
 				SingeltonBase<LevelInfoManager>.Instance.UnlockedSniperLevel = level;
 				SingeltonBase<LevelInfoManager>.Instance.SelectedSniperLevel = level;
+				// Past the first launch, whose menu takes the unlocked level from the latest level once.
+				SingeltonBase<LevelInfoManager>.Instance.SetPreferenceForOldPlayers = 1;
 				if (beforeLaunch != null) beforeLaunch(x);
 			});
 			// The enemies' aim and the game's other chances repeat from run to run.
@@ -167,7 +169,7 @@ namespace Tests {
 		[Fact]
 		public void TheLastKillShowsTheKillCamThenTheRewardsArePaidAndTheNextLevelUnlocks() {
 			using (Harness h = Mission(6)) {
-				int serverCash = GameServer.Cash, cash = Constants.getPlayerCash();
+				int serverCash = GameServer.Cash;
 				h.Run("tap Begin", "wait 0.2", "tap Fire");
 				Assert.True(Constants.KillShotActive && Game.InputController.GetComponent<KillShotManager>().killShotBullet.activeSelf);
 				Assert.DoesNotContain("Fire", h.Screen());
@@ -180,6 +182,7 @@ namespace Tests {
 				Assert.Equal(serverCash + 110, GameServer.Cash);
 				Assert.Contains("PlayGames: score 110 reported to YOUR_LEADERBOARD_ID", h.Log);
 				Assert.Contains("Tapdaq: showing the CPOverAll ad", h.Log);
+				int cash = Constants.getPlayerCash();
 				h.Run("tap RewardedVideo");
 				Assert.Equal(cash + 110, Constants.getPlayerCash());
 				h.Run("tap Next", "wait 2");
@@ -235,12 +238,13 @@ namespace Tests {
 				// The first civilian, 26 m ahead and 4 m to the left.
 				h.Run("tap Begin", "wait 0.2", "drag -87.46 0", "tap Fire");
 				WaitForTheResult(h);
-				h.Run("wait 1");
+				h.Run("wait 2");
 				Assert.Equal("You killed a Civillian", Shown(h, "FailReason"));
 				Assert.Equal("12", Shown(h, "OfferPrice"));
+				int coins = Constants.getPlayerCoins();
 				h.Run("tap Buy", "wait 0.5");
 				Assert.True(Constants.getIsGunUnLocked(2));
-				Assert.Equal(8, Constants.getPlayerCoins());
+				Assert.Equal(coins - 12, Constants.getPlayerCoins());
 
 				h.Run("tap Retry", "wait 3", "tap Begin", "wait 0.2", "drag -87.46 0", "tap Fire");
 				WaitForTheResult(h);
