@@ -53,7 +53,6 @@ namespace Start {
 			DragRecognizer touch = SceneKit.Add<DragRecognizer>("Touch");
 			touch.gameObject.AddComponent<FingerDownDetector>();
 
-			// The rig's MouseLook is added before GameManager, so of the two drag handlers its runs first.
 			FPSController fps;
 			MouseLook look;
 			PlayerScript player = Player(touch, pool, out fps, out look);
