@@ -119,7 +119,7 @@ public static class LeanTween {
 	static LTDescr Add(GameObject target, LTDescr.Kind kind, Vector3 to, float time) {
 		if (!runner) {
 			tweens.Clear();
-			GameObject go = new GameObject("~LeanTween") { hideFlags = HideFlags.HideInHierarchy };
+			GameObject go = new GameObject("~LeanTween");
 			UnityEngine.Object.DontDestroyOnLoad(go);
 			runner = go.AddComponent<Runner>();
 		}

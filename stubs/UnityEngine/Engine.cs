@@ -9,7 +9,7 @@ using System.Reflection;
 namespace UnityEngine {
 	/// <summary>The engine's part that the start program drives: frames, scenes and the life cycle of scripts.</summary>
 	public static class Engine {
-		internal class Timer { public string method; public float due, repeat; }
+		internal class Timer { public string method; public float due; }
 
 		static readonly List<GameObject> roots = new List<GameObject>();
 		static readonly List<KeyValuePair<Object, float>> toDestroy = new List<KeyValuePair<Object, float>>();
@@ -294,10 +294,7 @@ namespace UnityEngine {
 		static void RunInvokes() {
 			foreach (MonoBehaviour m in Scripts())
 				foreach (Timer t in m.invokes.ToArray())
-					if (t.due <= Time.time && m.invokes.Contains(t)) {
-						if (t.repeat >= 0) t.due += Mathf.Max(t.repeat, Step); else m.invokes.Remove(t);
-						Call(m, t.method);
-					}
+					if (t.due <= Time.time && m.invokes.Remove(t)) Call(m, t.method);
 		}
 		/// <summary>Sends a message with one argument to every live script, as the engine does for OnApplicationPause.</summary>
 		public static void Broadcast(string message, object arg) { foreach (MonoBehaviour m in Scripts()) Message(m, message, arg); }

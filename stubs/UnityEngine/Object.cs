@@ -8,7 +8,6 @@ using System.Reflection;
 
 namespace UnityEngine {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum HideFlags { None, HideInHierarchy, DontSave = 52 }
 
 	public class Object {
 		string objectName;
@@ -17,8 +16,6 @@ namespace UnityEngine {
 		int id = ++nextId;
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-		public HideFlags hideFlags { get; set; }
-		public int GetInstanceID() { return id; }
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 		public static implicit operator bool(Object o) { return !IsNull(o); }
@@ -40,7 +37,6 @@ namespace UnityEngine {
 		/// <summary>The object goes at the end of the frame (or after t seconds).</summary>
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (obj) Engine.ScheduleDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { if (obj) Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target) {
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
 			if (go) Engine.KeepOnLoad(go.transform.root.gameObject);
@@ -132,11 +128,6 @@ namespace UnityEngine {
 			}
 			return default(T);
 		}
-		public T[] GetComponentsInParent<T>() {
-			List<T> found = new List<T>();
-			for (Transform t = transform; t != null; t = t.parent) found.AddRange(t.gameObject.Live.OfType<T>());
-			return found.ToArray();
-		}
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -147,9 +138,6 @@ namespace UnityEngine {
 				received |= Engine.Send(m, methodName, value, true);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
-		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-			foreach (MonoBehaviour m in GetComponentsInChildren<MonoBehaviour>()) Engine.Send(m, methodName, value, true);
 		}
 
 		/// <summary>An active object by name, or by a path of names from a root ("A/B").</summary>
@@ -166,7 +154,6 @@ namespace UnityEngine {
 			}
 			return Engine.AllObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 	}
@@ -187,12 +174,10 @@ namespace UnityEngine {
 		public T[] GetComponentsInChildren<T>() { return gameObjectValue.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObjectValue.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return gameObjectValue.GetComponentInParent<T>(); }
-		public T[] GetComponentsInParent<T>() { return gameObjectValue.GetComponentsInParent<T>(); }
 		public void SendMessage(string methodName) { gameObjectValue.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObjectValue.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { gameObjectValue.SendMessage(methodName, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObjectValue.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObjectValue.BroadcastMessage(methodName, value, options); }
 	}
 
 	/// <summary>A data asset: the game's own data classes derive from it.</summary>
@@ -224,7 +209,6 @@ namespace UnityEngine {
 		internal List<Coroutine> coroutines = new List<Coroutine>();
 		internal List<Engine.Timer> invokes = new List<Engine.Timer>();
 
-		public bool useGUILayout { get; set; }
 		public static void print(object message) { Debug.Log(message); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
@@ -238,11 +222,9 @@ namespace UnityEngine {
 		public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines) if (c.methodName == methodName) c.done = true; }
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; }
 
-		public void Invoke(string methodName, float time) { invokes.Add(new Engine.Timer { method = methodName, due = Time.time + time, repeat = -1 }); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { invokes.Add(new Engine.Timer { method = methodName, due = Time.time + time, repeat = repeatRate }); }
+		public void Invoke(string methodName, float time) { invokes.Add(new Engine.Timer { method = methodName, due = Time.time + time }); }
 		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(t => t.method == methodName); }
-		public bool IsInvoking(string methodName) { return invokes.Any(t => t.method == methodName); }
 
 		internal override void OnCloned() {
 			awoken = started = false;
