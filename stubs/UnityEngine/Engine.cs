@@ -329,7 +329,6 @@ namespace UnityEngine {
 				foreach (GameObject r in roots.ToArray()) if (!r.keepOnLoad) DestroyNow(r);
 				toDestroy.RemoveAll(d => d.Key.destroyed);
 				LoadedScene = name;
-				Time.levelLoadTime = Time.time;
 			}
 			deferred = new List<Component>();
 			try { builder(); } finally {
@@ -362,29 +361,23 @@ namespace UnityEngine {
 		internal float readyAt;
 		public bool isDone { get; internal set; }
 		public float progress { get { return isDone ? 1f : 0f; } }
-		public bool allowSceneActivation { get; set; }
 	}
 
 	public static class Time {
 		static float scale = 1f;
-		internal static float levelLoadTime;
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static float fixedTime { get { return time; } }
 		public static float fixedDeltaTime { get; set; }
-		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
-		public static int frameCount { get; private set; }
 		public static float timeScale { get { return scale; } set { scale = Mathf.Max(0f, value); } }
 		internal static void Advance(float step) {
 			unscaledDeltaTime = step; unscaledTime += step;
 			deltaTime = step * scale; time += deltaTime;
 			fixedDeltaTime = 0.02f;
-			frameCount++;
 		}
-		internal static void Reset() { scale = 1f; time = deltaTime = unscaledTime = unscaledDeltaTime = levelLoadTime = 0; frameCount = 0; }
+		internal static void Reset() { scale = 1f; time = deltaTime = unscaledTime = unscaledDeltaTime = 0; }
 	}
 
 	public static class Application {
@@ -399,9 +392,7 @@ namespace UnityEngine {
 	public static class Debug {
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void Log(object message, Object context) { Log(message); }
-		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message) { Log(message); }
-		public static void LogException(Exception e) { Engine.Report(e); }
 		/// <summary>Draws in the editor's scene view only: nothing here.</summary>
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}

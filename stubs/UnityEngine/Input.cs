@@ -11,7 +11,6 @@ namespace UnityEngine {
 		public static void Press(KeyCode key) { down.Add(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool GetKey(KeyCode key) { return down.Contains(key); }
 		internal static void EndFrame() { up.Clear(); up.UnionWith(down); down.Clear(); }
 		internal static void Reset() { down.Clear(); up.Clear(); }
 	}

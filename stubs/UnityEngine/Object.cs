@@ -54,7 +54,6 @@ namespace UnityEngine {
 		internal bool activeSelfValue = true;
 		internal bool keepOnLoad;
 		string tagValue = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) {

@@ -9,8 +9,6 @@ namespace UnityEngine.Events {
 	public class UnityEvent {
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
 	}
 }
@@ -19,13 +17,11 @@ namespace UnityEngine {
 	public class TextMesh : Component {
 		public string text = "";
 		public Color color = Color.white;
-		public float characterSize = 1f;
 		public int fontSize;
 	}
 
 	public class RectTransform : Transform {
 		public Vector2 sizeDelta = new Vector2(100, 100);
-		public Vector2 anchoredPosition;
 		public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
 	}
 }
@@ -33,7 +29,6 @@ namespace UnityEngine {
 namespace UnityEngine.UI {
 	public class Graphic : MonoBehaviour {
 		public Color color = Color.white;
-		public RectTransform rectTransform { get { return GetComponent<RectTransform>(); } }
 	}
 
 	public class Text : Graphic {
