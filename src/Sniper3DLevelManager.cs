@@ -37,6 +37,7 @@ public class Sniper3DLevelManager : MonoBehaviour {
         yield return new WaitForSeconds(0.2f);
         MenuScript = SingeltonBase<MainMenu>.Instance;
         MenuScript.LevelsEpisode = GetComponent<AnimateTweenUsingPositionArray>();
+        SetLatestLevel();
     }
 
     public void GenerateLevelsPanelForEpisode(int _episodeNum)

@@ -10,11 +10,11 @@ namespace Tests {
 		public MissionTests(ITestOutputHelper output) { this.output = output; }
 
 		/// <summary>
-		/// A player past the tutorials starts mission level, as the menu's Play does: the level's briefing into
-		/// Constants (Sniper3DLevelManager.LevelSelected), then the loading screen to "Level" + (level - 1).
+		/// A player past the tutorials, with mission level the latest unlocked, starts it from the menu.
 		/// </summary>
 		static Harness Mission(int level, Action<Harness> beforeLaunch = null) {
 			Harness h = new Harness(x => {
+				PreferenceManager.NumberOfTimesGameIsPlayed = 1;
 				PreferenceManager.setGameTutorialShown();
 				Sniper3DTutorialPreferenceManager.SetHasBeenThroughMenuTutorial(true);
 				Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(true);
@@ -22,32 +22,22 @@ namespace Tests {
 				Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial3(true);
 				Sniper3DTutorialPreferenceManager.SetHasBeenThroughSquadChangeTutorial(true);
 				SingeltonBase<LevelInfoManager>.Instance.UnlockedSniperLevel = level;
-				SingeltonBase<LevelInfoManager>.Instance.SelectedSniperLevel = level;
 				// Past the first launch, whose menu takes the unlocked level from the latest level once.
 				SingeltonBase<LevelInfoManager>.Instance.SetPreferenceForOldPlayers = 1;
 				if (beforeLaunch != null) beforeLaunch(x);
 			});
-			// The enemies' aim and the game's other chances repeat from run to run.
-			UnityEngine.Random.InitState(level);
-			Play(level);
+			Play(h, level);
 			return h;
 		}
 
-		static void Play(int level) {
-			Sniper3DLevelData data = Sniper3dEpisodeInfo.MissionEpisodes()[0]._LevelData[level - 1];
-			Constants.Selected_Level = level;
-			Constants.LevelType = Sniper3DLevelWindow.LevelType.Level.ToString();
-			Constants.MissionTitle = data.Title;
-			Constants.Objective = data.Objective;
-			Constants.Target = data.Target;
-			Constants.Intel = data.Intel;
-			Constants.WinMessage = data.WinCaseMessage;
-			Constants.FailMessage = data.FailCaseMessage;
-			Constants.TargetImageType = (int)data.imageType;
-			Constants.CashReward = data.CashCost;
-			SwitchScreenScript.Target = "Level" + (level - 1);
-			Application.LoadLevel("LoadingScene");
-			Start.Session.Wait(3f);
+		/// <summary>Missions shows the latest unlocked level; Start loads it ("Level" + (level - 1)).</summary>
+		static void Play(Harness h, int level) {
+			h.Run("wait 1", "tap Missions", "wait 1");
+			Assert.Contains("Mission: " + level + "/20", h.Screen());
+			// The enemies' aim and the game's other chances repeat from run to run.
+			UnityEngine.Random.InitState(level);
+			h.Run("tap Start", "wait 6");
+			Assert.Equal("Level" + (level - 1), Engine.LoadedScene);
 		}
 
 		static GameManager Game { get { return GameManager.Instance; } }
@@ -189,7 +179,7 @@ namespace Tests {
 				Assert.Equal("Menu", Engine.LoadedScene);
 
 				// The next mission's leaderboard shows the player's rank; the unlocked level is kept after a restart.
-				Play(7);
+				Play(h, 7);
 				h.Run("wait 3");
 				Assert.Equal("1.", Shown(h, "Rank1Number"));
 				Assert.Equal("Player", Shown(h, "Rank1Name"));
