@@ -234,7 +234,7 @@ namespace Start {
 			hud.pausePanel = Hidden(SceneKit.Object("PausePanel", h));
 			SceneKit.Button("Resume", hud.pausePanel.transform, hud.gameObject, "onPauseNo");
 			SceneKit.Button("Quit", hud.pausePanel.transform, hud.gameObject, "onPauseYes");
-			hud.SoundText = SceneKit.Add<TextMesh>("Sound", hud.pausePanel.transform);
+			hud.SoundText = SceneKit.Button("Sound", hud.pausePanel.transform, hud.gameObject, "OnSound").gameObject.AddComponent<TextMesh>();
 
 			hud.levelFailComplete = Result(hud, data);
 			Offer(hud.levelFailComplete, h);

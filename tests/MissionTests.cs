@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using Xunit.Abstractions;
 
@@ -247,18 +248,29 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void PauseHoldsTheMissionAndSlowMotionRunsOutByItself() {
+		public void PauseHoldsTheMissionTheSoundTogglesAndSlowMotionDrainsAndRefillsItsBar() {
 			using (Harness h = Mission(5)) {
 				Sniper3DEnemyHandler handler = UnityEngine.Object.FindObjectOfType<Sniper3DEnemyHandler>();
+				Image bar = Game.hudScript.slowMotionManager.BreatherBar;
 				h.Run("tap Begin", "tap Pause", "wait 2");
 				float left = handler.levelDuration;
 				h.Run("wait 2");
 				Assert.Equal(left, handler.levelDuration);
-				Assert.Equal("Resume, Quit", Shown(h, "buttons"));
-				h.Run("tap Resume", "tap SlowMotion", "wait 1");
+				Assert.Equal("Resume, Quit, Sound", Shown(h, "buttons"));
+				Assert.Equal("Sound/On", Shown(h, "Sound"));
+				h.Run("tap Sound");
+				Assert.Equal("Sound/Off", Shown(h, "Sound"));
+				Assert.False(PreferenceManager.getSoundStatus());
+
+				// Slow motion lasts 10 s and its bar drains; it refills in 10 s, and only then comes again.
+				h.Run("tap Resume", "tap SlowMotion", "wait 5");
 				Assert.Equal(0.1f, Time.timeScale);
-				h.Run("wait 10");
+				Assert.InRange(bar.fillAmount, 0.45f, 0.55f);
+				h.Run("wait 4.7", "tap SlowMotion", "wait 5");
 				Assert.Equal(1f, Time.timeScale);
+				Assert.InRange(bar.fillAmount, 0.45f, 0.55f);
+				h.Run("wait 5", "tap SlowMotion");
+				Assert.Equal(0.1f, Time.timeScale);
 				h.Run("tap Pause", "tap Quit", "wait 2");
 				Assert.Equal("Menu", Engine.LoadedScene);
 			}
