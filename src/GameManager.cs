@@ -40,7 +40,7 @@ public class GameManager : SingeltonBase<GameManager> {
 	void OnDrag(DragGesture gesture) {
 		
 		
-		if(Constants.IsMovementOverride)
+		if(MovementTutorialOverride)
 			return;
 		
 		

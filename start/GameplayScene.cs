@@ -12,13 +12,16 @@ namespace Start {
 	///   MouseLook, CameraFade), the view that drags turn, with "FPSCamera" (the guns' NormalCamera) holding "Guns",
 	///   one GunMecanim per gun of LoadGunData; "KillShotBullet" (inactive) carries the kill cam.
 	/// - "Touch" (the drag recognizer GameManager and MouseLook listen to) and "GameManager".
-	/// - "HUD" (tag Hud, HudScript): "BeginScreen" (briefing, Begin), "HudItems" (Fire, Zoom, ZoomIn, ZoomOut, Pause,
-	///   SlowMotion), "PausePanel", "Result" (LevelWinFail: Next, Retry, Menu, RewardedVideo), "SpecialOffer" (Buy,
-	///   TryGun, NoThanks), "LeaderBoard", the tutorial manager and the slow motion.
+	/// - "HUD" (tag Hud, HudScript): "BeginScreen" (briefing, Begin), "HudItems" (Fire, Zoom, "ZoomBar" with ZoomIn,
+	///   ZoomOut and the slider, Pause, SlowMotion, "SquadBar" with Squad1..Squad4), "PausePanel" (Resume, Quit, Sound),
+	///   "Result" (LevelWinFail: Next, Retry, Menu, RewardedVideo), "SpecialOffer" (Buy, TryGun, NoThanks),
+	///   "LeaderBoard", "Squad" (SquadSwitcher and the members' views), "Tutorial" (the gameplay tutorial's prompts),
+	///   the slow motion; "TutorialActivator" beside it.
 	/// - "Enemies" (Sniper3DEnemyHandler): the briefing's zombies from 30 m ahead (tag enemy; body capsule with
 	///   Hit_Normal, "Head" box with Hit_Head at eye height), by turns one that shoots back, one that takes cover and
 	///   one that makes for "Exit"; two civilians where the briefing speaks of civilians or a crowd. "Paths" holds their
-	///   points.
+	///   points. The tutorials' parts: the first mission's zombie stands to the right with a "TutorialTarget"; on level 4
+	///   the zombie making for the exit crosses a "Tripwire" that brings in the squad.
 	/// - "PoolHandler", "AudioContainer", and the kept services (SoundManager, LeaderBoardManager) if none is there.
 	/// </summary>
 	public static class GameplayScene {
@@ -45,6 +48,8 @@ namespace Start {
 		/// <summary>A stay so long that the point is the last.</summary>
 		const float Forever = 1000f;
 		public static readonly Vector3 ExitAt = new Vector3(30, 0, 60);
+		/// <summary>The first mission's zombie stands this far to the right: its tutorial teaches the drag to it.</summary>
+		const float FirstLevelRight = 10f;
 
 		public static void Build(string name) {
 			Sniper3DLevelData data = Sniper3dEpisodeInfo.MissionEpisodes()[0]._LevelData[Mathf.Clamp(Constants.Selected_Level, 1, 20) - 1];
@@ -181,6 +186,11 @@ namespace Start {
 			return go;
 		}
 
+		/// <summary>A tutorial step's prompt, hidden until the step shows it.</summary>
+		static Transform Prompt(Transform parent, string text) {
+			return Hidden(Label("Tutorial", parent, text).gameObject).transform;
+		}
+
 		static AnimateTweenUsingPositionArray Panel(string name, Transform parent) {
 			return SceneKit.Panel(SceneKit.Add<AnimateTweenUsingPositionArray>(name, parent), false);
 		}
@@ -206,18 +216,20 @@ namespace Start {
 			Transform items = hud.hudItems.transform;
 			SceneKit.Button("Fire", items, hud.gameObject, "Shoot");
 			SceneKit.Button("Zoom", items, hud.gameObject, "Zoom");
-			SceneKit.Button("ZoomIn", items, hud.gameObject, "OnZoomUp");
-			SceneKit.Button("ZoomOut", items, hud.gameObject, "OnZoomDown");
-			SceneKit.Button("Pause", items, hud.gameObject, "onPause");
-			SceneKit.Button("SlowMotion", items, hud.gameObject, "OnSloMoPressed");
+			// The zoom bar's buttons step the tutorial on too (TutorialActivator, in the scene for them).
+			TutorialActivator activator = SceneKit.Add<TutorialActivator>("TutorialActivator");
+			Transform zoomBar = SceneKit.Object("ZoomBar", items).transform;
+			SceneKit.Add<Button>("ZoomIn", zoomBar).onClick.AddListener(() => { hud.OnZoomUp(); activator.ActivateTutorialOnZoomInOut(); });
+			SceneKit.Add<Button>("ZoomOut", zoomBar).onClick.AddListener(() => { hud.OnZoomDown(); activator.ActivateTutorialOnZoomInOut(); });
+			Transform pause = SceneKit.Button("Pause", items, hud.gameObject, "onPause").transform;
+			Transform slowMotion = SceneKit.Button("SlowMotion", items, hud.gameObject, "OnSloMoPressed").transform;
 			hud.txtEnemyCount = Label("EnemyCount", items);
-			Label("Bullets", items);
-			Label("Capacity", items);
+			Text bullets = Label("Bullets", items), capacity = Label("Capacity", items);
 			hud.HealthBar = SceneKit.Add<Image>("HealthBar", items);
 			hud.enemiesKilledBar = SceneKit.Add<Image>("EnemiesKilledBar", items);
 			hud.slowMotionManager = SceneKit.Add<SlowMotionManager>("SlowMotion", h);
 			hud.slowMotionManager.BreatherBar = SceneKit.Add<Image>("BreatherBar", items);
-			ScopeZoomScript slider = SceneKit.Add<ScopeZoomScript>("ZoomSlider", items);
+			ScopeZoomScript slider = SceneKit.Add<ScopeZoomScript>("ZoomSlider", zoomBar);
 			slider.lowZRot = -60f;
 			slider.topZRot = 60f;
 			hud.ZoomSlider = slider.gameObject;
@@ -240,13 +252,27 @@ namespace Start {
 			Offer(hud.levelFailComplete, h);
 			LeaderBoard(h);
 
+			// The gameplay tutorial: a step shows its prompt, and hides the HUD items not yet taught (the pause button,
+			// the bullet count, the zoom bar, the slow motion button: the breather highlight's parent) until a step
+			// shows them. Its slow motion enemy is the level's last zombie (Enemies).
 			Sniper3DGameplayTutorialManager tutorial = SceneKit.Add<Sniper3DGameplayTutorialManager>("Tutorial", h);
-			// DisableAll hides the breather highlight's parent.
-			tutorial.BreatherHighlight = SceneKit.Object("BreatherHighlight", SceneKit.Object("Breather", tutorial.transform).transform).transform;
+			Transform t = tutorial.transform;
+			tutorial.BeginButton = Prompt(t, "Tap Begin");
+			tutorial.Drag = Prompt(t, "Drag to the zombie");
+			tutorial.ZoomButton = Prompt(t, "Tap Zoom");
+			tutorial.ZoomScope = Prompt(t, "Tap ZoomIn or ZoomOut");
+			tutorial.FireButton = Prompt(t, "Tap Fire");
+			tutorial.SlowMO = Prompt(t, "Tap SlowMotion");
+			tutorial.ForceSlowMO = Prompt(t, "Tap SlowMotion before it gets away");
+			tutorial.Elimination = Prompt(t, "Take it down");
+			tutorial.pauseButton = pause;
+			tutorial.bulletCapacityText = capacity.transform;
+			tutorial.currentBulletsText = bullets.transform;
+			tutorial.zoomInOutBar = zoomBar;
+			tutorial.BreatherHighlight = SceneKit.Object("BreatherHighlight", slowMotion).transform;
 			tutorial.szs = slider;
 			SceneKit.Fill(tutorial);
 			tutorial.PlayerSheildForSquadTutorial.transform.localPosition = new Vector3(0, -100, 0);
-			tutorial.SlowMOTutorialEnemy.AddComponent<NavMeshAgent>();
 			hud.TutorialManager = tutorial;
 
 			hud._squadButtons = new RectTransform[0];
@@ -356,12 +382,17 @@ namespace Start {
 			gate.size = new Vector3(4, 4, 4);
 
 			float health = data.imageType == Sniper3DLevelData.ImageType.SimpleZombie ? ZombieHealth : GreenHealth;
+			bool firstLevel = Constants.Selected_Level <= Sniper3DGameplayTutorialManager.ZoomShootTutorialNum;
+			Sniper3DGameplayTutorialManager tutorial = Object.FindObjectOfType<Sniper3DGameplayTutorialManager>();
 			for (int k = 0; k < count; k++) {
-				Vector3 at = new Vector3((k % 2 == 1 ? -7 : 7) * ((k + 1) / 2), 0, 30 + 6 * k);
+				Vector3 at = new Vector3((k % 2 == 1 ? -7 : 7) * ((k + 1) / 2) + (firstLevel ? FirstLevelRight : 0), 0, 30 + 6 * k);
 				string name = "Zombie" + (k + 1);
 				bool escapes = k % 3 == 2;
-				PrisonerBehaviour zombie = Person(name, handler.transform, at, health, paths, at, escapes ? ExitAt : at + Vector3.right * 3);
+				// The first mission's zombie stands: its tutorial holds the view on it.
+				PrisonerBehaviour zombie = Person(name, handler.transform, at, health, paths, firstLevel ? new[] { at } : new[] { at, escapes ? ExitAt : at + Vector3.right * 3 });
 				zombie.GetComponent<EnemyScript>().isSoldier = true;
+				tutorial.SlowMOTutorialEnemy = zombie.gameObject;
+				if (firstLevel) zombie.TutorialCollider = TutorialTarget(zombie.transform);
 				if (escapes) {
 					zombie.loop = false;
 				} else if (k % 3 == 0) {
@@ -381,6 +412,20 @@ namespace Start {
 				civilian.isCivilian = civilian.GetComponent<EnemyScript>().isCivilian = true;
 				civilian.PanicPoint = PathPoint("Civilian" + (c + 1) + "Hide", paths, at + new Vector3(at.x < 0 ? -10 : 10, 0, 10), Forever, Point.Anim.SCARED);
 			}
+		}
+
+		/// <summary>
+		/// What the first mission's tutorial drags to (tag TutorialEnemy): a box about the zombie, whose object is 3 m
+		/// below the head (the tutorial turns the view to 3 m above it).
+		/// </summary>
+		static Collider TutorialTarget(Transform zombie) {
+			GameObject target = SceneKit.Object("TutorialTarget", zombie, new Vector3(0, EyeHeight - 3, 0));
+			target.tag = "TutorialEnemy";
+			BoxCollider box = target.AddComponent<BoxCollider>();
+			box.isTrigger = true;
+			box.center = new Vector3(0, 3 - EyeHeight + 0.9f, 0);
+			box.size = new Vector3(2, 2, 2);
+			return box;
 		}
 
 		/// <summary>A point of a path, facing the player; the walker stays stay seconds and plays anim there.</summary>

@@ -13,7 +13,7 @@ namespace Tests {
 		/// <summary>
 		/// A player past the tutorials, with mission level the latest unlocked, starts it from the menu.
 		/// </summary>
-		static Harness Mission(int level, Action<Harness> beforeLaunch = null) {
+		internal static Harness Mission(int level, Action<Harness> beforeLaunch = null) {
 			Harness h = new Harness(x => {
 				PreferenceManager.NumberOfTimesGameIsPlayed = 1;
 				PreferenceManager.setGameTutorialShown();
@@ -41,8 +41,8 @@ namespace Tests {
 			Assert.Equal("Level" + (level - 1), Engine.LoadedScene);
 		}
 
-		static GameManager Game { get { return GameManager.Instance; } }
-		static Gun Gun { get { return Game.InputController.GetComponent<GunHanddle>().CurrentGun; } }
+		internal static GameManager Game { get { return GameManager.Instance; } }
+		internal static Gun Gun { get { return Game.InputController.GetComponent<GunHanddle>().CurrentGun; } }
 
 		[Fact]
 		public void DragTurnsTheViewAndTheScopeZoomsInSteps() {
@@ -81,6 +81,7 @@ namespace Tests {
 				Assert.False(first.IsAlive);
 				Assert.Equal(1, Constants.HeadShots);
 				Assert.Equal(2, LMC.g_enemyUnitsRemaining);
+				Assert.Equal("1/3", Shown(h, "EnemyCount"));
 				// The fire button (the FPS kit) at the second zombie's body, 36 m ahead and 7 m to the left.
 				h.Run("drag -110.03 -14.06", "tap Fire");
 				Assert.Equal(20f, second.currentHealth);
@@ -99,7 +100,7 @@ namespace Tests {
 		}
 
 		/// <summary>What the screen shows as name's text (or the buttons, for "buttons").</summary>
-		static string Shown(Harness h, string name) {
+		internal static string Shown(Harness h, string name) {
 			string line = h.Screen().Split('\n').FirstOrDefault(l => l.StartsWith(name + ": "));
 			return line == null ? null : line.Substring(name.Length + 2);
 		}
@@ -189,7 +190,7 @@ namespace Tests {
 			}
 		}
 
-		static void WaitForTheResult(Harness h) {
+		internal static void WaitForTheResult(Harness h) {
 			for (int i = 0; i < 600 && !Game.hudScript.levelFailComplete.gameObject.activeSelf; i++) h.Run("wait 0.1");
 		}
 
