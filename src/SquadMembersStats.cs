@@ -101,7 +101,7 @@ public class SquadMembersStats : MonoBehaviour
 	public int getSelectedGun (SquadMember squadMemberID)
 	{
 		
-		return PreferenceManager.getSelectedGun ();
+		return SquadMembersGun [(int)squadMemberID];
 		
 	}
 	

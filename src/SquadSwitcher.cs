@@ -1,8 +1,28 @@
 using UnityEngine;
 
 /// <summary>
-/// Held by HudScript for switching squad members in gameplay; nothing in the game calls it yet.
+/// Switches the player to another squad member in gameplay (the HUD's squad buttons, one a member): the member
+/// left keeps its view and health, the one chosen brings its own, with its gun (SquadMemberInitializer). The first
+/// switch completes the squad change tutorial.
 /// </summary>
 public class SquadSwitcher : MonoBehaviour
 {
+	public SquadMemberData[] SquadMembers;
+	int current = -1;
+
+	public void SwitchTo(int member)
+	{
+		if (member == current)
+			return;
+		SquadMemberInitializer player = FindObjectOfType<SquadMemberInitializer>();
+		if (current >= 0)
+			player.SaveSquadMemberData(ref SquadMembers[current]);
+		player.InitializeSquadMember(SquadMembers[member]);
+		current = member;
+		if (!Sniper3DTutorialPreferenceManager.GetHasBeenThroughSquadChangeTutorial())
+		{
+			Sniper3DTutorialPreferenceManager.SetHasBeenThroughSquadChangeTutorial(true);
+			FindObjectOfType<Sniper3DGameplayTutorialManager>().SquadButton.gameObject.SetActive(false);
+		}
+	}
 }

@@ -48,6 +48,8 @@ namespace Start {
 		/// <summary>A stay so long that the point is the last.</summary>
 		const float Forever = 1000f;
 		public static readonly Vector3 ExitAt = new Vector3(30, 0, 60);
+		/// <summary>Where the squad members' views are, each looking along +z.</summary>
+		static readonly Vector3[] SquadSpots = { new Vector3(16, EyeHeight + 4, 36), new Vector3(19, EyeHeight + 4, 36), new Vector3(-16, EyeHeight + 4, 36), new Vector3(-19, EyeHeight + 4, 36) };
 		/// <summary>The first mission's zombie stands this far to the right: its tutorial teaches the drag to it.</summary>
 		const float FirstLevelRight = 10f;
 
@@ -105,6 +107,7 @@ namespace Start {
 		static PlayerScript Player(DragRecognizer touch, PoolHandler pool, out FPSController fps, out MouseLook look) {
 			PlayerScript player = SceneKit.Add<PlayerScript>("Player", null, new Vector3(0, EyeHeight, 0));
 			player.tag = "Player";
+			player.gameObject.AddComponent<SquadMemberInitializer>();
 			GameObject kit = SceneKit.Object("FPS", player.transform);
 			GameObject main = SceneKit.Object("FPSmain", kit.transform);
 			main.tag = "MainCamera";
@@ -252,6 +255,22 @@ namespace Start {
 			Offer(hud.levelFailComplete, h);
 			LeaderBoard(h);
 
+			// The squad: a button a member (HudScript hides those not hired), that switches the player to the member at
+			// its own spot (the tutorial shows the bar on level 4).
+			SquadSwitcher switcher = SceneKit.Add<SquadSwitcher>("Squad", h);
+			Transform bar = SceneKit.Object("SquadBar", items).transform;
+			switcher.SquadMembers = new SquadMemberData[SquadSpots.Length];
+			hud._squadButtons = new RectTransform[SquadSpots.Length];
+			for (int i = 0; i < SquadSpots.Length; i++) {
+				int member = i;
+				Button button = SceneKit.Add<Button>("Squad" + (i + 1), bar);
+				button.onClick.AddListener(() => switcher.SwitchTo(member));
+				hud._squadButtons[i] = button.gameObject.AddComponent<RectTransform>();
+				SquadMemberData squad = switcher.SquadMembers[i] = SceneKit.Add<SquadMemberData>("Member" + (i + 1), switcher.transform);
+				squad.SquadMemberId = (SquadMembersStats.SquadMember)i;
+				squad.mainCameraTransform = SceneKit.Object("View", squad.transform, SquadSpots[i]).transform;
+			}
+
 			// The gameplay tutorial: a step shows its prompt, and hides the HUD items not yet taught (the pause button,
 			// the bullet count, the zoom bar, the slow motion button: the breather highlight's parent) until a step
 			// shows them. Its slow motion enemy is the level's last zombie (Enemies).
@@ -265,6 +284,8 @@ namespace Start {
 			tutorial.SlowMO = Prompt(t, "Tap SlowMotion");
 			tutorial.ForceSlowMO = Prompt(t, "Tap SlowMotion before it gets away");
 			tutorial.Elimination = Prompt(t, "Take it down");
+			tutorial.SquadButton = Prompt(t, "Tap a squad member");
+			tutorial._squadIcon = bar.gameObject.AddComponent<RectTransform>();
 			tutorial.pauseButton = pause;
 			tutorial.bulletCapacityText = capacity.transform;
 			tutorial.currentBulletsText = bullets.transform;
@@ -275,7 +296,6 @@ namespace Start {
 			tutorial.PlayerSheildForSquadTutorial.transform.localPosition = new Vector3(0, -100, 0);
 			hud.TutorialManager = tutorial;
 
-			hud._squadButtons = new RectTransform[0];
 			hud._squadIcons = new RectTransform[0];
 			SceneKit.Fill(hud);
 			return hud;
@@ -395,6 +415,8 @@ namespace Start {
 				if (firstLevel) zombie.TutorialCollider = TutorialTarget(zombie.transform);
 				if (escapes) {
 					zombie.loop = false;
+					// TutorialSheildDisable's level: the squad change tutorial.
+					if (Constants.Selected_Level == 4) SquadTutorial(tutorial, zombie.transform, Vector3.Lerp(at, ExitAt, 0.5f));
 				} else if (k % 3 == 0) {
 					zombie.canShoot = true;
 					zombie.shootDamage = ShotDamage;
@@ -426,6 +448,26 @@ namespace Start {
 			box.center = new Vector3(0, 3 - EyeHeight + 0.9f, 0);
 			box.size = new Vector3(2, 2, 2);
 			return box;
+		}
+
+		/// <summary>
+		/// The squad change tutorial: the zombie making for the exit crosses a tripwire on the ground at wire (tag
+		/// PlayerSheild, the tutorial manager's shield, on while the tutorial is not done); then its feet
+		/// (TutorialSheildDisable) zoom the player out and bring in the squad.
+		/// </summary>
+		static void SquadTutorial(Sniper3DGameplayTutorialManager tutorial, Transform zombie, Vector3 wire) {
+			GameObject feet = SceneKit.Object("Feet", zombie, new Vector3(0, 0.1f, 0));
+			SphereCollider sphere = feet.AddComponent<SphereCollider>();
+			sphere.isTrigger = true;
+			sphere.radius = 0.2f;
+			feet.AddComponent<TutorialSheildDisable>();
+			GameObject tripwire = SceneKit.Object("Tripwire", null, wire);
+			tripwire.tag = "PlayerSheild";
+			BoxCollider box = tripwire.AddComponent<BoxCollider>();
+			box.isTrigger = true;
+			box.size = new Vector3(8, 0.2f, 8);
+			box.enabled = false;
+			tutorial.PlayerSheildForSquadTutorial = box;
 		}
 
 		/// <summary>A point of a path, facing the player; the walker stays stay seconds and plays anim there.</summary>

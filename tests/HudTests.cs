@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 namespace Tests {
-	/// <summary>The gameplay tutorials of the first missions, as a player taps through them.</summary>
+	/// <summary>The gameplay tutorials of the first missions and the squad switch, as a player taps through them.</summary>
 	public class HudTests {
 		static string Tutorial(Harness h) { return MissionTests.Shown(h, "Tutorial"); }
 
@@ -50,6 +50,30 @@ namespace Tests {
 				WaitForTheWin(h);
 				h.Restart();
 				Assert.True(Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial3());
+			}
+		}
+
+		[Fact]
+		public void ASquadMemberTakesOverWithTheirGunHealthAndViewAndTheSquadTutorialIsKeptDone() {
+			using (Harness h = MissionTests.Mission(4, x => {
+				Sniper3DTutorialPreferenceManager.SetHasBeenThroughSquadChangeTutorial(false);
+				PreferenceManager.setSquad(1, true);
+			})) {
+				PlayerScript player = MissionTests.Game.hudScript.player;
+				h.Run("tap Begin", "wait 1");
+				Assert.Equal("Fire, Zoom, ZoomIn, ZoomOut, Pause, SlowMotion", MissionTests.Shown(h, "buttons"));
+				// The third zombie, making for the exit, crosses the tripwire: the squad is shown, the second member hired.
+				for (int i = 0; i < 30 && Tutorial(h) == null; i++) h.Run("wait 1");
+				Assert.Equal("Tap a squad member", Tutorial(h));
+				Assert.Equal("Fire, Zoom, Squad2", MissionTests.Shown(h, "buttons"));
+				h.Run("tap Squad2", "tap Fire");
+				Assert.Equal("Marksman", MissionTests.Gun.name);
+				Assert.Equal(0, MissionTests.Gun.AmmoIn);
+				Assert.Equal(new[] { 120f, 120f }, new[] { player.playerCurrentHealth, player.MaxHealth });
+				Assert.InRange(Vector3.Distance(new Vector3(19, 5.65f, 36), MissionTests.Game.fpsController.FPSmain.transform.position), 0f, 0.01f);
+				Assert.Null(Tutorial(h));
+				h.Restart();
+				Assert.True(Sniper3DTutorialPreferenceManager.GetHasBeenThroughSquadChangeTutorial());
 			}
 		}
 	}

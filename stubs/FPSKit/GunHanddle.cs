@@ -13,6 +13,16 @@ public class GunHanddle : MonoBehaviour {
 		TakeGun ();
 	}
 
+	// The gun the game shows instead (a squad member's: MouseLook.updateGunAndSquadMember) comes to hand.
+	void Update ()
+	{
+		int shown = System.Array.FindIndex (Guns, g => g.gameObject.activeSelf);
+		if (shown >= 0 && shown != GunIndex) {
+			GunIndex = shown;
+			TakeGun ();
+		}
+	}
+
 	// The next gun comes to hand, after the last the first.
 	public void SwitchGun ()
 	{
