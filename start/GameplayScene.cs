@@ -12,13 +12,16 @@ namespace Start {
 	///   MouseLook, CameraFade), the view that drags turn, with "FPSCamera" (the guns' NormalCamera) holding "Guns",
 	///   one GunMecanim per gun of LoadGunData; "KillShotBullet" (inactive) carries the kill cam.
 	/// - "Touch" (the drag recognizer GameManager and MouseLook listen to) and "GameManager".
-	/// - "HUD" (tag Hud, HudScript): "BeginScreen" (briefing, Begin), "HudItems" (Fire, Zoom, ZoomIn, ZoomOut, Pause,
-	///   SlowMotion), "PausePanel", "Result" (LevelWinFail: Next, Retry, Menu, RewardedVideo), "SpecialOffer" (Buy,
-	///   TryGun, NoThanks), "LeaderBoard", the tutorial manager and the slow motion.
+	/// - "HUD" (tag Hud, HudScript): "BeginScreen" (briefing, Begin), "HudItems" (Fire, Zoom, "ZoomBar" with ZoomIn,
+	///   ZoomOut and the slider, Pause, SlowMotion, "SquadBar" with Squad1..Squad4), "PausePanel" (Resume, Quit, Sound),
+	///   "Result" (LevelWinFail: Next, Retry, Menu, RewardedVideo), "SpecialOffer" (Buy, TryGun, NoThanks),
+	///   "LeaderBoard", "Squad" (SquadSwitcher and the members' views), "Tutorial" (the gameplay tutorial's prompts),
+	///   the slow motion; "TutorialActivator" beside it.
 	/// - "Enemies" (Sniper3DEnemyHandler): the briefing's zombies from 30 m ahead (tag enemy; body capsule with
 	///   Hit_Normal, "Head" box with Hit_Head at eye height), by turns one that shoots back, one that takes cover and
 	///   one that makes for "Exit"; two civilians where the briefing speaks of civilians or a crowd. "Paths" holds their
-	///   points.
+	///   points. The tutorials' parts: the first mission's zombie stands to the right with a "TutorialTarget"; on level 4
+	///   the zombie making for the exit crosses a "Tripwire" that brings in the squad.
 	/// - "PoolHandler", "AudioContainer", and the kept services (SoundManager, LeaderBoardManager) if none is there.
 	/// </summary>
 	public static class GameplayScene {
@@ -45,6 +48,10 @@ namespace Start {
 		/// <summary>A stay so long that the point is the last.</summary>
 		const float Forever = 1000f;
 		public static readonly Vector3 ExitAt = new Vector3(30, 0, 60);
+		/// <summary>Where the squad members' views are, each looking along +z.</summary>
+		static readonly Vector3[] SquadSpots = { new Vector3(16, EyeHeight + 4, 36), new Vector3(19, EyeHeight + 4, 36), new Vector3(-16, EyeHeight + 4, 36), new Vector3(-19, EyeHeight + 4, 36) };
+		/// <summary>The first mission's zombie stands this far to the right: its tutorial teaches the drag to it.</summary>
+		const float FirstLevelRight = 10f;
 
 		public static void Build(string name) {
 			Sniper3DLevelData data = Sniper3dEpisodeInfo.MissionEpisodes()[0]._LevelData[Mathf.Clamp(Constants.Selected_Level, 1, 20) - 1];
@@ -100,6 +107,7 @@ namespace Start {
 		static PlayerScript Player(DragRecognizer touch, PoolHandler pool, out FPSController fps, out MouseLook look) {
 			PlayerScript player = SceneKit.Add<PlayerScript>("Player", null, new Vector3(0, EyeHeight, 0));
 			player.tag = "Player";
+			player.gameObject.AddComponent<SquadMemberInitializer>();
 			GameObject kit = SceneKit.Object("FPS", player.transform);
 			GameObject main = SceneKit.Object("FPSmain", kit.transform);
 			main.tag = "MainCamera";
@@ -181,6 +189,11 @@ namespace Start {
 			return go;
 		}
 
+		/// <summary>A tutorial step's prompt, hidden until the step shows it.</summary>
+		static Transform Prompt(Transform parent, string text) {
+			return Hidden(Label("Tutorial", parent, text).gameObject).transform;
+		}
+
 		static AnimateTweenUsingPositionArray Panel(string name, Transform parent) {
 			return SceneKit.Panel(SceneKit.Add<AnimateTweenUsingPositionArray>(name, parent), false);
 		}
@@ -206,18 +219,20 @@ namespace Start {
 			Transform items = hud.hudItems.transform;
 			SceneKit.Button("Fire", items, hud.gameObject, "Shoot");
 			SceneKit.Button("Zoom", items, hud.gameObject, "Zoom");
-			SceneKit.Button("ZoomIn", items, hud.gameObject, "OnZoomUp");
-			SceneKit.Button("ZoomOut", items, hud.gameObject, "OnZoomDown");
-			SceneKit.Button("Pause", items, hud.gameObject, "onPause");
-			SceneKit.Button("SlowMotion", items, hud.gameObject, "OnSloMoPressed");
+			// The zoom bar's buttons step the tutorial on too (TutorialActivator, in the scene for them).
+			TutorialActivator activator = SceneKit.Add<TutorialActivator>("TutorialActivator");
+			Transform zoomBar = SceneKit.Object("ZoomBar", items).transform;
+			SceneKit.Add<Button>("ZoomIn", zoomBar).onClick.AddListener(() => { hud.OnZoomUp(); activator.ActivateTutorialOnZoomInOut(); });
+			SceneKit.Add<Button>("ZoomOut", zoomBar).onClick.AddListener(() => { hud.OnZoomDown(); activator.ActivateTutorialOnZoomInOut(); });
+			Transform pause = SceneKit.Button("Pause", items, hud.gameObject, "onPause").transform;
+			Transform slowMotion = SceneKit.Button("SlowMotion", items, hud.gameObject, "OnSloMoPressed").transform;
 			hud.txtEnemyCount = Label("EnemyCount", items);
-			Label("Bullets", items);
-			Label("Capacity", items);
+			Text bullets = Label("Bullets", items), capacity = Label("Capacity", items);
 			hud.HealthBar = SceneKit.Add<Image>("HealthBar", items);
 			hud.enemiesKilledBar = SceneKit.Add<Image>("EnemiesKilledBar", items);
 			hud.slowMotionManager = SceneKit.Add<SlowMotionManager>("SlowMotion", h);
 			hud.slowMotionManager.BreatherBar = SceneKit.Add<Image>("BreatherBar", items);
-			ScopeZoomScript slider = SceneKit.Add<ScopeZoomScript>("ZoomSlider", items);
+			ScopeZoomScript slider = SceneKit.Add<ScopeZoomScript>("ZoomSlider", zoomBar);
 			slider.lowZRot = -60f;
 			slider.topZRot = 60f;
 			hud.ZoomSlider = slider.gameObject;
@@ -234,22 +249,53 @@ namespace Start {
 			hud.pausePanel = Hidden(SceneKit.Object("PausePanel", h));
 			SceneKit.Button("Resume", hud.pausePanel.transform, hud.gameObject, "onPauseNo");
 			SceneKit.Button("Quit", hud.pausePanel.transform, hud.gameObject, "onPauseYes");
-			hud.SoundText = SceneKit.Add<TextMesh>("Sound", hud.pausePanel.transform);
+			hud.SoundText = SceneKit.Button("Sound", hud.pausePanel.transform, hud.gameObject, "OnSound").gameObject.AddComponent<TextMesh>();
 
 			hud.levelFailComplete = Result(hud, data);
 			Offer(hud.levelFailComplete, h);
 			LeaderBoard(h);
 
+			// The squad: a button a member (HudScript hides those not hired), that switches the player to the member at
+			// its own spot (the tutorial shows the bar on level 4).
+			SquadSwitcher switcher = SceneKit.Add<SquadSwitcher>("Squad", h);
+			Transform bar = SceneKit.Object("SquadBar", items).transform;
+			switcher.SquadMembers = new SquadMemberData[SquadSpots.Length];
+			hud._squadButtons = new RectTransform[SquadSpots.Length];
+			for (int i = 0; i < SquadSpots.Length; i++) {
+				int member = i;
+				Button button = SceneKit.Add<Button>("Squad" + (i + 1), bar);
+				button.onClick.AddListener(() => switcher.SwitchTo(member));
+				hud._squadButtons[i] = button.gameObject.AddComponent<RectTransform>();
+				SquadMemberData squad = switcher.SquadMembers[i] = SceneKit.Add<SquadMemberData>("Member" + (i + 1), switcher.transform);
+				squad.SquadMemberId = (SquadMembersStats.SquadMember)i;
+				squad.mainCameraTransform = SceneKit.Object("View", squad.transform, SquadSpots[i]).transform;
+			}
+
+			// The gameplay tutorial: a step shows its prompt, and hides the HUD items not yet taught (the pause button,
+			// the bullet count, the zoom bar, the slow motion button: the breather highlight's parent) until a step
+			// shows them. Its slow motion enemy is the level's last zombie (Enemies).
 			Sniper3DGameplayTutorialManager tutorial = SceneKit.Add<Sniper3DGameplayTutorialManager>("Tutorial", h);
-			// DisableAll hides the breather highlight's parent.
-			tutorial.BreatherHighlight = SceneKit.Object("BreatherHighlight", SceneKit.Object("Breather", tutorial.transform).transform).transform;
+			Transform t = tutorial.transform;
+			tutorial.BeginButton = Prompt(t, "Tap Begin");
+			tutorial.Drag = Prompt(t, "Drag to the zombie");
+			tutorial.ZoomButton = Prompt(t, "Tap Zoom");
+			tutorial.ZoomScope = Prompt(t, "Tap ZoomIn or ZoomOut");
+			tutorial.FireButton = Prompt(t, "Tap Fire");
+			tutorial.SlowMO = Prompt(t, "Tap SlowMotion");
+			tutorial.ForceSlowMO = Prompt(t, "Tap SlowMotion before it gets away");
+			tutorial.Elimination = Prompt(t, "Take it down");
+			tutorial.SquadButton = Prompt(t, "Tap a squad member");
+			tutorial._squadIcon = bar.gameObject.AddComponent<RectTransform>();
+			tutorial.pauseButton = pause;
+			tutorial.bulletCapacityText = capacity.transform;
+			tutorial.currentBulletsText = bullets.transform;
+			tutorial.zoomInOutBar = zoomBar;
+			tutorial.BreatherHighlight = SceneKit.Object("BreatherHighlight", slowMotion).transform;
 			tutorial.szs = slider;
 			SceneKit.Fill(tutorial);
 			tutorial.PlayerSheildForSquadTutorial.transform.localPosition = new Vector3(0, -100, 0);
-			tutorial.SlowMOTutorialEnemy.AddComponent<NavMeshAgent>();
 			hud.TutorialManager = tutorial;
 
-			hud._squadButtons = new RectTransform[0];
 			hud._squadIcons = new RectTransform[0];
 			SceneKit.Fill(hud);
 			return hud;
@@ -356,14 +402,21 @@ namespace Start {
 			gate.size = new Vector3(4, 4, 4);
 
 			float health = data.imageType == Sniper3DLevelData.ImageType.SimpleZombie ? ZombieHealth : GreenHealth;
+			bool firstLevel = Constants.Selected_Level <= Sniper3DGameplayTutorialManager.ZoomShootTutorialNum;
+			Sniper3DGameplayTutorialManager tutorial = Object.FindObjectOfType<Sniper3DGameplayTutorialManager>();
 			for (int k = 0; k < count; k++) {
-				Vector3 at = new Vector3((k % 2 == 1 ? -7 : 7) * ((k + 1) / 2), 0, 30 + 6 * k);
+				Vector3 at = new Vector3((k % 2 == 1 ? -7 : 7) * ((k + 1) / 2) + (firstLevel ? FirstLevelRight : 0), 0, 30 + 6 * k);
 				string name = "Zombie" + (k + 1);
 				bool escapes = k % 3 == 2;
-				PrisonerBehaviour zombie = Person(name, handler.transform, at, health, paths, at, escapes ? ExitAt : at + Vector3.right * 3);
+				// The first mission's zombie stands: its tutorial holds the view on it.
+				PrisonerBehaviour zombie = Person(name, handler.transform, at, health, paths, firstLevel ? new[] { at } : new[] { at, escapes ? ExitAt : at + Vector3.right * 3 });
 				zombie.GetComponent<EnemyScript>().isSoldier = true;
+				tutorial.SlowMOTutorialEnemy = zombie.gameObject;
+				if (firstLevel) zombie.TutorialCollider = TutorialTarget(zombie.transform);
 				if (escapes) {
 					zombie.loop = false;
+					// TutorialSheildDisable's level: the squad change tutorial.
+					if (Constants.Selected_Level == 4) SquadTutorial(tutorial, zombie.transform, Vector3.Lerp(at, ExitAt, 0.5f));
 				} else if (k % 3 == 0) {
 					zombie.canShoot = true;
 					zombie.shootDamage = ShotDamage;
@@ -381,6 +434,40 @@ namespace Start {
 				civilian.isCivilian = civilian.GetComponent<EnemyScript>().isCivilian = true;
 				civilian.PanicPoint = PathPoint("Civilian" + (c + 1) + "Hide", paths, at + new Vector3(at.x < 0 ? -10 : 10, 0, 10), Forever, Point.Anim.SCARED);
 			}
+		}
+
+		/// <summary>
+		/// What the first mission's tutorial drags to (tag TutorialEnemy): a box about the zombie, whose object is 3 m
+		/// below the head (the tutorial turns the view to 3 m above it).
+		/// </summary>
+		static Collider TutorialTarget(Transform zombie) {
+			GameObject target = SceneKit.Object("TutorialTarget", zombie, new Vector3(0, EyeHeight - 3, 0));
+			target.tag = "TutorialEnemy";
+			BoxCollider box = target.AddComponent<BoxCollider>();
+			box.isTrigger = true;
+			box.center = new Vector3(0, 3 - EyeHeight + 0.9f, 0);
+			box.size = new Vector3(2, 2, 2);
+			return box;
+		}
+
+		/// <summary>
+		/// The squad change tutorial: the zombie making for the exit crosses a tripwire on the ground at wire (tag
+		/// PlayerSheild, the tutorial manager's shield, on while the tutorial is not done); then its feet
+		/// (TutorialSheildDisable) zoom the player out and bring in the squad.
+		/// </summary>
+		static void SquadTutorial(Sniper3DGameplayTutorialManager tutorial, Transform zombie, Vector3 wire) {
+			GameObject feet = SceneKit.Object("Feet", zombie, new Vector3(0, 0.1f, 0));
+			SphereCollider sphere = feet.AddComponent<SphereCollider>();
+			sphere.isTrigger = true;
+			sphere.radius = 0.2f;
+			feet.AddComponent<TutorialSheildDisable>();
+			GameObject tripwire = SceneKit.Object("Tripwire", null, wire);
+			tripwire.tag = "PlayerSheild";
+			BoxCollider box = tripwire.AddComponent<BoxCollider>();
+			box.isTrigger = true;
+			box.size = new Vector3(8, 0.2f, 8);
+			box.enabled = false;
+			tutorial.PlayerSheildForSquadTutorial = box;
 		}
 
 		/// <summary>A point of a path, facing the player; the walker stays stay seconds and plays anim there.</summary>

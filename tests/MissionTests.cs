@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using Xunit.Abstractions;
 
@@ -10,11 +11,11 @@ namespace Tests {
 		public MissionTests(ITestOutputHelper output) { this.output = output; }
 
 		/// <summary>
-		/// A player past the tutorials starts mission level, as the menu's Play does: the level's briefing into
-		/// Constants (Sniper3DLevelManager.LevelSelected), then the loading screen to "Level" + (level - 1).
+		/// A player past the tutorials, with mission level the latest unlocked, starts it from the menu.
 		/// </summary>
-		static Harness Mission(int level, Action<Harness> beforeLaunch = null) {
+		internal static Harness Mission(int level, Action<Harness> beforeLaunch = null) {
 			Harness h = new Harness(x => {
+				PreferenceManager.NumberOfTimesGameIsPlayed = 1;
 				PreferenceManager.setGameTutorialShown();
 				Sniper3DTutorialPreferenceManager.SetHasBeenThroughMenuTutorial(true);
 				Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(true);
@@ -22,36 +23,26 @@ namespace Tests {
 				Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial3(true);
 				Sniper3DTutorialPreferenceManager.SetHasBeenThroughSquadChangeTutorial(true);
 				SingeltonBase<LevelInfoManager>.Instance.UnlockedSniperLevel = level;
-				SingeltonBase<LevelInfoManager>.Instance.SelectedSniperLevel = level;
 				// Past the first launch, whose menu takes the unlocked level from the latest level once.
 				SingeltonBase<LevelInfoManager>.Instance.SetPreferenceForOldPlayers = 1;
 				if (beforeLaunch != null) beforeLaunch(x);
 			});
-			// The enemies' aim and the game's other chances repeat from run to run.
-			UnityEngine.Random.InitState(level);
-			Play(level);
+			Play(h, level);
 			return h;
 		}
 
-		static void Play(int level) {
-			Sniper3DLevelData data = Sniper3dEpisodeInfo.MissionEpisodes()[0]._LevelData[level - 1];
-			Constants.Selected_Level = level;
-			Constants.LevelType = Sniper3DLevelWindow.LevelType.Level.ToString();
-			Constants.MissionTitle = data.Title;
-			Constants.Objective = data.Objective;
-			Constants.Target = data.Target;
-			Constants.Intel = data.Intel;
-			Constants.WinMessage = data.WinCaseMessage;
-			Constants.FailMessage = data.FailCaseMessage;
-			Constants.TargetImageType = (int)data.imageType;
-			Constants.CashReward = data.CashCost;
-			SwitchScreenScript.Target = "Level" + (level - 1);
-			Application.LoadLevel("LoadingScene");
-			Start.Session.Wait(3f);
+		/// <summary>Missions shows the latest unlocked level; Start loads it ("Level" + (level - 1)).</summary>
+		static void Play(Harness h, int level) {
+			h.Run("wait 1", "tap Missions", "wait 1");
+			Assert.Contains("Mission: " + level + "/20", h.Screen());
+			// The enemies' aim and the game's other chances repeat from run to run.
+			UnityEngine.Random.InitState(level);
+			h.Run("tap Start", "wait 6");
+			Assert.Equal("Level" + (level - 1), Engine.LoadedScene);
 		}
 
-		static GameManager Game { get { return GameManager.Instance; } }
-		static Gun Gun { get { return Game.InputController.GetComponent<GunHanddle>().CurrentGun; } }
+		internal static GameManager Game { get { return GameManager.Instance; } }
+		internal static Gun Gun { get { return Game.InputController.GetComponent<GunHanddle>().CurrentGun; } }
 
 		[Fact]
 		public void DragTurnsTheViewAndTheScopeZoomsInSteps() {
@@ -90,6 +81,7 @@ namespace Tests {
 				Assert.False(first.IsAlive);
 				Assert.Equal(1, Constants.HeadShots);
 				Assert.Equal(2, LMC.g_enemyUnitsRemaining);
+				Assert.Equal("1/3", Shown(h, "EnemyCount"));
 				// The fire button (the FPS kit) at the second zombie's body, 36 m ahead and 7 m to the left.
 				h.Run("drag -110.03 -14.06", "tap Fire");
 				Assert.Equal(20f, second.currentHealth);
@@ -108,7 +100,7 @@ namespace Tests {
 		}
 
 		/// <summary>What the screen shows as name's text (or the buttons, for "buttons").</summary>
-		static string Shown(Harness h, string name) {
+		internal static string Shown(Harness h, string name) {
 			string line = h.Screen().Split('\n').FirstOrDefault(l => l.StartsWith(name + ": "));
 			return line == null ? null : line.Substring(name.Length + 2);
 		}
@@ -189,7 +181,7 @@ namespace Tests {
 				Assert.Equal("Menu", Engine.LoadedScene);
 
 				// The next mission's leaderboard shows the player's rank; the unlocked level is kept after a restart.
-				Play(7);
+				Play(h, 7);
 				h.Run("wait 3");
 				Assert.Equal("1.", Shown(h, "Rank1Number"));
 				Assert.Equal("Player", Shown(h, "Rank1Name"));
@@ -198,7 +190,7 @@ namespace Tests {
 			}
 		}
 
-		static void WaitForTheResult(Harness h) {
+		internal static void WaitForTheResult(Harness h) {
 			for (int i = 0; i < 600 && !Game.hudScript.levelFailComplete.gameObject.activeSelf; i++) h.Run("wait 0.1");
 		}
 
@@ -257,18 +249,29 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void PauseHoldsTheMissionAndSlowMotionRunsOutByItself() {
+		public void PauseHoldsTheMissionTheSoundTogglesAndSlowMotionDrainsAndRefillsItsBar() {
 			using (Harness h = Mission(5)) {
 				Sniper3DEnemyHandler handler = UnityEngine.Object.FindObjectOfType<Sniper3DEnemyHandler>();
+				Image bar = Game.hudScript.slowMotionManager.BreatherBar;
 				h.Run("tap Begin", "tap Pause", "wait 2");
 				float left = handler.levelDuration;
 				h.Run("wait 2");
 				Assert.Equal(left, handler.levelDuration);
-				Assert.Equal("Resume, Quit", Shown(h, "buttons"));
-				h.Run("tap Resume", "tap SlowMotion", "wait 1");
+				Assert.Equal("Resume, Quit, Sound", Shown(h, "buttons"));
+				Assert.Equal("Sound/On", Shown(h, "Sound"));
+				h.Run("tap Sound");
+				Assert.Equal("Sound/Off", Shown(h, "Sound"));
+				Assert.False(PreferenceManager.getSoundStatus());
+
+				// Slow motion lasts 10 s and its bar drains; it refills in 10 s, and only then comes again.
+				h.Run("tap Resume", "tap SlowMotion", "wait 5");
 				Assert.Equal(0.1f, Time.timeScale);
-				h.Run("wait 10");
+				Assert.InRange(bar.fillAmount, 0.45f, 0.55f);
+				h.Run("wait 4.7", "tap SlowMotion", "wait 5");
 				Assert.Equal(1f, Time.timeScale);
+				Assert.InRange(bar.fillAmount, 0.45f, 0.55f);
+				h.Run("wait 5", "tap SlowMotion");
+				Assert.Equal(0.1f, Time.timeScale);
 				h.Run("tap Pause", "tap Quit", "wait 2");
 				Assert.Equal("Menu", Engine.LoadedScene);
 			}
