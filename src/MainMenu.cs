@@ -950,6 +950,8 @@ public class MainMenu : MonoBehaviour {
         SwitchScreenScript.Target = "DragonScene" + Constants.Selected_Level.ToString();
 
 
+        // The mission screen keeps its chosen tab in LevelInfoManager: the endless tab plays the survival level.
+        Constants.LevelType = (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Endless ? Sniper3DLevelWindow.LevelType.Survival : Sniper3DLevelWindow.LevelType.Level).ToString();
         LevelsType = Constants.LevelType;
 
         if (LevelsType != Sniper3DLevelWindow.LevelType.Survival.ToString())

@@ -47,7 +47,7 @@ namespace Start {
 		public static readonly Vector3 ExitAt = new Vector3(30, 0, 60);
 
 		public static void Build(string name) {
-			Sniper3DLevelData data = Sniper3dEpisodeInfo.MissionEpisodes()[0]._LevelData[Mathf.Clamp(Constants.Selected_Level, 1, 20) - 1];
+			Sniper3DLevelData data = VariantScene.Data(Sniper3dEpisodeInfo.MissionEpisodes()[0]._LevelData[Mathf.Clamp(Constants.Selected_Level, 1, 20) - 1]);
 			Kept();
 			PoolHandler pool = Pool();
 			DragRecognizer touch = SceneKit.Add<DragRecognizer>("Touch");
@@ -69,7 +69,7 @@ namespace Start {
 			SceneKit.Fill(look);
 			look.bloodHitEffect = null;
 
-			Enemies(player, data);
+			if (!VariantScene.Build(name, player, data)) Enemies(player, data);
 		}
 
 		/// <summary>The services a scene keeps (DontDestroyOnLoad): made here when no scene before made them.</summary>

@@ -215,7 +215,8 @@ namespace UnityEngine {
 						IList l = (IList)Activator.CreateInstance(v.GetType());
 						foreach (object e in (IList)v) l.Add(e != null && map.TryGetValue(e, out r) ? r : e);
 						f.SetValue(o, l);
-					}
+					} else if ((v.GetType().Attributes & TypeAttributes.Serializable) != 0 && v.GetType().IsClass && !(v is Delegate) && v.GetType().Assembly != typeof(object).Assembly)
+						f.SetValue(o, memberwiseClone.Invoke(v, null)); // a serialized plain object (EnemyDO): each copy has its own
 				}
 			}
 		}

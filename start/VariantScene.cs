@@ -1,0 +1,87 @@
+using System.Reflection;
+using UnityEngine;
+
+namespace Start {
+	/// <summary>
+	/// What a gameplay scene holds besides the player and the HUD when it is not the plain mission (GameplayScene
+	/// builds those): the endless level ("SurvivalLevel"). In metres, the player at the origin looks along +z.
+	/// </summary>
+	public static class VariantScene {
+		/// <summary>The level data the menu chose: the mission's.</summary>
+		public static Sniper3DLevelData Data(Sniper3DLevelData mission) {
+			return mission;
+		}
+
+		/// <summary>Builds the variant's enemies and scripted scenes; false for the plain mission, whose enemies
+		/// GameplayScene builds.</summary>
+		public static bool Build(string name, PlayerScript player, Sniper3DLevelData data) {
+			if (name == "SurvivalLevel") Survival(player);
+			else return false;
+			return true;
+		}
+
+		/// <summary>The enemy handler: the kills it counts complete the level; not timed.</summary>
+		static Sniper3DEnemyHandler Handler(PlayerScript player, int enemies) {
+			Sniper3DEnemyHandler handler = SceneKit.Add<Sniper3DEnemyHandler>("Enemies");
+			handler.player = player;
+			handler.totalEnemies = enemies;
+			return handler;
+		}
+
+		/// <summary>
+		/// A person that can be shot (T: EnemyScript or a kind of it), tag enemy: a body capsule with Hit_Normal, a
+		/// "Head" box with Hit_Head at eye height, a kinematic Rigidbody (a hit on the head is a hit on the person),
+		/// a NavMeshAgent to walk with, and a "Model" with the Animator that ModelAnimatorScript plays.
+		/// </summary>
+		static T Body<T>(string name, Transform parent, Vector3 at, float health) where T : EnemyScript {
+			GameObject go = SceneKit.Object(name, parent, at);
+			go.tag = "enemy";
+			go.transform.rotation = Quaternion.Euler(0, 180, 0);
+			go.AddComponent<Rigidbody>().isKinematic = true;
+			CapsuleCollider body = go.AddComponent<CapsuleCollider>();
+			body.center = new Vector3(0, 0.75f, 0);
+			body.height = 1.5f;
+			body.radius = 0.3f;
+			go.AddComponent<NavMeshAgent>();
+			T enemy = go.AddComponent<T>();
+			enemy.MAX_HEALTH = health;
+			enemy.Targets = new Transform[0];
+			go.AddComponent<Hit_Normal>();
+			GameObject head = SceneKit.Object("Head", go.transform, new Vector3(0, GameplayScene.EyeHeight, 0));
+			head.tag = "enemy";
+			head.AddComponent<BoxCollider>().size = Vector3.one * 0.3f;
+			head.AddComponent<Hit_Head>();
+			Animator model = SceneKit.Add<Animator>("Model", go.transform);
+			model.gameObject.AddComponent<DummyScript>();
+			// The scene file sets the model's Animator in this private, serialized field.
+			typeof(ModelAnimatorScript).GetField("animator", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(go.AddComponent<ModelAnimatorScript>(), model);
+			return enemy;
+		}
+
+		static Transform[] Points(string name, Transform parent, params Vector3[] at) {
+			Transform[] points = new Transform[at.Length];
+			for (int i = 0; i < at.Length; i++) points[i] = SceneKit.Object(name + (i + 1), parent, at[i]).transform;
+			return points;
+		}
+
+		/// <summary>
+		/// The endless level: SurvivalSpawner sends waves of zombies (a prefab, copied) from four points 70 to 90 m
+		/// ahead at the two civilians beside the player; a zombie that reaches one kills it, and with it the player.
+		/// </summary>
+		static void Survival(PlayerScript player) {
+			Handler(player, 999);
+			Transform prefabs = SceneKit.Object("Prefabs").transform;
+			prefabs.gameObject.SetActive(false);
+			EnemySoldierScript zombie = Body<EnemySoldierScript>("Zombie", prefabs, Vector3.zero, 0);
+			zombie.isSoldier = zombie.targetIsMoving = true;
+			Transform people = SceneKit.Object("Civilians").transform;
+			EnemyScript[] civilians = { Body<EnemyScript>("Civilian1", people, new Vector3(-5, 0, 3), 30), Body<EnemyScript>("Civilian2", people, new Vector3(5, 0, 3), 30) };
+			foreach (EnemyScript civilian in civilians) civilian.isCivilian = true;
+
+			SurvivalSpawner spawner = SceneKit.Add<SurvivalSpawner>("Spawner");
+			spawner.EnemyPrefabs = new[] { zombie.gameObject };
+			spawner.Targets = new[] { civilians[0].transform, civilians[1].transform, civilians[0].transform, civilians[1].transform };
+			spawner.SpawnPoints = Points("SpawnPoint", spawner.transform, new Vector3(-30, 0, 70), new Vector3(30, 0, 70), new Vector3(-15, 0, 90), new Vector3(15, 0, 90));
+		}
+	}
+}
