@@ -59,8 +59,7 @@ public class FiringRangeDummy : MonoBehaviour
     {
         LeanTween.rotateLocal(gameObject, Vector3.right * 90, 0.2f);
         // Every call to Die changes the counters, and OnHit has no IsDead check, so a second hit
-        // counts the kill again.
-        LMC.g_enemyUnitsRemaining--;
+        // counts the kill again. The enemy handler counts the target down (OnDummyHit).
         Constants.kill_count_soldier ++;
         IsDead = true;
         Constants.LogGAEvent(Constants.LevelType + ":" + 

@@ -4,7 +4,8 @@ using UnityEngine;
 namespace Start {
 	/// <summary>
 	/// What a gameplay scene holds besides the player and the HUD when it is not the plain mission (GameplayScene
-	/// builds those): the endless level ("SurvivalLevel"). In metres, the player at the origin looks along +z.
+	/// builds those): the endless level ("SurvivalLevel") and the firing range (mission 10, "Level9"). In metres, the
+	/// player at the origin looks along +z.
 	/// </summary>
 	public static class VariantScene {
 		/// <summary>The level data the menu chose: the mission's.</summary>
@@ -16,15 +17,19 @@ namespace Start {
 		/// GameplayScene builds.</summary>
 		public static bool Build(string name, PlayerScript player, Sniper3DLevelData data) {
 			if (name == "SurvivalLevel") Survival(player);
+			else if (name == "Level9") FiringRange(player);
 			else return false;
 			return true;
 		}
 
-		/// <summary>The enemy handler: the kills it counts complete the level; not timed.</summary>
-		static Sniper3DEnemyHandler Handler(PlayerScript player, int enemies) {
+		/// <summary>The enemy handler: the kills it counts complete the level; timed when seconds are given.</summary>
+		static Sniper3DEnemyHandler Handler(PlayerScript player, int enemies, float seconds = 0) {
 			Sniper3DEnemyHandler handler = SceneKit.Add<Sniper3DEnemyHandler>("Enemies");
 			handler.player = player;
 			handler.totalEnemies = enemies;
+			handler.isTimed = seconds > 0;
+			handler.levelDuration = seconds;
+			handler.FailureMessage = "Time is up";
 			return handler;
 		}
 
@@ -82,6 +87,38 @@ namespace Start {
 			spawner.EnemyPrefabs = new[] { zombie.gameObject };
 			spawner.Targets = new[] { civilians[0].transform, civilians[1].transform, civilians[0].transform, civilians[1].transform };
 			spawner.SpawnPoints = Points("SpawnPoint", spawner.transform, new Vector3(-30, 0, 70), new Vector3(30, 0, 70), new Vector3(-15, 0, 90), new Vector3(15, 0, 90));
+		}
+
+		/// <summary>
+		/// The firing range: four targets 30 to 45 m ahead that fall when hit (FiringRangeDummy), each hit a kill.
+		/// Two slide from side to side, one takes only head shots, and one rides a carriage (WSP_TargetMover) up
+		/// and down a lane 25 m to the right.
+		/// </summary>
+		static void FiringRange(PlayerScript player) {
+			Handler(player, 4, 120).IsTrainingMode = true;
+			Transform range = SceneKit.Object("Range", null, new Vector3(0, 0, 30)).transform;
+			Target("Target1", range, new Vector3(0, 0, 0), -8, 8);
+			Target("Target2", range, new Vector3(0, 0, 15), 6, -6);
+			Target("Target3", range, new Vector3(-6, 0, 8), 0, 0).IsHeadOnly = true;
+			Target("Target4", SceneKit.Add<WSP_TargetMover>("Carriage", null, new Vector3(25, 0, -5)).transform, Vector3.zero, 0, 0);
+		}
+
+		/// <summary>A standing target (body and a head tagged DummyHead) that slides between local x left and right.</summary>
+		static FiringRangeDummy Target(string name, Transform parent, Vector3 at, float left, float right) {
+			FiringRangeDummy target = SceneKit.Add<FiringRangeDummy>(name, parent, at);
+			target.Left = left;
+			target.Right = right;
+			target.Speed = 2;
+			target.IsMoving = left != right;
+			BoxCollider body = target.gameObject.AddComponent<BoxCollider>();
+			body.center = new Vector3(0, 0.8f, 0);
+			body.size = new Vector3(0.5f, 1.6f, 0.1f);
+			target.gameObject.tag = TagManager.DUMMY_TARGET_BASE;
+			target.gameObject.AddComponent<Hit_Normal>();
+			GameObject head = SceneKit.Object("Head", target.transform, new Vector3(0, GameplayScene.EyeHeight, 0));
+			head.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 0.1f);
+			head.tag = TagManager.DUMMY_TARGET_HEAD;
+			return target;
 		}
 	}
 }

@@ -85,5 +85,32 @@ namespace Tests {
 				Assert.True(GameManager.Instance.hudScript.player.isPlayerDead());
 			}
 		}
+
+		[Fact]
+		public void TheFiringRangesTargetsMoveAndFallWhenHitAndAllDownCompletesTheLevel() {
+			using (Harness h = Returning(10)) {
+				// Mission 10 is the firing range; reaching it the first time opens the boss tab.
+				h.Run("wait 1", "tap Missions", "wait 1", "tap MissionsTab", "wait 1", "tap Start", "wait 6");
+				Assert.Equal("Level9", Engine.LoadedScene);
+				FiringRangeDummy[] targets = UnityEngine.Object.FindObjectsOfType<FiringRangeDummy>().OrderBy(t => t.name).ToArray();
+				Vector3[] at = targets.Select(t => t.transform.position).ToArray();
+				h.Run("tap Begin", "wait 3");
+				Assert.Equal(new[] { true, true, false, true }, targets.Select((t, i) => t.transform.position != at[i]));
+				// A body shot does not drop the target that takes only head shots.
+				Ready(h);
+				ShootAt(h, targets[2].transform.position + Vector3.up);
+				Assert.Equal(Quaternion.identity, targets[2].transform.localRotation);
+				for (int i = 0; i < targets.Length; i++) {
+					Ready(h);
+					ShootAt(h, targets[i].transform.Find("Head").position);
+					h.Run("wait 0.5");
+					Assert.Equal(90f, targets[i].transform.localEulerAngles.x, 1);
+					Assert.Equal(i + 1, Constants.kill_count_soldier);
+					Assert.Equal(3 - i, LMC.g_enemyUnitsRemaining);
+				}
+				WaitForResult(h, 10);
+				Assert.Equal("Mission Complete", Shown(h, "WinTitle"));
+			}
+		}
 	}
 }

@@ -1,5 +1,6 @@
 // Replacement for the FPS kit's bullet hitter: on a hit object or its parents, it gives the bullet's damage to the
-// game's damage receiver (EnemyScript) and scores a head shot as MouseLook's shot does.
+// game's damage receiver (EnemyScript) and scores a head shot as MouseLook's shot does, or a training target's hit to
+// FiringRangeDummy.
 using UnityEngine;
 
 public class AS_BulletHiter : MonoBehaviour {
@@ -33,8 +34,13 @@ public class AS_BulletHiter : MonoBehaviour {
 	void Score (RaycastHit hit, Vector3 origin, int damage)
 	{
 		EnemyScript enemy = GetComponentInParent<EnemyScript> ();
-		if (enemy == null)
+		if (enemy == null) {
+			// A training target takes the hit by the tag of the part hit (its head is tagged DummyHead).
+			FiringRangeDummy dummy = GetComponentInParent<FiringRangeDummy> ();
+			if (dummy)
+				dummy.OnHit (hit.collider.tag);
 			return;
+		}
 		bool head = this is Hit_Head;
 		enemy.SetIsHeadShot (head);
 		if (head) {
