@@ -4,19 +4,24 @@ using UnityEngine;
 namespace Start {
 	/// <summary>
 	/// What a gameplay scene holds besides the player and the HUD when it is not the plain mission (GameplayScene
-	/// builds those): the endless level ("SurvivalLevel") and the firing range (mission 10, "Level9"). In metres, the
-	/// player at the origin looks along +z.
+	/// builds those): a boss level (the scene "Level" + (boss level - 1) when the boss tab chose it), the endless level
+	/// ("SurvivalLevel") and the firing range (mission 10, "Level9"). In metres, the player at the origin looks along +z.
 	/// </summary>
 	public static class VariantScene {
-		/// <summary>The level data the menu chose: the mission's.</summary>
+		/// <summary>The level data the menu chose: the boss level's when the mission screen's boss tab was chosen
+		/// (LevelInfoManager.SelectedLevelType), else the mission's.</summary>
 		public static Sniper3DLevelData Data(Sniper3DLevelData mission) {
-			return mission;
+			return IsBoss ? Sniper3dEpisodeInfo.BossEpisodes()[0]._LevelData[Levels.SelectedBossLevel - 1] : mission;
 		}
+
+		static LevelInfoManager Levels { get { return SingeltonBase<LevelInfoManager>.Instance; } }
+		static bool IsBoss { get { return Levels.SelectedLevelType == LevelInfoManager.LevelType.Boss; } }
 
 		/// <summary>Builds the variant's enemies and scripted scenes; false for the plain mission, whose enemies
 		/// GameplayScene builds.</summary>
 		public static bool Build(string name, PlayerScript player, Sniper3DLevelData data) {
-			if (name == "SurvivalLevel") Survival(player);
+			if (IsBoss) Boss(player, Levels.SelectedBossLevel);
+			else if (name == "SurvivalLevel") Survival(player);
 			else if (name == "Level9") FiringRange(player);
 			else return false;
 			return true;
@@ -36,7 +41,8 @@ namespace Start {
 		/// <summary>
 		/// A person that can be shot (T: EnemyScript or a kind of it), tag enemy: a body capsule with Hit_Normal, a
 		/// "Head" box with Hit_Head at eye height, a kinematic Rigidbody (a hit on the head is a hit on the person),
-		/// a NavMeshAgent to walk with, and a "Model" with the Animator that ModelAnimatorScript plays.
+		/// a NavMeshAgent to walk with, the Animator that ModelAnimatorScript plays and a "Model" (the kill cam looks at its
+		/// DummyScript).
 		/// </summary>
 		static T Body<T>(string name, Transform parent, Vector3 at, float health) where T : EnemyScript {
 			GameObject go = SceneKit.Object(name, parent, at);
@@ -56,10 +62,9 @@ namespace Start {
 			head.tag = "enemy";
 			head.AddComponent<BoxCollider>().size = Vector3.one * 0.3f;
 			head.AddComponent<Hit_Head>();
-			Animator model = SceneKit.Add<Animator>("Model", go.transform);
-			model.gameObject.AddComponent<DummyScript>();
-			// The scene file sets the model's Animator in this private, serialized field.
-			typeof(ModelAnimatorScript).GetField("animator", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(go.AddComponent<ModelAnimatorScript>(), model);
+			SceneKit.Add<DummyScript>("Model", go.transform);
+			// The scene file sets the Animator in this private, serialized field.
+			typeof(ModelAnimatorScript).GetField("animator", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(go.AddComponent<ModelAnimatorScript>(), go.AddComponent<Animator>());
 			return enemy;
 		}
 
@@ -87,6 +92,48 @@ namespace Start {
 			spawner.EnemyPrefabs = new[] { zombie.gameObject };
 			spawner.Targets = new[] { civilians[0].transform, civilians[1].transform, civilians[0].transform, civilians[1].transform };
 			spawner.SpawnPoints = Points("SpawnPoint", spawner.transform, new Vector3(-30, 0, 70), new Vector3(30, 0, 70), new Vector3(-15, 0, 90), new Vector3(15, 0, 90));
+		}
+
+		/// <summary>
+		/// A boss level: the boss comes out 8 s after Begin (EnableBoss) at 60 m and walks between three poses
+		/// 40 to 60 m ahead (BossBehaviour); at the player's first shot he runs for the nearer of two covers
+		/// (HidePoint) and ducks there. He takes 100 and 20 more a level (two head shots of the first gun).
+		/// </summary>
+		static void Boss(PlayerScript player, int level) {
+			Handler(player, 1, 180);
+			EnemyScript boss = Body<EnemyScript>("Boss", null, new Vector3(20, 0, 60), 80 + 20 * level);
+			boss.isSoldier = true;
+			Transform path = SceneKit.Object("BossPath").transform;
+			Walk("LookAround", path, new Vector3(8, 0, 40), AnimationType.Type.LOOKAROUND);
+			Walk("Phone", path, new Vector3(-8, 0, 40), AnimationType.Type.PHONE);
+			Walk("Idle", path, new Vector3(0, 0, 60), AnimationType.Type.IDLE);
+			Cover("CoverRight", path, new Vector3(12, 0, 44), HidePoint.Type.DUCK);
+			Cover("CoverLeft", path, new Vector3(-12, 0, 44), HidePoint.Type.CROUCHAIM);
+			// The kill cam takes the body it follows from a PrisonerBehaviour (KillShotManager); BossBehaviour walks him.
+			boss.gameObject.AddComponent<PrisonerBehaviour>().enabled = false;
+			BossBehaviour behaviour = boss.gameObject.AddComponent<BossBehaviour>();
+			behaviour.TargetGO = path.gameObject;
+			behaviour.phone = SceneKit.Object("Phone", boss.transform);
+			behaviour.Gun = SceneKit.Object("Gun", boss.transform);
+			SceneKit.Add<AdjustNavmeshOffset>("NavmeshOffset");
+			SceneKit.Add<EnableBoss>("BossSpawner").Boss = boss.gameObject;
+			boss.gameObject.SetActive(false);
+		}
+
+		/// <summary>A point of a boss's walk where he stays 4 s in a pose, facing the player.</summary>
+		static void Walk(string name, Transform path, Vector3 at, AnimationType.Type pose) {
+			AnimationType point = SceneKit.Add<AnimationType>(name, path, at);
+			point.transform.rotation = Quaternion.Euler(0, 180, 0);
+			point.animType = pose;
+			point.stayTime = 4;
+		}
+
+		/// <summary>A cover where a boss who ran for it stays, facing the player.</summary>
+		static void Cover(string name, Transform path, Vector3 at, HidePoint.Type pose) {
+			HidePoint point = SceneKit.Add<HidePoint>(name, path, at);
+			point.transform.rotation = Quaternion.Euler(0, 180, 0);
+			point.animType = pose;
+			point.stayTime = 1000;
 		}
 
 		/// <summary>

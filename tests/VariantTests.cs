@@ -112,5 +112,45 @@ namespace Tests {
 				Assert.Equal("Mission Complete", Shown(h, "WinTitle"));
 			}
 		}
+
+		[Fact]
+		public void TheBossUnlocksComesOutAfterBeginRunsForCoverAtTheFirstShotAndHisKillCompletesTheLevel() {
+			using (Harness h = Returning(10)) {
+				// Mission 10 reached: the boss tab opens by itself, the endless tab stays locked until mission 15.
+				h.Run("wait 1", "tap Missions", "wait 1");
+				Assert.Equal("Boss", Shown(h, "Tab"));
+				Assert.Equal("Take down the Butcher.", Shown(h, "Objective"));
+				h.Run("tap EndlessLocked", "wait 1");
+				Assert.Equal("Play 14 Missions to unlock", Shown(h, "EndlessUnlock"));
+				// The main menu's Play starts the chosen level: boss level 1.
+				h.Run("tap Back", "wait 1", "tap Play", "wait 6");
+				Assert.Equal("The Butcher", Shown(h, "MissionTitle"));
+				GameObject boss = GameObject.Find("Boss");
+				Assert.Null(boss);
+				h.Run("tap Begin", "wait 7");
+				Assert.Null(GameObject.Find("Boss"));
+				h.Run("wait 1.5");
+				boss = GameObject.Find("Boss");
+				Assert.NotNull(boss);
+				// He walks to his first pose and looks around.
+				h.Run("wait 8");
+				Animator animator = boss.GetComponentInChildren<Animator>();
+				Assert.Equal(new Vector3(8, 0, 40), boss.transform.position);
+				Assert.Equal(15, animator.GetInteger("State"));
+				// A shot at the sky: he runs for the nearer cover and ducks there.
+				h.Run("drag 0 300", "tap Fire", "wait 0.5");
+				Assert.Equal(7, animator.GetInteger("State"));
+				h.Run("wait 3");
+				Assert.Equal(new Vector3(12, 0, 44), boss.transform.position);
+				Assert.Equal(6, animator.GetInteger("State"));
+				for (int shot = 0; shot < 2; shot++) {
+					Ready(h);
+					ShootAt(h, boss.transform.Find("Head").position);
+				}
+				WaitForResult(h, 200);
+				Assert.Equal("Mission Complete", Shown(h, "WinTitle"));
+				Assert.Equal(1, SingeltonBase<LevelInfoManager>.Instance.PrevBossMissionStatus);
+			}
+		}
 	}
 }
