@@ -1,5 +1,5 @@
 // Stand-in for the engine's NavMeshAgent: no navigation mesh, so the agent walks its transform in a straight line
-// to its destination at its speed, facing the way it walks.
+// to its destination at its speed, facing the way it walks; a parent that moves does not carry it.
 namespace UnityEngine {
 	public class NavMeshAgent : MonoBehaviour {
 		public float speed = 3.5f, acceleration = 8f, stoppingDistance, baseOffset;
@@ -13,9 +13,22 @@ namespace UnityEngine {
 		/// <summary>Stops at once and drops the path; the next SetDestination walks again.</summary>
 		public void Stop() { hasPath = false; velocity = Vector3.zero; }
 
+		// An agent keeps its own place on the ground: a parent that moves (a vehicle it waits by) does not carry it.
+		Transform carrier;
+		Vector3 carrierAt, at;
+		Quaternion carrierTurn;
+		void Hold() {
+			Transform p = transform.parent;
+			if (p != null && p == carrier && (p.position != carrierAt || p.rotation != carrierTurn)) transform.position = at;
+			carrier = p;
+			if (p != null) { carrierAt = p.position; carrierTurn = p.rotation; }
+		}
+		void LateUpdate() { Hold(); at = transform.position; }
+		void Update() { Hold(); Walk(); at = transform.position; }
+
 		/// <summary>One frame's walk: speed times the frame time, no further than stoppingDistance from the
 		/// destination (raised by baseOffset, the transform's height above the ground).</summary>
-		void Update() {
+		void Walk() {
 			velocity = Vector3.zero;
 			if (!hasPath) return;
 			Vector3 to = target + Vector3.up * baseOffset - transform.position;

@@ -155,18 +155,21 @@ namespace UnityEngine {
 		internal static void Simulate() {
 			Collider[] all = Live().ToArray();
 			Bounds[] bounds = all.Select(c => c.WorldBounds()).ToArray();
+			Rigidbody[] bodies = all.Select(c => c.attachedRigidbody).ToArray();
 			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
 			for (int i = 0; i < all.Length; i++)
 				for (int j = i + 1; j < all.Length; j++) {
 					Collider a = all[i], b = all[j];
-					if (a.transform.root == b.transform.root || !bounds[i].Intersects(bounds[j])) continue;
+					// The parts of one body do not meet: one Rigidbody's colliders, or, without one, one root's.
+					bool oneBody = bodies[i] != null || bodies[j] != null ? bodies[i] == bodies[j] : a.transform.root == b.transform.root;
+					if (oneBody || !bounds[i].Intersects(bounds[j])) continue;
 					KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(a, b);
 					now.Add(pair);
 					if (touching.Contains(pair)) continue;
 					if (a.isTrigger || b.isTrigger) {
 						a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
 						b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
-					} else if (a.attachedRigidbody != null || b.attachedRigidbody != null) {
+					} else if (bodies[i] != null || bodies[j] != null) {
 						Vector3 p = (a.transform.position + b.transform.position) * 0.5f;
 						a.gameObject.SendMessage("OnCollisionEnter", Contact(b, p, a.transform.position - b.transform.position), SendMessageOptions.DontRequireReceiver);
 						b.gameObject.SendMessage("OnCollisionEnter", Contact(a, p, b.transform.position - a.transform.position), SendMessageOptions.DontRequireReceiver);
