@@ -119,6 +119,9 @@ namespace Tests {
 				WaitForResult(h, 60);
 				Assert.Equal("Mission Failed", Shown(h, "LoseTitle"));
 				Assert.True(GameManager.Instance.hudScript.player.isPlayerDead());
+				// Back on the missions tab, Start plays the chosen mission again.
+				h.Run("tap Menu", "wait 2", "tap Missions", "wait 1", "tap Start", "wait 6");
+				Assert.Equal("Level14", Engine.LoadedScene);
 			}
 		}
 
