@@ -345,7 +345,8 @@ namespace Start {
 			body.size = new Vector3(0.5f, 1.6f, 0.1f);
 			target.gameObject.tag = TagManager.DUMMY_TARGET_BASE;
 			target.gameObject.AddComponent<Hit_Normal>();
-			GameObject head = SceneKit.Object("Head", target.transform, new Vector3(0, GameplayScene.EyeHeight, 0));
+			// Not named "Head": MouseLook's shot takes a "Head" for an enemy's.
+			GameObject head = SceneKit.Object("TargetHead", target.transform, new Vector3(0, GameplayScene.EyeHeight, 0));
 			head.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 0.1f);
 			head.tag = TagManager.DUMMY_TARGET_HEAD;
 			return target;

@@ -141,7 +141,7 @@ namespace Tests {
 				Assert.Equal(Quaternion.identity, targets[2].transform.localRotation);
 				for (int i = 0; i < targets.Length; i++) {
 					Ready(h);
-					ShootAt(h, targets[i].transform.Find("Head").position);
+					ShootAt(h, targets[i].transform.Find("TargetHead").position);
 					h.Run("wait 0.5");
 					Assert.Equal(90f, targets[i].transform.localEulerAngles.x, 1);
 					Assert.Equal(i + 1, Constants.kill_count_soldier);
