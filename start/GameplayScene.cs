@@ -54,7 +54,7 @@ namespace Start {
 		const float FirstLevelRight = 10f;
 
 		public static void Build(string name) {
-			Sniper3DLevelData data = Sniper3dEpisodeInfo.MissionEpisodes()[0]._LevelData[Mathf.Clamp(Constants.Selected_Level, 1, 20) - 1];
+			Sniper3DLevelData data = VariantScene.Data(Sniper3dEpisodeInfo.MissionEpisodes()[0]._LevelData[Mathf.Clamp(Constants.Selected_Level, 1, 20) - 1]);
 			Kept();
 			PoolHandler pool = Pool();
 			DragRecognizer touch = SceneKit.Add<DragRecognizer>("Touch");
@@ -76,7 +76,7 @@ namespace Start {
 			SceneKit.Fill(look);
 			look.bloodHitEffect = null;
 
-			Enemies(player, data);
+			if (!VariantScene.Build(name, player, data)) Enemies(player, data);
 		}
 
 		/// <summary>The services a scene keeps (DontDestroyOnLoad): made here when no scene before made them.</summary>
