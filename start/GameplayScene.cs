@@ -23,6 +23,7 @@ namespace Start {
 	///   points. The tutorials' parts: the first mission's zombie stands to the right with a "TutorialTarget"; on level 4
 	///   the zombie making for the exit crosses a "Tripwire" that brings in the squad.
 	/// - "PoolHandler", "AudioContainer", and the kept services (SoundManager, LeaderBoardManager) if none is there.
+	/// The mission variants and scripted scenes (VariantScene) take the place of "Enemies" on the levels that hold them.
 	/// </summary>
 	public static class GameplayScene {
 		/// <summary>Every gameplay scene name the code loads.</summary>
