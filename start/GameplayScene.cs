@@ -481,11 +481,11 @@ namespace Start {
 		}
 
 		/// <summary>
-		/// A walker (PrisonerBehaviour) that can be shot (EnemyScript), tag enemy: a body capsule with Hit_Normal, and a
-		/// "Head" box with Hit_Head at eye height; a kinematic Rigidbody makes a hit on the head a hit on the person.
-		/// It walks its patrol (the first point where it stands, 3 s at each) once the mission begins.
+		/// A person that can be shot (T: EnemyScript or a kind of it), tag enemy, facing the player: a body capsule with
+		/// Hit_Normal, a "Head" box with Hit_Head at eye height, a kinematic Rigidbody (a hit on the head is a hit on the
+		/// person) and a NavMeshAgent to walk with.
 		/// </summary>
-		static PrisonerBehaviour Person(string name, Transform parent, Vector3 at, float health, Transform paths, params Vector3[] patrol) {
+		internal static T Shootable<T>(string name, Transform parent, Vector3 at, float health) where T : EnemyScript {
 			GameObject go = SceneKit.Object(name, parent, at);
 			go.tag = "enemy";
 			go.transform.rotation = Quaternion.Euler(0, 180, 0);
@@ -495,7 +495,7 @@ namespace Start {
 			body.height = 1.5f;
 			body.radius = 0.3f;
 			go.AddComponent<NavMeshAgent>();
-			EnemyScript enemy = go.AddComponent<EnemyScript>();
+			T enemy = go.AddComponent<T>();
 			enemy.MAX_HEALTH = health;
 			enemy.Targets = new Transform[0];
 			go.AddComponent<Hit_Normal>();
@@ -503,6 +503,15 @@ namespace Start {
 			head.tag = "enemy";
 			head.AddComponent<BoxCollider>().size = Vector3.one * 0.3f;
 			head.AddComponent<Hit_Head>();
+			return enemy;
+		}
+
+		/// <summary>
+		/// A walker (PrisonerBehaviour) that can be shot (Shootable), with its Animator on a "Model". It walks its patrol
+		/// (the first point where it stands, 3 s at each) once the mission begins.
+		/// </summary>
+		static PrisonerBehaviour Person(string name, Transform parent, Vector3 at, float health, Transform paths, params Vector3[] patrol) {
+			GameObject go = Shootable<EnemyScript>(name, parent, at, health).gameObject;
 			GameObject model = SceneKit.Object("Model", go.transform);
 			model.AddComponent<Animator>().rootMotionSpeed = WalkSpeed;
 			model.AddComponent<DummyScript>();

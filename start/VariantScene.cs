@@ -86,29 +86,12 @@ namespace Start {
 		}
 
 		/// <summary>
-		/// A person that can be shot (T: EnemyScript or a kind of it), tag enemy: a body capsule with Hit_Normal, a
-		/// "Head" box with Hit_Head at eye height, a kinematic Rigidbody (a hit on the head is a hit on the person),
-		/// a NavMeshAgent to walk with, the Animator that ModelAnimatorScript plays and a "Model" (the kill cam looks at its
-		/// DummyScript).
+		/// A person that can be shot (GameplayScene.Shootable), with the Animator that ModelAnimatorScript plays and a
+		/// "Model" (the kill cam looks at its DummyScript).
 		/// </summary>
 		static T Body<T>(string name, Transform parent, Vector3 at, float health) where T : EnemyScript {
-			GameObject go = SceneKit.Object(name, parent, at);
-			go.tag = "enemy";
-			go.transform.rotation = Quaternion.Euler(0, 180, 0);
-			go.AddComponent<Rigidbody>().isKinematic = true;
-			CapsuleCollider body = go.AddComponent<CapsuleCollider>();
-			body.center = new Vector3(0, 0.75f, 0);
-			body.height = 1.5f;
-			body.radius = 0.3f;
-			go.AddComponent<NavMeshAgent>();
-			T enemy = go.AddComponent<T>();
-			enemy.MAX_HEALTH = health;
-			enemy.Targets = new Transform[0];
-			go.AddComponent<Hit_Normal>();
-			GameObject head = SceneKit.Object("Head", go.transform, new Vector3(0, GameplayScene.EyeHeight, 0));
-			head.tag = "enemy";
-			head.AddComponent<BoxCollider>().size = Vector3.one * 0.3f;
-			head.AddComponent<Hit_Head>();
+			T enemy = GameplayScene.Shootable<T>(name, parent, at, health);
+			GameObject go = enemy.gameObject;
 			SceneKit.Add<DummyScript>("Model", go.transform);
 			// The scene file sets the Animator in this private, serialized field.
 			Animator animator = go.AddComponent<Animator>();
