@@ -266,7 +266,6 @@ public class PreferenceManager
 	public static bool HasRatedUs
 	{
 		get { return GetBool(RATED_US, false); }
-		set { SetBool(RATED_US, value); }
 	}
 
 	public static int NumberOfTimesGameIsPlayed

@@ -1,18 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The rate-us prompt of the result screen: Rate stops it from coming back, Later only hides it.
+/// The rate-us prompt of the result screen, shown by LevelCompleteFailScript while the player has not rated the game.
 /// </summary>
 public class RateUsScript : MonoBehaviour
 {
-	public void OnRate()
-	{
-		PreferenceManager.HasRatedUs = true;
-		gameObject.SetActive(false);
-	}
-
-	public void OnLater()
-	{
-		gameObject.SetActive(false);
-	}
 }
