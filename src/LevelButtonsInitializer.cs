@@ -36,6 +36,7 @@ public class LevelButtonsInitializer : MonoBehaviour
         Constants.Level_Message = info.message;
         Constants.Level_XP = info.xp;
         Constants.Selected_Level = selectedLevel;
+        FindObjectOfType<Sniper3DLevelManager>().setLevelInfoInConstants();
         Constants.CurrentLevelRequiresSniper = info.isSniperLevel;
 
         // Level data is indexed from zero, hence the minus one.

@@ -506,8 +506,7 @@ public class LevelWindowManager : MonoBehaviour {
     private void UpdateArrowButtons()
     {
 
-        // Only the Image components are toggled, so the arrow clicks themselves still reach
-        // OnNextMission and OnPreviousMission.
+        // An arrow's Image is what a tap hits, so with it off the arrow takes no taps.
         PrevButton.enabled = true;
         NextButton.enabled = true;
 

@@ -647,7 +647,9 @@ public class MainMenu : MonoBehaviour {
 		StoreCategoryBottom.MoveToPostion(0, false, 0.5f);
 		StoreTitle.MoveToPostion(0, false, 0.6f);
 		OffersButtons.MoveToPostion(0, false, 0.7f);
-
+        var menu=new MenuAct();
+        menu.MenuPop +=()=>{HideStore();};
+        PushMenuAct(menu);
 
         Constants.EventFlowString = "Gunshop";
         Constants.ReportEventFlowString();
@@ -660,6 +662,16 @@ public class MainMenu : MonoBehaviour {
             tutorialFlow2.gameObject.SetActive(true);
             tutorialFlow2.MoveToPostion(0, false, 0.9f);
         }
+    }
+
+    void HideStore()
+    {
+        Main2.InAnimation();
+        GunsModel.InAnimation();
+        CategoryUpgradeSection.InAnimation();
+        StoreCategoryBottom.OutAnimation();
+        StoreTitle.OutAnimation();
+        OffersButtons.OutAnimation();
     }
 
     public void OnPlayNew()
@@ -719,6 +731,7 @@ public class MainMenu : MonoBehaviour {
         if (!Sniper3DTutorialPreferenceManager.GetHasBeenThroughMenuTutorial())
         {
             FindObjectOfType<Sniper3DMenuTutorialManager>().DisableAll();
+            Sniper3DTutorialPreferenceManager.SetHasBeenThroughMenuTutorial(true);
             Constants.AppendAndLog(ref Constants.EventTutorialString, ":TapStart");
         }
 
@@ -980,6 +993,16 @@ public class MainMenu : MonoBehaviour {
         BackButton.MoveToPostion(0, false, 1);
         OptionsMenu.MoveToPostion(0, false, 0.5f);
         BG.MoveToPostion(0, false, 0.25f, () => { environmentCamera.gameObject.SetActive(false); });
+        var menu=new MenuAct();
+        menu.MenuPop +=()=>{HideOptions();};
+        PushMenuAct(menu);
+    }
+    void HideOptions()
+    {
+        MainMenuBottomBar.InAnimation();
+        BackButton.OutAnimation();
+        OptionsMenu.OutAnimation();
+        environmentCamera.gameObject.SetActive(true);
     }
 
     public void OnOffersPressed() {
@@ -1184,6 +1207,9 @@ public class MainMenu : MonoBehaviour {
         LevelsSerial[SelectedEpisode].MoveToPostion(0, false, 0.25f);
         Constants.EventFlowString2 += ":MissionAreaStart1";
         GAManager.Instance.LogDesignEvent(Constants.EventFlowString2);
+        var menu=new MenuAct();
+        menu.MenuPop +=()=>{HideSerialHunt();};
+        PushMenuAct(menu);
     }
 
     void OnSerialHuntPressed2()
@@ -1194,6 +1220,14 @@ public class MainMenu : MonoBehaviour {
 
         LevelsMain.MoveToPostion(1, false, 0f);
         LevelsSerial[SelectedEpisode].MoveToPostion(0, false, 0.25f);
+        var menu=new MenuAct();
+        menu.MenuPop +=()=>{HideSerialHunt();};
+        PushMenuAct(menu);
+    }
+    void HideSerialHunt()
+    {
+        LevelsSerial[SelectedEpisode].OutAnimation();
+        LevelsMain.InAnimation();
     }
 
     void OnSerialHuntPressed3()
@@ -1248,6 +1282,14 @@ public class MainMenu : MonoBehaviour {
         Constants.CURRENT_EPISODE = 1;
         LevelModes.MoveToPostion(1, false, 0.5f);
         LevelsMain.MoveToPostion(0, false, 0.5f);
+        var menu=new MenuAct();
+        menu.MenuPop +=()=>{HideCampaign();};
+        PushMenuAct(menu);
+    }
+    void HideCampaign()
+    {
+        LevelModes.InAnimation();
+        LevelsMain.OutAnimation();
     }
 
     #endregion

@@ -19,8 +19,7 @@ public class Sniper3DMenuTutorialManager : MonoBehaviour
 		
 	void Start()
 	{
-		// Runs only until the menu tutorial flag is stored; this class never sets that flag
-		// itself.
+		// Runs only until the menu tutorial flag is stored; MainMenu stores it when Play is tapped.
 		if(Sniper3DTutorialPreferenceManager.GetHasBeenThroughMenuTutorial() == false)
 		{
 			ForcePlayButton();

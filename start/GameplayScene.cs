@@ -57,6 +57,9 @@ namespace Start {
 		public static void Build(string name) {
 			Sniper3DLevelData data = VariantScene.Data(Sniper3dEpisodeInfo.MissionEpisodes()[0]._LevelData[Mathf.Clamp(Constants.Selected_Level, 1, 20) - 1]);
 			Kept();
+			AudioSource music = SceneKit.Add<Sniper3DGameplayMusic>("GameplayMusic").gameObject.AddComponent<AudioSource>();
+			music.clip = new AudioClip();
+			music.loop = true;
 			PoolHandler pool = Pool();
 			DragRecognizer touch = SceneKit.Add<DragRecognizer>("Touch");
 			touch.gameObject.AddComponent<FingerDownDetector>();

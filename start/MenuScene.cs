@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using Object = UnityEngine.Object;
 
 namespace Start {
 	/// <summary>
@@ -14,13 +15,18 @@ namespace Start {
 			Camera camera = SceneKit.Add<Camera>("Main Camera");
 			camera.tag = "MainCamera";
 
-			// What the game keeps across scenes itself (DontDestroyOnLoad), and the managers it finds by type.
-			SceneKit.Add<InAppHandler>("InAppHandler");
-			LevelDataLoader loader = SceneKit.Add<LevelDataLoader>("LevelDataLoader");
-			loader.ep1 = LevelDataAssets.Episode1();
-			loader.ep2 = LevelDataAssets.Episode2();
-			SceneKit.Add<SquadMembersStats>("SquadMembersStats");
-			SceneKit.Add<FuelPushServiceHandler>("FuelPushService").gameObject.tag = "FuelServiceManager";
+			// What the game keeps across scenes itself (DontDestroyOnLoad), made when no load before made it, and the
+			// managers it finds by type.
+			if (!Object.FindObjectOfType<InAppHandler>()) SceneKit.Add<InAppHandler>("InAppHandler");
+			if (!Object.FindObjectOfType<LevelDataLoader>()) {
+				LevelDataLoader loader = SceneKit.Add<LevelDataLoader>("LevelDataLoader");
+				loader.ep1 = LevelDataAssets.Episode1();
+				// The map reads an episode's data at its mission number less one: episode 2's missions stand at 10 to 19.
+				loader.ep2 = LevelDataAssets.Episode1().Concat(LevelDataAssets.Episode2()).ToArray();
+			}
+			if (!Object.FindObjectOfType<SquadMembersStats>()) SceneKit.Add<SquadMembersStats>("SquadMembersStats");
+			if (!Object.FindObjectOfType<FuelPushServiceHandler>()) SceneKit.Add<FuelPushServiceHandler>("FuelPushService").gameObject.tag = "FuelServiceManager";
+			if (!Object.FindObjectOfType<TapStreamManager>()) SceneKit.Add<TapStreamManager>("TapStream");
 			SceneKit.Add<SmartDiscountManager>("SmartDiscountManager");
 			SceneKit.Add<LevelInfoManager>("LevelInfoManager");
 			LoadGunData guns = SceneKit.Add<LoadGunData>("LoadGunData");
@@ -299,8 +305,8 @@ namespace Start {
 			modes.XPValue = SceneKit.Add<Text>("XP", b);
 			modes.targetImage = SceneKit.Add<Image>("TargetImage", b);
 			modes.targetLevelImages = Enum.GetNames(typeof(Sniper3DLevelData.ImageType)).Select(n => new Sprite { name = n }).ToArray();
-			modes.PrevButton = Button("Previous", b, t.gameObject, "OnPreviousMission").gameObject.AddComponent<Image>();
-			modes.NextButton = Button("Next", b, t.gameObject, "OnNextMission").gameObject.AddComponent<Image>();
+			modes.PrevButton = UiButton("Previous", b, modes.OnPreviousMission).gameObject.AddComponent<Image>();
+			modes.NextButton = UiButton("Next", b, modes.OnNextMission).gameObject.AddComponent<Image>();
 			modes.bossOverlay = SceneKit.Object("BossOverlay", t);
 			modes.bossOverlayText = SceneKit.Add<Text>("BossUnlock", modes.bossOverlay.transform);
 			modes.bossOverlay.SetActive(false);
@@ -376,7 +382,8 @@ namespace Start {
 				map.scroll.VisibleAreaLength = 50;
 				for (int n = 1; n <= 10; n++) {
 					Sniper3DLevelData data = missions[area * 10 + n - 1];
-					LevelButtonController mission = SceneKit.Add<LevelButtonController>(n.ToString(), map.transform, new Vector3(n * 10, 0, 0));
+					// Named by its mission number, which the map reads from the name.
+					LevelButtonController mission = SceneKit.Add<LevelButtonController>((area * 10 + n).ToString(), map.transform, new Vector3(n * 10, 0, 0));
 					mission.episode = area + 1;
 					mission.type = n % 2 == 1 ? LevelButtonController.MissionType.StandAndDeliever : LevelButtonController.MissionType.AtoB;
 					mission.unlockXP = data.MinimumXP;

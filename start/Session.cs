@@ -8,16 +8,16 @@ using UnityEngine.UI;
 
 namespace Start {
 	/// <summary>
-	/// One run of the game: loads "Menu", then takes the typed commands, as a player's touches would come.
+	/// One run of the game: loads "Menu" (or the scene named), then takes the typed commands, as a player's touches would come.
 	/// Frames run only on commands: one after tap, drag and key; as many as `wait SECONDS` names.
 	/// </summary>
 	public class Session {
 		public bool Quit { get; private set; }
 
-		public Session() {
+		public Session(string scene = "Menu") {
 			Engine.Reset();
 			Scenes.Register();
-			Engine.LoadNow("Menu");
+			Engine.LoadNow(scene);
 			Frames(1);
 		}
 
@@ -74,17 +74,21 @@ namespace Start {
 		static IEnumerable<GameObject> Visible() {
 			return Active().Where(g => Mathf.Abs(g.transform.position.x) < OffScreen && Mathf.Abs(g.transform.position.y) < OffScreen).ToArray();
 		}
+		/// <summary>A UI button takes a tap while it is on and its own Image, what a tap hits, is not switched off.</summary>
+		static bool Hit(Button button) {
+			Image image = button == null ? null : button.GetComponent<Image>();
+			return button != null && button.enabled && button.interactable && (image == null || image.enabled);
+		}
 		static bool IsButton(GameObject go) {
-			Button button = go.GetComponent<Button>();
 			tk2dUIItem item = go.GetComponent<tk2dUIItem>();
-			return (button != null && button.enabled && button.interactable) || (item != null && item.enabled);
+			return Hit(go.GetComponent<Button>()) || (item != null && item.enabled);
 		}
 
 		/// <summary>Clicks the visible button or 2D Toolkit UI item named name: its onClick or its message runs.</summary>
 		public static bool Tap(string name) {
 			foreach (GameObject go in Visible().Where(g => g.name == name && IsButton(g))) {
 				Button button = go.GetComponent<Button>();
-				if (button != null && button.enabled && button.interactable) { button.onClick.Invoke(); return true; }
+				if (Hit(button)) { button.onClick.Invoke(); return true; }
 				if (go.GetComponent<tk2dUIItem>().Click()) return true;
 			}
 			return false;

@@ -20,12 +20,12 @@ namespace Tests {
 		readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
 
 		public Harness() : this(null) { }
-		public Harness(Action<Harness> beforeLaunch) {
+		public Harness(Action<Harness> beforeLaunch, string scene = "Menu") {
 			Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
 			ResetStatics();
 			Console.SetOut(log);
 			if (beforeLaunch != null) beforeLaunch(this);
-			Session = new Start.Session();
+			Session = new Start.Session(scene);
 		}
 
 		/// <summary>Everything logged since the launch.</summary>

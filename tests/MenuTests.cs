@@ -39,6 +39,11 @@ namespace Tests {
 				Assert.Contains("Coins: 0\nCash: 0\nEnergy: 5/5 00:00\nHealth: 100/100 00:00\nLevel: 1", menu);
 				Assert.Contains("Tutorial: Tap Play", menu);
 				Assert.DoesNotContain("ZombieCam", menu);
+				Assert.Contains("Tapstream: tracker created", h.Log);
+				foreach (string[] taps in new[] { new[] { "Options", "Back" }, new[] { "Missions", "Campaign", "Area1", "Back", "Back", "Back" } }) {
+					foreach (string tap in taps) Assert.Equal("\n", h.Run("tap " + tap, "wait 1"));
+					Assert.Equal(menu, h.Screen());
+				}
 				h.Run("tap Missions", "wait 1");
 				Assert.Contains("Mission: 1/20", h.Screen());
 				h.Run("tap Back", "wait 1");
@@ -49,8 +54,9 @@ namespace Tests {
 
 		[Fact]
 		public void ChooseAMissionShowsItsBriefingAndRewardAndKeepsThemForTheMission() {
-			using (Harness h = Returning()) {
-				h.Run("wait 1", "tap Missions", "wait 1", "tap Next", "wait 1");
+			using (Harness h = Returning(before: () => { PreferenceManager.setLatestLevel(2); PlayerPrefs.SetInt("Server.XP", 60); })) {
+				h.Run("wait 1", "tap Missions", "wait 1", "tap Previous", "wait 1", "tap Next", "wait 1");
+				Assert.Equal("nothing to tap named Next", h.Run("tap Next"));
 				Assert.Contains("Mission: 2/20\nTarget: Zombie\nObjective: Zoom in and take down the\nzombie on the roof.\nEnergyCost: 1\nReward: 120", h.Screen());
 				Assert.Equal(2, Constants.Selected_Level);
 				Assert.Equal(120, Constants.CashReward);
@@ -59,29 +65,42 @@ namespace Tests {
 				Assert.Contains("BossUnlock: Play 9 Missions to unlock", h.Screen());
 				h.Run("tap OfferTab", "wait 1");
 				Assert.Contains("OfferGun: Marksman\nWas: 25\nNow: 12\nDiscount: 50%", h.Screen());
-				h.Run("tap Campaign", "wait 1", "tap Area1", "wait 1", "tap Mission1");
-				Assert.Contains("Briefing: Shoot the zombie before it reaches the civilian.\nMissionReward: 100", h.Screen());
-				Assert.Equal(1, Constants.Selected_Level);
+				h.Run("tap Campaign", "wait 1", "tap Area1", "wait 1", "tap Mission4");
+				Assert.Contains("Briefing: Clear the street of zombies.\nMissionReward: 160", h.Screen());
+				Assert.Equal(4, Constants.Selected_Level);
+				Assert.Equal("Street Clean", Constants.MissionTitle);
 			}
 		}
 
 		[Fact]
 		public void StartAMissionSpendsEnergyShowsLoadingAndLoadsTheChosenLevel() {
-			using (Harness h = Returning()) {
-				h.Run("wait 1", "tap Missions", "wait 1", "tap Next", "wait 1", "tap Start", "wait 1");
+			using (Harness h = Returning(before: () => { PreferenceManager.setLatestLevel(2); PlayerPrefs.SetInt("Server.XP", 320); })) {
+				h.Run("wait 1", "tap Missions", "wait 1", "tap Start", "wait 1");
 				Assert.Contains("Energy: 4/5", h.Screen());
 				h.Run("wait 3");
 				Assert.Equal("LoadingScene", Engine.LoadedScene);
 				Assert.Contains("LoadingText: Loading", h.Screen());
 				h.Run("wait 2");
 				Assert.Equal("Level1", Engine.LoadedScene);
+				h.Restart();
+				h.Run("wait 1", "tap Missions", "wait 1", "tap Campaign", "wait 1", "tap Area2", "wait 1");
+				Assert.Contains("Mission1: Mission 11", h.Screen());
+				Assert.Contains("UnlockConditionText: Master Mission 11", h.Screen());
+				h.Run("tap Mission1", "wait 6");
+				Assert.Equal("Level10", Engine.LoadedScene);
+				Assert.Contains("MissionTitle: Green Pack", h.Screen());
+				Assert.Same(LevelDataLoader.Instance.ep2[10], LMC.currentLevelData);
 			}
 		}
 
 		[Fact]
 		public void StoreSellsGunsForTheBalanceAndInAppPacksStayUnpaid() {
 			using (Harness h = Returning(gold: 30)) {
-				h.Run("wait 1", "tap Store", "wait 1", "tap NextGun", "tap NextGun", "tap Buy");
+				h.Run("wait 1");
+				string menu = h.Screen();
+				h.Run("tap Store", "wait 1", "tap StoreBack", "wait 1");
+				Assert.Equal(menu, h.Screen());
+				h.Run("tap Store", "wait 1", "tap NextGun", "tap NextGun", "tap Buy");
 				Assert.Contains("Coins: 30", h.Screen());
 				Assert.Contains("Gun: Falcon\nPrice: 40 coins", h.Screen());
 				h.Run("tap PreviousGun", "tap Buy");
@@ -127,6 +146,10 @@ namespace Tests {
 				Assert.Contains("Coins: 0\nCash: 0\nEnergy: 5/5 00:00\nHealth: 100/100 00:00", h.Screen());
 				h.Run("pause");
 				Assert.Contains("Android: com.velmevo.fuelPushManager.MainActivity.appExit(-2000, 86400", h.Log);
+				h.Run("resume", "tap Missions", "wait 1", "tap Start", "wait 6", "tap Begin", "tap Pause", "tap Quit", "wait 6");
+				int from = h.Log.Length;
+				h.Run("pause");
+				Assert.Single(Regex.Matches(h.Log.Substring(from), "Timetonotify"));
 			}
 		}
 
@@ -161,11 +184,18 @@ namespace Tests {
 				h.Run("wait 1", "tap Options", "wait 1", "tap Sounds", "tap Music", "tap Notifications", "tap Like");
 				Assert.Contains("Sounds: Sounds / Off\nMusic: Music / Off\nNotifications: Notification / Off", h.Screen());
 				Assert.Contains("OpenURL " + Constants.FACEBOOK_PAGE_LINK, h.Log);
+				Func<bool> music = () => GameObject.Find("GameplayMusic").GetComponent<AudioSource>().isPlaying;
+				string[] play = { "tap Back", "wait 1", "tap Missions", "wait 1", "tap Start", "wait 6" };
+				h.Run(play);
+				Assert.False(music());
 				h.Restart();
 				h.Run("wait 1", "tap Options", "wait 1", "tap Sounds");
 				Assert.Contains("Sounds: Sounds / On", h.Screen());
 				Assert.False(PreferenceManager.getMusicStatus());
 				Assert.False(PreferenceManager.getNotificationStatus());
+				h.Run("tap Music");
+				h.Run(play);
+				Assert.True(music());
 			}
 		}
 	
@@ -175,6 +205,9 @@ namespace Tests {
 			using (Harness h = new Harness()) {
 				h.Run("wait 12", "tap Play", "wait 2");
 				Assert.Equal("Level0", Engine.LoadedScene);
+				h.Restart();
+				h.Run("wait 12");
+				Assert.DoesNotContain("Tutorial: Tap Play", h.Screen());
 			}
 			Action spendAll = () => { for (int i = 0; i < EnergyManager.MAX_ENERGY; i++) EnergyManager.UseEnergy(); };
 			using (Harness h = Returning(before: spendAll)) {

@@ -57,11 +57,7 @@ namespace Tests {
 
 		[Fact]
 		public void AdDemoButtonsLoadAndShowEachKindOfAd() {
-			using (Harness h = new Harness()) {
-				TapdaqDemoGUI demo = SceneKit.Fill(SceneKit.Add<TapdaqDemoGUI>("AdDemo"));
-				foreach (string method in new[] { "Init", "LoadInterstitial", "ShowInterstitial", "LoadVideo", "ShowVideo", "LoadRewardedVideo",
-					"ShowRewardedVideo", "RequestoverAll", "ShowOverAll", "RequestCategory", "ShowCategory", "LoadAd", "ShowAd" })
-					SceneKit.Button(method, demo.transform, demo.gameObject, method);
+			using (Harness h = new Harness(null, "AdDemo")) {
 				h.Run("wait 0.1", "tap Init");
 				foreach (string[] ad in new[] { new[] { "LoadInterstitial", "ShowInterstitial", "Interstitial" }, new[] { "LoadVideo", "ShowVideo", "Video" },
 					new[] { "LoadRewardedVideo", "ShowRewardedVideo", "Rewarded" }, new[] { "RequestoverAll", "ShowOverAll", "CPOverAll" },
@@ -71,7 +67,7 @@ namespace Tests {
 					Assert.Contains("Demo: Ad Is Available. [Type: " + ad[2], h.Log.Substring(from));
 					Assert.Contains("Tapdaq: showing the " + ad[2] + " ad", h.Log.Substring(from));
 				}
-				Assert.Equal("Reward:==" + TapdaqManager.RewardAmount, demo.rewardtxt.text);
+				Assert.Contains("Reward: Reward:==" + TapdaqManager.RewardAmount, h.Screen());
 			}
 		}
 	}
