@@ -74,10 +74,12 @@ public class PreferenceManager
 	}
 
 	/// <summary>
-	/// Gun list index of the gun the player carries.
+	/// Gun list index of the gun the player carries: the offered gun while the player tries it.
 	/// </summary>
 	public static int getSelectedGun()
 	{
+		if (SingeltonBase<SmartDiscountManager>.Instance.TryGunOfferActive == 1)
+			return SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject.GunId;
 		return PlayerPrefs.GetInt(SELECTED_GUN, 0);
 	}
 

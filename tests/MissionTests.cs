@@ -245,6 +245,8 @@ namespace Tests {
 				h.Run("tap TryGun", "wait 3");
 				Assert.Equal(1, SingeltonBase<SmartDiscountManager>.Instance.TryGunOfferActive);
 				Assert.Equal("Begin", Shown(h, "buttons"));
+				// The offered gun is in hand (still the one bought: the offer was worked out again before the server unlocked it).
+				Assert.Equal(SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject.GunName, Gun.name);
 			}
 		}
 
