@@ -226,9 +226,10 @@ namespace Tests {
 
 		[Fact]
 		public void ShootingACivilianFailsTheMissionAndTheOfferSellsTheGunForCoinsOrLetsThePlayerTryIt() {
-			using (Harness h = Mission(4, x => Constants.setPlayerCoins(20))) {
-				// The first civilian, 26 m ahead and 4 m to the left.
+			using (Harness h = Mission(1, x => Constants.setPlayerCoins(20))) {
+				// The first civilian, 26 m ahead and 4 m to the left: with one zombie left, no kill cam for a civilian.
 				h.Run("tap Begin", "wait 0.2", "drag -87.46 0", "tap Fire");
+				Assert.False(Constants.KillShotActive);
 				WaitForTheResult(h);
 				h.Run("wait 2");
 				Assert.Equal("You killed a Civillian", Shown(h, "FailReason"));

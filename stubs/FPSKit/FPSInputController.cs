@@ -8,16 +8,24 @@ public class FPSInputController : MonoBehaviour {
 		GetComponent<FPSmotor> ().Aim (gesture.DeltaMove);
 	}
 
-	// A shot the gun can fire that will kill the last enemy plays the kill cam (KillShotManager) instead, which fires
-	// the gun when its bullet gets there.
+	// A shot the gun can fire that will kill the last enemy, a soldier neither civilian nor vehicle (as MouseLook's shot
+	// has it), plays the kill cam (KillShotManager) instead, which fires the gun when its bullet gets there.
 	public void Shoot ()
 	{
 		Gun gun = GetComponent<GunHanddle> ().CurrentGun;
 		KillShotManager killShot = GetComponent<KillShotManager> ();
-		if (gun.Active && gun.gunState == 0 && gun.AmmoIn > 0 && killShot && killShot.WillEnemyDie ())
+		if (gun.Active && gun.gunState == 0 && gun.AmmoIn > 0 && killShot && killShot.WillEnemyDie () && SoldierInSights ())
 			killShot.playKillShot ();
 		else
 			gun.Shoot ();
+	}
+
+	bool SoldierInSights ()
+	{
+		Transform camera = GetComponent<FPSController> ().FPSCamera.transform;
+		RaycastHit hit;
+		EnemyScript enemy = Physics.Raycast (camera.position, camera.forward, out hit) ? hit.collider.GetComponentInParent<EnemyScript> () : null;
+		return enemy && enemy.isSoldier && !enemy.isCivilian && !enemy.isVehical;
 	}
 
 	public void Zoom ()
