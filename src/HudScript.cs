@@ -582,8 +582,9 @@ public class HudScript : MonoBehaviour
 			Constants.hasPlayedWithPromo = true;
 		}
 
-		// Time must run again before the loading scene, as pause changed the time state.
+		// Time must run again before the loading scene, as pause changed the time state; slow motion ends with the mission.
 		Methods.resumeGame();
+		Time.timeScale = 1;
 		SwitchScreenScript.Target = "Menu";
 		Application.LoadLevel("LoadingScene");
 		

@@ -13,6 +13,11 @@ public static class Methods
 	public static bool isPausedVar;
 
 	/// <summary>
+	/// The time scale pauseGame found (slow motion's, say), which resumeGame brings back once.
+	/// </summary>
+	static float timeScaleAtPause = 1;
+
+	/// <summary>
 	/// The player's sound setting (PreferenceManager); sounds stay silent while it is off.
 	/// </summary>
 	public static bool isSoundEnabled
@@ -77,13 +82,15 @@ public static class Methods
 
 	public static void pauseGame()
 	{
+		timeScaleAtPause = Time.timeScale;
 		Time.timeScale = 0;
 		isPausedVar = true;
 	}
 
 	public static void resumeGame()
 	{
-		Time.timeScale = 1;
+		Time.timeScale = timeScaleAtPause;
+		timeScaleAtPause = 1;
 		isPausedVar = false;
 	}
 

@@ -267,7 +267,7 @@ namespace Tests {
 				Assert.False(PreferenceManager.getSoundStatus());
 
 				// Slow motion lasts 10 s and its bar drains; it refills in 10 s, and only then comes again.
-				h.Run("tap Resume", "tap SlowMotion", "wait 5");
+				h.Run("tap Resume", "tap SlowMotion", "wait 5", "tap Pause", "tap Resume");
 				Assert.Equal(0.1f, Time.timeScale);
 				Assert.InRange(bar.fillAmount, 0.45f, 0.55f);
 				h.Run("wait 4.7", "tap SlowMotion", "wait 5");
@@ -277,6 +277,7 @@ namespace Tests {
 				Assert.Equal(0.1f, Time.timeScale);
 				h.Run("tap Pause", "tap Quit", "wait 2");
 				Assert.Equal("Menu", Engine.LoadedScene);
+				Assert.Equal(1f, Time.timeScale);
 			}
 		}
 	}
