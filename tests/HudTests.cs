@@ -67,6 +67,8 @@ namespace Tests {
 				Assert.Equal("Tap a squad member", Tutorial(h));
 				Assert.Equal("Fire, Zoom, Squad2", MissionTests.Shown(h, "buttons"));
 				h.Run("tap Squad2", "tap Fire");
+				// What the tutorial hid comes back.
+				Assert.Equal("Fire, Zoom, ZoomIn, ZoomOut, Pause, SlowMotion, Squad2", MissionTests.Shown(h, "buttons"));
 				Assert.Equal("Marksman", MissionTests.Gun.name);
 				Assert.Equal(0, MissionTests.Gun.AmmoIn);
 				Assert.Equal(new[] { 120f, 120f }, new[] { player.playerCurrentHealth, player.MaxHealth });
