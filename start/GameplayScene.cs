@@ -501,7 +501,10 @@ namespace Start {
 			go.AddComponent<Hit_Normal>();
 			GameObject head = SceneKit.Object("Head", go.transform, new Vector3(0, EyeHeight, 0));
 			head.tag = "enemy";
-			head.AddComponent<BoxCollider>().size = Vector3.one * 0.3f;
+			// From 0.15 m below its object to 0.35 m above: the tutorials aim 0.2 m above it.
+			BoxCollider skull = head.AddComponent<BoxCollider>();
+			skull.size = new Vector3(0.3f, 0.5f, 0.3f);
+			skull.center = new Vector3(0, 0.1f, 0);
 			head.AddComponent<Hit_Head>();
 			return enemy;
 		}

@@ -46,7 +46,8 @@ namespace Tests {
 				Assert.Equal(new[] { "Tap Zoom", "Tap SlowMotion", "Tap SlowMotion before it gets away", "Tap Zoom", "Take it down" },
 					Steps(h, "tap Fire", "tap Zoom", "wait 2", "tap SlowMotion", "tap Zoom"));
 				Assert.Equal(0.1f, Time.timeScale);
-				h.Run("tap Fire");
+				// The tutorial holds the aim on the head: the shot lands, however long the player waits.
+				h.Run("wait 10", "tap Fire");
 				WaitForTheWin(h);
 				h.Restart();
 				Assert.True(Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial3());
