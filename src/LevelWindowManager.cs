@@ -442,8 +442,9 @@ public class LevelWindowManager : MonoBehaviour {
         // LvlNum is 1-based, for example "3/20"; a value of 0 or above the level count throws on
         // the array index below.
         // The level shown is the one Start plays (the Start button shows on the missions tab only),
-        // with its briefing and reward.
-        Constants.Selected_Level = LvlNum;
+        // with its briefing and reward; a boss level is not mission LvlNum.
+        if (levelInfoObject == NormalLevelsInfo._EpisodeData[0])
+            Constants.Selected_Level = LvlNum;
         FindObjectOfType<Sniper3DLevelManager>().LevelSelected(levelInfoObject._LevelData[LvlNum - 1]);
         TitleObj.text = LvlNum + "/" + levelInfoObject._LevelData.Length;
         TargetObj.text = levelInfoObject._LevelData[LvlNum - 1].Target;

@@ -43,6 +43,8 @@ namespace Tests {
 			});
 			h.Run("wait 1", "tap Missions", "wait 1", "tap BossTab", "wait 1", "tap Back", "wait 1", "tap Play", "wait 5");
 			Assert.Equal(Sniper3dEpisodeInfo.BossEpisodes()[0]._LevelData[level - 1].Title, Shown(h, "MissionTitle"));
+			// The boss tab does not make it mission level: the mission chosen before stays (the player's latest).
+			Assert.Equal("Level19", Engine.LoadedScene);
 			return h;
 		}
 
