@@ -259,6 +259,11 @@ public class PreferenceManager
 		return PlayerPrefs.GetInt(KILL_SHOTS, 0);
 	}
 
+	public static void setKillShots(int kills)
+	{
+		PlayerPrefs.SetInt(KILL_SHOTS, kills);
+	}
+
 	public static bool AdsRemoved
 	{
 		get { return GetBool(ADS_REMOVED, false); }

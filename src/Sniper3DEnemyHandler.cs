@@ -163,6 +163,7 @@ public class Sniper3DEnemyHandler : MonoBehaviour {
         // A second kill after the count reaches zero does not trigger completion again, because
         // gameplayOver is already set.
         LMC.g_enemyUnitsRemaining--;
+        PreferenceManager.setKillShots(PreferenceManager.getKillShots() + 1);
         hud.updateHUD();
         if (LMC.g_enemyUnitsRemaining <= 0 && !LMC.gameplayOver)
         {

@@ -173,6 +173,7 @@ namespace Tests {
 				Assert.Equal(new[] { "210", "100", "10", "1", "110", "1" }, new[] { "Cash", "TimeBonus", "Accuracy", "HeadShots", "TotalReward", "Gems" }.Select(n => Shown(h, n)));
 				Assert.Equal(serverCash + 110, GameServer.Cash);
 				Assert.Contains("PlayGames: score 110 reported to YOUR_LEADERBOARD_ID", h.Log);
+				Assert.Contains("PlayGames: score 1 reported to YOUR_LEADERBOARD_ID_KILLS", h.Log);
 				Assert.Contains("Tapdaq: showing the CPOverAll ad", h.Log);
 				int cash = Constants.getPlayerCash();
 				h.Run("tap RewardedVideo");
