@@ -29,16 +29,20 @@ namespace Tests {
 		[Fact]
 		public void LeaderboardSignsInAndRanksAReportedScore() {
 			using (Harness h = new Harness()) {
-				LeaderBoardManager board = SceneKit.Add<LeaderBoardManager>("LeaderBoardManager");
-				LeaderBoardData panel = SceneKit.Fill(SceneKit.Add<LeaderBoardData>("LeaderBoard"));
-				panel.dataRows = new RankData[3];
-				for (int i = 0; i < panel.dataRows.Length; i++) panel.dataRows[i] = SceneKit.Fill(SceneKit.Add<RankData>("Row" + (i + 1), panel.LeaderBoardBody.transform));
-				h.Run("wait 1.5");
-				Assert.Contains("LB Login Sucess", h.Log);
-				board.OnAddScoreToLeaderBorad(987654);
-				board.GetPlayerScore();
-				h.Run("wait 3");
-				Assert.Contains("RankNumber: 1.\nName: Player\nScore: 987654", h.Screen());
+				// Twice: the score is kept after a restart.
+				for (int run = 0; run < 2; run++) {
+					if (run > 0) h.Restart();
+					LeaderBoardManager board = SceneKit.Add<LeaderBoardManager>("LeaderBoardManager");
+					LeaderBoardData panel = SceneKit.Fill(SceneKit.Add<LeaderBoardData>("LeaderBoard"));
+					panel.dataRows = new RankData[3];
+					for (int i = 0; i < panel.dataRows.Length; i++) panel.dataRows[i] = SceneKit.Fill(SceneKit.Add<RankData>("Row" + (i + 1), panel.LeaderBoardBody.transform));
+					h.Run("wait 1.5");
+					Assert.Contains("LB Login Sucess", h.Log);
+					if (run == 0) board.OnAddScoreToLeaderBorad(987654);
+					board.GetPlayerScore();
+					h.Run("wait 3");
+					Assert.Contains("RankNumber: 1.\nName: Player\nScore: 987654", h.Screen());
+				}
 			}
 		}
 

@@ -1,6 +1,5 @@
-// Stand-in for the Google Play Games service behind the Social API: a local player signs in, scores are kept in memory.
+// Stand-in for the Google Play Games service behind the Social API: a local player signs in, each leaderboard's best score is kept in PlayerPrefs.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -13,8 +12,6 @@ namespace GooglePlayGames {
 		public static PlayGamesPlatform Instance { get; } = new PlayGamesPlatform();
 
 		readonly LocalUser user = new LocalUser();
-		/// <summary>Per leaderboard, each player's best score.</summary>
-		readonly Dictionary<string, Dictionary<string, long>> boards = new Dictionary<string, Dictionary<string, long>>();
 
 		/// <summary>Makes this platform the one behind the Social API.</summary>
 		public static PlayGamesPlatform Activate() {
@@ -27,10 +24,7 @@ namespace GooglePlayGames {
 		/// <summary>Keeps the score if it beats the player's best; only a signed-in player can report.</summary>
 		public void ReportScore(long score, string board, Action<bool> callback) {
 			if (user.authenticated) {
-				Dictionary<string, long> scores;
-				if (!boards.TryGetValue(board, out scores)) boards[board] = scores = new Dictionary<string, long>();
-				long best;
-				if (!scores.TryGetValue(user.id, out best) || score > best) scores[user.id] = score;
+				if (score > Best(board)) PlayerPrefs.SetString("PlayGames_" + board, score.ToString());
 				Log("score " + score + " reported to " + board);
 			}
 			callback(user.authenticated);
@@ -59,10 +53,13 @@ namespace GooglePlayGames {
 			if (user.authenticated) Log("achievement " + id + " unlocked");
 		}
 
+		/// <summary>The player's best on the board, kept from run to run; long.MinValue before any.</summary>
+		static long Best(string board) { string best = PlayerPrefs.GetString("PlayGames_" + board, ""); return best == "" ? long.MinValue : long.Parse(best); }
+
+		/// <summary>The local player is the only one the service knows.</summary>
 		Score[] Ranked(string board) {
-			Dictionary<string, long> scores;
-			if (!boards.TryGetValue(board, out scores)) return new Score[0];
-			return scores.OrderByDescending(s => s.Value).Select((s, i) => new Score(s.Key, s.Value, i + 1)).ToArray();
+			long best = Best(board);
+			return best == long.MinValue ? new Score[0] : new[] { new Score(user.id, best, 1) };
 		}
 
 		internal static void Log(string message) { if (DebugLogEnabled) Debug.Log("PlayGames: " + message); }
