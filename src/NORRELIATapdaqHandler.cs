@@ -68,7 +68,7 @@ public class NORRELIATapdaqHandler : SingeltonBase<NORRELIATapdaqHandler> {
 	}
 
 	public void ShowLevelEndAd(){
-		if(SingeltonBase<TapdaqManager>.Instance.IsAdLoaded(cpAdType))
+		if(!PreferenceManager.AdsRemoved && SingeltonBase<TapdaqManager>.Instance.IsAdLoaded(cpAdType))
 			SingeltonBase<TapdaqManager>.Instance.ShowCrosspromotionAd(levelEndImage, cpAdType, AdSizes.Large);
 	}
 
@@ -90,7 +90,7 @@ public class NORRELIATapdaqHandler : SingeltonBase<NORRELIATapdaqHandler> {
 	/// then overall, as in the level lists.
 	/// </summary>
 	public void ShowCrossPromotionOnNoInventory(int currentLevel){
-		if(SingeltonBase<TapdaqManager>.Instance.IsAdLoaded(mediationAdType))
+		if(PreferenceManager.AdsRemoved || SingeltonBase<TapdaqManager>.Instance.IsAdLoaded(mediationAdType))
 			return;
 		cpAdType = (currentLevel / CP_Range) % NoOfCPType == 1 ? AdTypes.CPCategory : AdTypes.CPOverAll;
 		SingeltonBase<TapdaqManager>.Instance.LoadCrossPromotion(cpAdType, AdSizes.Large);
@@ -108,6 +108,8 @@ public class NORRELIATapdaqHandler : SingeltonBase<NORRELIATapdaqHandler> {
 		SingeltonBase<TapdaqManager>.Instance.LoadAd(AdTypes.Rewarded);
 	}
 	public void ShowAd(){
+		if(PreferenceManager.AdsRemoved)
+			return;
 		if(mediationAdType == AdTypes.Interstitial)
 			SingeltonBase<TapdaqManager>.Instance.ShowInterstitial();
 		else

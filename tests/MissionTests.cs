@@ -197,7 +197,7 @@ namespace Tests {
 
 		[Fact]
 		public void TheMissionFailsWhenTimeRunsOutOrThePlayerDiesAndTheOfferComesWhenItsCountersSaySo() {
-			using (Harness h = Mission(6)) {
+			using (Harness h = Mission(6, x => PreferenceManager.AdsRemoved = true)) {
 				h.Run("tap Begin", "wait 44");
 				Assert.Null(Shown(h, "LoseTitle"));
 				WaitForTheResult(h);
@@ -222,6 +222,7 @@ namespace Tests {
 				Assert.Null(Shown(h, "GunName"));
 				h.Run("tap Menu", "wait 2");
 				Assert.Equal("Menu", Engine.LoadedScene);
+				Assert.DoesNotContain("Tapdaq: showing", h.Log);
 			}
 		}
 
