@@ -100,6 +100,8 @@ namespace Start {
 				if (text != null && text.enabled && text.text.Length > 0) sb.AppendLine(go.name + ": " + text.text);
 				TextMesh mesh = go.GetComponent<TextMesh>();
 				if (mesh != null && mesh.text.Length > 0) sb.AppendLine(go.name + ": " + mesh.text);
+				Image image = go.GetComponent<Image>();
+				if (image != null && image.enabled && image.fillAmount < 1) sb.AppendLine(go.name + ": " + Mathf.Round(Mathf.Clamp01(image.fillAmount) * 100) + "%");
 			}
 			return sb.ToString().TrimEnd();
 		}

@@ -145,6 +145,7 @@ namespace Tests {
 				Assert.True(hud.hitSprite.gameObject.activeSelf, "the hit flash shows");
 				Assert.InRange(hud.player.playerCurrentHealth, 0f, 99f);
 				Assert.Equal(hud.player.playerCurrentHealth / 100f, hud.HealthBar.fillAmount);
+				Assert.Equal(Mathf.Round(hud.player.playerCurrentHealth) + "%", Shown(h, "HealthBar"));
 
 				// The one shooting back, at its point 26 m ahead and 2 m to the left: a head shot.
 				h.Run("wait 2", "drag -43.987 -300", "tap Fire");
