@@ -74,10 +74,12 @@ public class PreferenceManager
 	}
 
 	/// <summary>
-	/// Gun list index of the gun the player carries.
+	/// Gun list index of the gun the player carries: the offered gun while the player tries it.
 	/// </summary>
 	public static int getSelectedGun()
 	{
+		if (SingeltonBase<SmartDiscountManager>.Instance.TryGunOfferActive == 1)
+			return SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject.GunId;
 		return PlayerPrefs.GetInt(SELECTED_GUN, 0);
 	}
 
@@ -255,6 +257,11 @@ public class PreferenceManager
 	public static int getKillShots()
 	{
 		return PlayerPrefs.GetInt(KILL_SHOTS, 0);
+	}
+
+	public static void setKillShots(int kills)
+	{
+		PlayerPrefs.SetInt(KILL_SHOTS, kills);
 	}
 
 	public static bool AdsRemoved

@@ -145,6 +145,7 @@ namespace Tests {
 				Assert.True(hud.hitSprite.gameObject.activeSelf, "the hit flash shows");
 				Assert.InRange(hud.player.playerCurrentHealth, 0f, 99f);
 				Assert.Equal(hud.player.playerCurrentHealth / 100f, hud.HealthBar.fillAmount);
+				Assert.Equal(Mathf.Round(hud.player.playerCurrentHealth) + "%", Shown(h, "HealthBar"));
 
 				// The one shooting back, at its point 26 m ahead and 2 m to the left: a head shot.
 				h.Run("wait 2", "drag -43.987 -300", "tap Fire");
@@ -173,6 +174,7 @@ namespace Tests {
 				Assert.Equal(new[] { "210", "100", "10", "1", "110", "1" }, new[] { "Cash", "TimeBonus", "Accuracy", "HeadShots", "TotalReward", "Gems" }.Select(n => Shown(h, n)));
 				Assert.Equal(serverCash + 110, GameServer.Cash);
 				Assert.Contains("PlayGames: score 110 reported to YOUR_LEADERBOARD_ID", h.Log);
+				Assert.Contains("PlayGames: score 1 reported to YOUR_LEADERBOARD_ID_KILLS", h.Log);
 				Assert.Contains("Tapdaq: showing the CPOverAll ad", h.Log);
 				int cash = Constants.getPlayerCash();
 				h.Run("tap RewardedVideo");
@@ -196,7 +198,7 @@ namespace Tests {
 
 		[Fact]
 		public void TheMissionFailsWhenTimeRunsOutOrThePlayerDiesAndTheOfferComesWhenItsCountersSaySo() {
-			using (Harness h = Mission(6)) {
+			using (Harness h = Mission(6, x => PreferenceManager.AdsRemoved = true)) {
 				h.Run("tap Begin", "wait 44");
 				Assert.Null(Shown(h, "LoseTitle"));
 				WaitForTheResult(h);
@@ -221,14 +223,16 @@ namespace Tests {
 				Assert.Null(Shown(h, "GunName"));
 				h.Run("tap Menu", "wait 2");
 				Assert.Equal("Menu", Engine.LoadedScene);
+				Assert.DoesNotContain("Tapdaq: showing", h.Log);
 			}
 		}
 
 		[Fact]
 		public void ShootingACivilianFailsTheMissionAndTheOfferSellsTheGunForCoinsOrLetsThePlayerTryIt() {
-			using (Harness h = Mission(4, x => Constants.setPlayerCoins(20))) {
-				// The first civilian, 26 m ahead and 4 m to the left.
+			using (Harness h = Mission(1, x => Constants.setPlayerCoins(20))) {
+				// The first civilian, 26 m ahead and 4 m to the left: with one zombie left, no kill cam for a civilian.
 				h.Run("tap Begin", "wait 0.2", "drag -87.46 0", "tap Fire");
+				Assert.False(Constants.KillShotActive);
 				WaitForTheResult(h);
 				h.Run("wait 2");
 				Assert.Equal("You killed a Civillian", Shown(h, "FailReason"));
@@ -245,6 +249,8 @@ namespace Tests {
 				h.Run("tap TryGun", "wait 3");
 				Assert.Equal(1, SingeltonBase<SmartDiscountManager>.Instance.TryGunOfferActive);
 				Assert.Equal("Begin", Shown(h, "buttons"));
+				// The offered gun is in hand (still the one bought: the offer was worked out again before the server unlocked it).
+				Assert.Equal(SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject.GunName, Gun.name);
 			}
 		}
 
@@ -264,7 +270,7 @@ namespace Tests {
 				Assert.False(PreferenceManager.getSoundStatus());
 
 				// Slow motion lasts 10 s and its bar drains; it refills in 10 s, and only then comes again.
-				h.Run("tap Resume", "tap SlowMotion", "wait 5");
+				h.Run("tap Resume", "tap SlowMotion", "wait 5", "tap Pause", "tap Resume");
 				Assert.Equal(0.1f, Time.timeScale);
 				Assert.InRange(bar.fillAmount, 0.45f, 0.55f);
 				h.Run("wait 4.7", "tap SlowMotion", "wait 5");
@@ -274,6 +280,7 @@ namespace Tests {
 				Assert.Equal(0.1f, Time.timeScale);
 				h.Run("tap Pause", "tap Quit", "wait 2");
 				Assert.Equal("Menu", Engine.LoadedScene);
+				Assert.Equal(1f, Time.timeScale);
 			}
 		}
 	}
