@@ -94,7 +94,7 @@ namespace Start {
 			return false;
 		}
 
-		/// <summary>What the player would see: the scene, the visible buttons and every visible text.</summary>
+		/// <summary>What the player would see: the scene, the visible buttons, every visible text and each image fill below 1.</summary>
 		public static string Screen() {
 			StringBuilder sb = new StringBuilder();
 			sb.AppendLine("scene: " + Engine.LoadedScene);
