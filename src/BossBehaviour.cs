@@ -350,7 +350,7 @@ public class BossBehaviour : MonoBehaviour {
 		while (Constants.AngleDiff(transform.rotation.eulerAngles.y,targetRotation.eulerAngles.y)  > val)
 		{
 			counter = 0;
-			transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, Time.time * 2);
+			transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, Time.deltaTime * 2);
 			yield return null;
 		}
 		

@@ -42,6 +42,13 @@ public class CarTheftModule : MonoBehaviour
 		}
 	}
 
+	// The static event lets go of the car when the scene goes.
+	void OnDestroy()
+	{
+		if (!is_first_time)
+			EnemyScript.OnDriverKilled -= TheifCar.slowdownCarandStop;
+	}
+
 	void CarMove()
 	{
 		foreach (GameObject objs in EnemiesToDeactivate)

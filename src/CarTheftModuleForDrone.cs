@@ -41,6 +41,13 @@ public class CarTheftModuleForDrone : MonoBehaviour
 			gameObject.GetComponent<Collider>().enabled = false;
 		}
 	}
+
+	// The static event lets go of the car when the scene goes.
+	void OnDestroy()
+	{
+		if (!is_first_time)
+			EnemyScript.OnDriverKilled -= TheifCar.slowdownCarandStop;
+	}
 	
 	void CarMove()
 	{

@@ -23,7 +23,7 @@ public class CarWheel : MonoBehaviour
 		Speed = Vector3.Distance (transform.position, LastPosition);
 		// The normalized vector's square length is 1 while moving and 0 when still, so a resting
 		// wheel never turns.
-		transform.Rotate (WheelRotationVector * Speed * radius * (transform.position - LastPosition).normalized.sqrMagnitude * Time.deltaTime,ReferenceFrame);
+		transform.Rotate (WheelRotationVector * Speed / radius * Mathf.Rad2Deg * (transform.position - LastPosition).normalized.sqrMagnitude,ReferenceFrame);
 		LastPosition =  transform.position + new Vector3(0,0,0);
 	}
 }

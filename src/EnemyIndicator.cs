@@ -16,9 +16,10 @@ public class EnemyIndicator : MonoBehaviour
 	/// <summary>
 	/// The clamp box scales with screen width: 375 units at 800 pixels wide, 750 at 1600.
 	/// </summary>
-	private float Radial = 375f * Screen.width / 800f;
+	private float Radial;
 	IEnumerator Start()
 	{
+		Radial = 375f * Screen.width / 800f;
 		// Waits a second before looking up the camera and pointer child, so they exist by then;
 		// OnGUI draws nothing until is_Initialized.
 		yield return new WaitForSeconds(1);

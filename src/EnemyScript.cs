@@ -411,7 +411,7 @@ public class EnemyScript : MonoBehaviour
 		int num = UnityEngine.Random.Range(0, 100);
 		if (num > 80)
 		{
-			Methods.playSound(randomSoldierSounds[UnityEngine.Random.Range(0, randomSoldierSounds.Length - 1)]);
+			Methods.playSound(randomSoldierSounds[UnityEngine.Random.Range(0, randomSoldierSounds.Length)]);
 		}
 	}
 

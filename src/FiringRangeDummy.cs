@@ -58,8 +58,8 @@ public class FiringRangeDummy : MonoBehaviour
     void Die()
     {
         LeanTween.rotateLocal(gameObject, Vector3.right * 90, 0.2f);
-        // Every call to Die changes the counters, and OnHit has no IsDead check, so a second hit
-        // counts the kill again. The enemy handler counts the target down (OnDummyHit).
+        // Every call to Die changes the counters; OnHit lets no hit through once the dummy is
+        // dead. The enemy handler counts the target down (OnDummyHit).
         Constants.kill_count_soldier ++;
         IsDead = true;
         Constants.LogGAEvent(Constants.LevelType + ":" + 
@@ -78,8 +78,8 @@ public class FiringRangeDummy : MonoBehaviour
 
     public void OnHit(string tag)
     {
-        // A head-only dummy ignores every hit whose tag is not DummyHead.
-        if ((IsHeadOnly && !tag.Equals("DummyHead")))
+        // A dead dummy, and a head-only dummy hit anywhere but DummyHead, ignore the hit.
+        if (IsDead || (IsHeadOnly && !tag.Equals("DummyHead")))
         {
             return;
         }

@@ -29,7 +29,7 @@ public class GameManager : SingeltonBase<GameManager> {
 	void Update () {
 	}
 	
-	void Awake() {
+	void OnEnable() {
 		if (drag) drag.OnGesture += OnDrag;
 	}
 	
@@ -109,9 +109,7 @@ public class GameManager : SingeltonBase<GameManager> {
 	
 	public void OnBeginPressed()
 	{
-		// The Start progression event is logged both here and at the end of this method, so each
-		// begin press sends it twice.
-		SingeltonBase<GAManager>.Instance.LogProgressionEvent (GameAnalyticsSDK.GAProgressionStatus.Start, "CartoonEnv", "Start", "Mission" + Constants.Selected_Level, 0);
+		// The Start progression event is logged once, at the end of this method.
 		fpsController.gameObject.SetActive(true) ;
 		SingeltonBase<TutorialActivator>.Instance.killShotManager = fpsController.gameObject.GetComponent<KillShotManager> ();
 		SingeltonBase<TutorialActivator>.Instance.TUtorialAim();

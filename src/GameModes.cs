@@ -36,8 +36,8 @@ public class GameModes : MonoBehaviour
         numOfEpisodes = _LevelScreenManager._EpisodeInfo._EpisodeData.Length;
         for (int i = 1; i <= numOfEpisodes; i++)
         {
-            // Each episode adds 320 to the content width, whatever panelSizeForContent is set to.
-            ContentPanel.GetComponent<RectTransform>().sizeDelta = new Vector2(ContentPanel.GetComponent<RectTransform>().rect.width + 320, ContentPanel.GetComponent<RectTransform>().rect.height);
+            // Each episode adds panelSizeForContent to the content width.
+            ContentPanel.GetComponent<RectTransform>().sizeDelta = new Vector2(ContentPanel.GetComponent<RectTransform>().rect.width + panelSizeForContent, ContentPanel.GetComponent<RectTransform>().rect.height);
             gameObject = (GameObject)Instantiate(EpisodePanelPrefab, Vector3.one, Quaternion.identity);
             gameObject.transform.parent = ContentPanel.transform;
             gameObject.GetComponent<RectTransform>().localScale = Vector3.one;

@@ -7,6 +7,7 @@ public class GamePlayEnvirontmentLoader : MonoBehaviour {
 		// The additive load keeps this scene's objects and adds the environment scene alongside
 		// them.
 		Application.LoadLevelAdditive("Dragon_simulator_New_Day");
+		StartCoroutine(setEnvirontment());
 	}
 
 	IEnumerator setEnvirontment() {

@@ -205,8 +205,8 @@ public class GameplaySpecialOfferUIHandler : MonoBehaviour
             ServerCallHandler.BuyWeaponFromGameplay(this, SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject.GunId + 1,
                (code, msg, itemID) =>
                {
-                   // Only Success is handled, so other response codes leave the gun locked and the
-                   // coins unchanged.
+                   // Any other response code leaves the gun locked and the coins unchanged, and is
+                   // reported as a failed purchase.
                    switch (code)
                    {
                        case ServerConstants.ResponceStatusCodes.Success:
@@ -225,6 +225,9 @@ public class GameplaySpecialOfferUIHandler : MonoBehaviour
                            Constants.ReportEventFlowString();
 
                            Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":Success", ":Play");
+                           break;
+                       default:
+                           ServerCallHandler.PrintMessageInLog("Gun purchase failed: " + msg);
                            break;
                    }
                

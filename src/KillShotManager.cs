@@ -167,11 +167,13 @@ public class KillShotManager : MonoBehaviour {
 		// This value is never read below.
 		float MagnitudeDistBullet = Vector3.Distance (killShotBullet.transform.position, targetPosition)/3;
 
-		// Each frame the tween is restarted toward the target with a 4-second duration while time
-		// is nearly stopped, until the bullet is within 0.1 units.
+		// Time is nearly stopped until the bullet is within 0.1 units; the tween is started again
+		// toward the target, with a 4-second duration, only once the running one has ended.
 		while (Vector3.Distance (killShotBullet.transform.position, targetPosition) > 0.1f) {
-			LeanTween.cancel (killShotBullet);
-			LeanTween.move (killShotBullet, targetPosition, 4).setEase (LeanTweenType.easeInQuad).setOnComplete (killShotAnimFinish).useEstimatedTime = true; 
+			if (!LeanTween.isTweening (killShotBullet)) {
+				LeanTween.cancel (killShotBullet);
+				LeanTween.move (killShotBullet, targetPosition, 4).setEase (LeanTweenType.easeInQuad).setOnComplete (killShotAnimFinish).useEstimatedTime = true; 
+			}
 			
 			Time.timeScale = 0.01f;
 			yield return new WaitForSeconds(0.01f);
@@ -259,7 +261,7 @@ public class KillShotManager : MonoBehaviour {
 			Vector3 LastPosition = enemy.GetComponentInChildren<DummyScript>().transform.position;
 			// Stops once the camera rotation is within 3 degrees of the look direction or the
 			// camera is within 1 unit of the body.
-			while(Vector3.Distance(killShotCamera.transform.rotation.eulerAngles , dummy.transform.rotation.eulerAngles) > 3 
+			while(Quaternion.Angle(killShotCamera.transform.rotation , dummy.transform.rotation) > 3 
 				      &&   Vector3.Distance(killShotCamera.transform.position , LastPosition) > 1){
 				dummy.transform.LookAt(enemy.GetComponentInChildren<DummyScript>().transform.position);
 				killShotCamera.transform.rotation = Quaternion.Lerp(killShotCamera.transform.rotation, dummy.transform.rotation ,Time.deltaTime * 2f);

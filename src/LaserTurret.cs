@@ -127,14 +127,12 @@ public class LaserTurret : MonoBehaviour {
 		
 		while((_enemyDriver.currentHealth > 0f) && (_player && (_player.playerCurrentHealth > 0f)))
 		{
-			// Only yaw follows the player; x and z tilt are kept. t uses the frame's deltaTime,
-			// not the 0.05 s wait, so at 60 fps each step closes about a sixth of the gap.
+			// Only yaw follows the player, the shorter way round; x and z tilt are kept. t uses the
+			// frame's deltaTime, not the 0.05 s wait, so at 60 fps each step closes about a sixth of the gap.
 			rotation = Quaternion.LookRotation(_player.transform.position - transform.position);
-			transform.eulerAngles = Vector3.Lerp(transform.eulerAngles, 
-				new Vector3(transform.eulerAngles.x, 
-				            rotation.eulerAngles.y, 
-				            transform.eulerAngles.z), 
-				Time.deltaTime*10f);
+			transform.eulerAngles = new Vector3(transform.eulerAngles.x, 
+				Mathf.LerpAngle(transform.eulerAngles.y, rotation.eulerAngles.y, Time.deltaTime*10f), 
+				transform.eulerAngles.z);
 			
 			yield return new WaitForSeconds(0.05f);
 		}

@@ -25,9 +25,6 @@ public class LevelButtonController : MonoBehaviour
     public void init(int currentXP,LevelButtonsInitializer initalizer)
     {
         initHandler = initalizer;
-        // xp and kp are set to zero here, so any value from the Inspector is overwritten before
-        // use.
-        xp = kp = 0;
         if(unlockXP<=currentXP)
         {
             currentState.SetActive(true);
@@ -40,8 +37,7 @@ public class LevelButtonController : MonoBehaviour
             {
                 currentState.GetComponent<tk2dSprite>().SetSprite("level-type_02");
             }
-            // Since xp is 0 at this point, mastertXP equals unlockXP and the progress branch below
-            // cannot run.
+            // Mastery takes three clears' worth of xp above the unlock XP.
             int mastertXP = unlockXP + (this.xp * 3);
             if(currentXP<mastertXP)
             {

@@ -56,8 +56,8 @@ public class LevelCompleteFailScript : MonoBehaviour
         stopAllEnemySounds();
         counter = 0;
         animateStats();
-        // The totals are cleared before calculateMedals could read them; MEDAL is never assigned
-        // in this class.
+        // The medal is worked out from the mission time before the totals are cleared.
+        MEDAL = calculateMedals(SingeltonBase<GameManager>.Instance.getMissionCompleteTime());
         Constants.totalEnemies = 0;
         Constants.totalSpawn =0;
 		AdManager.ShowPHContent("level_complete");
@@ -158,7 +158,7 @@ public class LevelCompleteFailScript : MonoBehaviour
 
             MedalsRoot.gameObject.SetActive(true);
                 
-            // MEDAL keeps its default value unless something else sets it.
+            // MEDAL was worked out in OnEnable.
             switch (MEDAL)
 			{
 				case Constants.Medals.GOLD:

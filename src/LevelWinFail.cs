@@ -218,9 +218,9 @@ public class LevelWinFail : MonoBehaviour
                         OnNext();
                         break;
                     default:
-                        // Any other status retries the whole call, showing an ad and resetting
-                        // again each time, with no limit.
-                        OnRetry();
+                        // Any other status leaves for the menu, whose Play shows the server's
+                        // error and retries from there.
+                        OnMainMenu();
                         break;
                 }
             });

@@ -578,14 +578,15 @@ public class LevelWindowManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// The local scale is reset before the ping-pong tween starts, so the pulse always grows from 1
-    /// to 2. Calling this method again adds another tween on top of the running one.
+    /// The running pulse is cancelled and the local scale reset before the ping-pong tween starts,
+    /// so the pulse always grows from 1 to 2.
     /// </summary>
     public void UpdateSpecialOfferTextes(SmartDiscountManager.DiscountedGunData discountedGunData)
     {
         OriginalPriceText.text = discountedGunData.OriginalPrice.ToString();
         DiscountedPriceText.text = discountedGunData.DiscountedPrice.ToString();
 
+        LeanTween.cancel(DiscountedPriceText.gameObject);
         DiscountedPriceText.transform.localScale = Vector3.one;
         LeanTween.scale(DiscountedPriceText.gameObject, Vector2.one * 2, 0.5f).setLoopPingPong();
 

@@ -291,8 +291,8 @@ public class MainMenu : MonoBehaviour {
         SquadSelectScreen.MoveToPostion(0, false, 0.1f);
 
         //for Squad stats
-        SelectScreenHpBar.transform.localScale= new Vector3 (SquadMembersStats.getInstance().getSquadMembersHealth((SquadMembersStats.SquadMember)index)/SquadMembersStats.getInstance().getSquadMembersHealth(SquadMembersStats.SquadMember.SHARPSHOOTER4),0f,0f);
-        SelectScreenAccuracyBar.transform.localScale = new Vector3 (SquadMembersStats.getInstance().getSquadMembersAccuracy((SquadMembersStats.SquadMember)index)/SquadMembersStats.getInstance().getSquadMembersAccuracy(SquadMembersStats.SquadMember.SHARPSHOOTER4),0f,0f);
+        SelectScreenHpBar.transform.localScale= new Vector3 (SquadMembersStats.getInstance().getSquadMembersHealth((SquadMembersStats.SquadMember)index)/SquadMembersStats.getInstance().getSquadMembersHealth(SquadMembersStats.SquadMember.SHARPSHOOTER4),1f,1f);
+        SelectScreenAccuracyBar.transform.localScale = new Vector3 (SquadMembersStats.getInstance().getSquadMembersAccuracy((SquadMembersStats.SquadMember)index)/SquadMembersStats.getInstance().getSquadMembersAccuracy(SquadMembersStats.SquadMember.SHARPSHOOTER4),1f,1f);
 
 
         //In order to check what should be displayed on Buy button
@@ -700,10 +700,12 @@ public class MainMenu : MonoBehaviour {
     {
         ItemSelected();
         Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":Play", "MainMenu");
+        bool loadRequested = false;
         if (!PreferenceManager.getGameTutorialShowin())
         {
             SwitchScreenScript.Target = "DragonScene1";
             Application.LoadLevel("LoadingScene");
+            loadRequested = true;
         }
 
         if (!Sniper3DTutorialPreferenceManager.GetHasBeenThroughMenuTutorial() && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial())
@@ -714,6 +716,7 @@ public class MainMenu : MonoBehaviour {
             SwitchScreenScript.Target = "Level0";
             FindObjectOfType<Sniper3DLevelManager>().LevelSelected(0);
             Application.LoadLevel("LoadingScene");
+            loadRequested = true;
         }
 
         Constants.LevelSwitchFromMenu = true;
@@ -755,6 +758,12 @@ public class MainMenu : MonoBehaviour {
             PreferenceManager.setGameTutorialShown();
         }
 
+        // A tutorial scene is loading: the menu starts no mission and spends no energy of its own.
+        if (loadRequested)
+        {
+            return;
+        }
+
         if (EnergyManager.HasEnoughEnergyToPlay())
         {
             Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":LoadingStart", ":Play");
@@ -765,7 +774,8 @@ public class MainMenu : MonoBehaviour {
         else
         {
             OnEnergyPressed();
-        
+            // The energy panel comes once; the checks below would bring it again.
+            return;
         }
      
         if (Constants.GotoGunshop && !Constants.LevelType.Equals(Sniper3DLevelWindow.LevelType.Survival.ToString()))

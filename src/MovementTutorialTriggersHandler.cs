@@ -92,7 +92,7 @@ public class MovementTutorialTriggersHandler : MonoBehaviour {
             HoverBoardCamera.transform.LookAt(new Vector3(player.transform.position.x, yPos, player.transform.position.z));
             HoverBoardCamera.transform.RotateAround(player.transform.position, new Vector3(0, 1, 0), 20 * Time.deltaTime);
 
-            yield return new WaitForSeconds(Time.deltaTime);
+            yield return null;
         }
     }
 }

@@ -966,7 +966,7 @@ public class PrisonerBehaviour : MonoBehaviour
 						// Rotates enemyTarget, not this object, so the victim turns to face its
 						// attacker at a slow rate of 2.
 						bRot = Quaternion.LookRotation (this.transform.position - enemyTarget.transform.position);
-						while (Constants.AngleDiff (this.transform.rotation.eulerAngles.y, bRot.eulerAngles.y) > 1) {						
+						while (Constants.AngleDiff (enemyTarget.transform.rotation.eulerAngles.y, bRot.eulerAngles.y) > 1) {						
 								bRot = Quaternion.LookRotation (this.transform.position - enemyTarget.transform.position);
 								counter = 0;
 								enemyTarget.transform.rotation = Quaternion.Lerp (enemyTarget.transform.rotation, bRot, Time.deltaTime * 2);

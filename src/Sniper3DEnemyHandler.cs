@@ -121,7 +121,10 @@ public class Sniper3DEnemyHandler : MonoBehaviour {
         Constants.IsKilledByPlayer = false;
 
         // The one-second delay leaves time for the death to play out before the player is killed.
-        Invoke("ForceGameOver", 1.0f);
+        // A level already over takes no game over, and deaths in the same second bring one.
+        CancelInvoke("ForceGameOver");
+        if (!LMC.gameplayOver)
+            Invoke("ForceGameOver", 1.0f);
 
     }
 

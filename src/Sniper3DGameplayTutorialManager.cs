@@ -161,8 +161,8 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
     }
 
     /// <summary>
-    /// This starts CheckRotation, not CheckRotationLeft, and keeps only right rotation open, the
-    /// same as enforceRotate but with the hover joystick.
+    /// This starts CheckRotationLeft and keeps only left rotation open, as enforceRotate does for
+    /// the right, with the hover joystick.
     /// </summary>
     public void enforceRotateLeft(float angle)
     {
@@ -170,7 +170,7 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
 
         Rotate.gameObject.SetActive(true);
         stoppingAngle = angle;
-        StartCoroutine("CheckRotation");
+        StartCoroutine("CheckRotationLeft");
         MovementJoystick.gameObject.SetActive(false);
         HoverJoystick.gameObject.SetActive(true);
         OverrideForwardMovement = true;
@@ -179,8 +179,8 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
         OverrideStrafeRight = true;
         OverrideHoverUP = true;
         OverrideHoverDown = true;
-        OverrideRotateLeft = true;
-        OverrideRotateRight = false;
+        OverrideRotateLeft = false;
+        OverrideRotateRight = true;
     }
 
     public void enforceHoverUp() {

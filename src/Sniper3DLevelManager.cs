@@ -187,9 +187,8 @@ public class Sniper3DLevelManager : MonoBehaviour {
         // setting which window is selected
         for (int i = 0; i < _EpisodeInfo._EpisodeData[EpisodeNum]._LevelData.Length; i++)
         {
-            // Selection here compares against the global level number minus 1, with no episode
-            // offset.
-            if (i == CurrentLevel - 1)
+            // The global level number is turned into this episode's index, as for the data below.
+            if (i == CurrentLevel - 1 - _EpisodeInfo._EpisodeData[EpisodeNum].LevelToUnlockEpisode)
             {
                 _EpisodeInfo._EpisodeData[EpisodeNum]._LevelData[i].IsSelected = true;
             }
@@ -211,8 +210,8 @@ public class Sniper3DLevelManager : MonoBehaviour {
     // THIS IS TO AVOID THE SELECTED LEVEL DATA DONT TRANSFER TO GUN_BUY SCREEN
     public void setLevelInfoInConstants()
     {
-        // Always reads episode 0 and uses Selected_Level - 1 as the index.
-        LevelSelected(_EpisodeInfo._EpisodeData[0]._LevelData[Constants.Selected_Level - 1]);
+        // Reads the current episode at the selected global level's index in it.
+        LevelSelected(_EpisodeInfo._EpisodeData[EpisodeNum]._LevelData[Constants.Selected_Level - 1 - _EpisodeInfo._EpisodeData[EpisodeNum].LevelToUnlockEpisode]);
     }
 
     public void LevelSelected(Sniper3DLevelData data)

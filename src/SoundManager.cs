@@ -238,6 +238,10 @@ public class SoundManager : MonoBehaviour {
 			case Sound.MENU_BG:
 				MenusBG.Stop();
 				break;
+
+			case Sound.WAR_AMBIENCE:
+				WarAmbience.Stop();
+				break;
 				
 			
 			case Sound.COMPLETE:

@@ -36,10 +36,10 @@ public class StoreTutorial : MonoBehaviour
 		
 	void OnEnable()
 	{
-		// Hides itself once shown before, but the handlers below are still added and then removed
-		// again by OnDisable.
+		// Hides itself once shown before, and then takes no store events.
 		if(PreferenceManager.getStoreTutorialShown()){
 			gameObject.SetActive(false);
+			return;
 		}else{
 			// Blocks every store button first; each step turns back on just the one button it
 			// points at.
@@ -48,8 +48,8 @@ public class StoreTutorial : MonoBehaviour
 			welcomeDialog.SetActive(true);
 		}
 
-		// Added on every enable and removed on every disable, so each enable holds one
-		// subscription.
+		// Added on every enable that shows the tutorial and removed on every disable, so each
+		// enable holds at most one subscription.
 		NewStoreScript.OnGunUpgraded += OnGunUpgraded;
 		NewStoreScript.OnShieldUpgraded += OnShieldUpgraded;
 	}

@@ -98,14 +98,14 @@ public class TutorialActivator : SingeltonBase<TutorialActivator>
     {
         if (TutorialManager)
         {
-            // Skipped while the fire button is already shown, so repeated zooming does not force
-            // or log it again.
-            if (Constants.Selected_Level == Sniper3DGameplayTutorialManager.ZoomInShootTutorialNum && !TutorialManager.FireButton.gameObject.activeInHierarchy)
+            // Skipped once the tutorial is done or while the fire button is already shown, so
+            // repeated zooming does not force or log it again.
+            if (Constants.Selected_Level == Sniper3DGameplayTutorialManager.ZoomInShootTutorialNum && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial2() && !TutorialManager.FireButton.gameObject.activeInHierarchy)
             {
                 TutorialManager.ForceFireButton();
                 SingeltonBase<GAManager>.Instance.LogDesignEvent("Mission" + Constants.Selected_Level.ToString() + ":Tutorial:ZoomInOut");
             }
-            if (Constants.Selected_Level == Sniper3DGameplayTutorialManager.SlowMoTutorialNum && !TutorialManager.FireButton.gameObject.activeInHierarchy && isFirstTimeSlowMoFire)
+            if (Constants.Selected_Level == Sniper3DGameplayTutorialManager.SlowMoTutorialNum && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial3() && !TutorialManager.FireButton.gameObject.activeInHierarchy && isFirstTimeSlowMoFire)
             {
 				TutorialManager.ForceFireButton();
 				isFirstTimeSlowMoFire = false;
@@ -165,8 +165,8 @@ public class TutorialActivator : SingeltonBase<TutorialActivator>
     public void onShootButton()
     {
         
-        // Fire is logged for every shot on missions 1 to 3, whether or not their tutorials are
-        // done.
+        // Fire is logged once for every shot on missions 1 to 3, whether or not their tutorials
+        // are done.
         if (Constants.Selected_Level < 4)
         {
             if (Constants.Selected_Level == Sniper3DGameplayTutorialManager.SlowMoTutorialNum && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial3())
@@ -177,7 +177,10 @@ public class TutorialActivator : SingeltonBase<TutorialActivator>
                 }
                 SingeltonBase<GAManager>.Instance.LogDesignEvent("Mission" + Constants.Selected_Level.ToString() + ":Tutorial:Fire");
             }
-            SingeltonBase<GAManager>.Instance.LogDesignEvent("Mission" + Constants.Selected_Level.ToString() + ":Tutorial:Fire");
+            else
+            {
+                SingeltonBase<GAManager>.Instance.LogDesignEvent("Mission" + Constants.Selected_Level.ToString() + ":Tutorial:Fire");
+            }
         }
     }
 	

@@ -389,12 +389,15 @@ namespace Start {
 					mission.unlockXP = data.MinimumXP;
 					mission.message = data.Objective;
 					mission.reward = data.CashCost;
+					// What a clear is worth, in XP as in the kill points the result screen pays: the step to the next mission.
+					mission.xp = mission.kp = (area * 10 + n < missions.Length ? missions[area * 10 + n].MinimumXP : data.MinimumXP + 50) - data.MinimumXP;
 					tk2dUIItem open = Button("Mission" + n, mission.transform, mission.gameObject, "OnSerialHuntPressed");
 					open.gameObject.AddComponent<tk2dSprite>();
 					mission.currentState = open.gameObject;
 					mission.missionNoTxt = new[] { Label(open) };
 					mission.KPCount = new[] { Label("KillPoints", open.transform) };
 					mission.bar = SceneKit.Object("Mastery", open.transform).transform;
+					Label("MasteryPercecntage", open.transform);
 					mission.lockedState = SceneKit.Object("Locked" + n, mission.transform);
 					Label("UnlockConditionText", mission.lockedState.transform);
 				}

@@ -75,8 +75,11 @@ namespace Tests {
 				Assert.Equal(new[] { 120f, 120f }, new[] { player.playerCurrentHealth, player.MaxHealth });
 				Assert.InRange(Vector3.Distance(new Vector3(19, 5.65f, 36), MissionTests.Game.fpsController.FPSmain.transform.position), 0f, 0.01f);
 				Assert.Null(Tutorial(h));
+				// A gun saved for the member is still the one chosen after a restart.
+				PreferenceManager.setGunForSquad(1, 3);
 				h.Restart();
 				Assert.True(Sniper3DTutorialPreferenceManager.GetHasBeenThroughSquadChangeTutorial());
+				Assert.Equal(3, SquadMembersStats.getInstance().getSelectedGun(SquadMembersStats.SquadMember.SHARPSHOOTER2));
 			}
 		}
 	}

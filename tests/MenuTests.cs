@@ -65,7 +65,12 @@ namespace Tests {
 				Assert.Contains("BossUnlock: Play 9 Missions to unlock", h.Screen());
 				h.Run("tap OfferTab", "wait 1");
 				Assert.Contains("OfferGun: Marksman\nWas: 25\nNow: 12\nDiscount: 50%", h.Screen());
-				h.Run("tap Campaign", "wait 1", "tap Area1", "wait 1", "tap Mission4");
+				h.Run("tap Campaign", "wait 1", "tap Area1", "wait 1");
+				// 60 XP: missions 2 and 3 (unlocked at 20 and 40 XP, worth 20 each) are partly mastered.
+				Assert.Contains("MasteryPercecntage: 66% Mastered", h.Screen());
+				Assert.Contains("MasteryPercecntage: 33% Mastered", h.Screen());
+				Assert.Contains("KillPoints: 20", h.Screen());
+				h.Run("tap Mission4");
 				Assert.Contains("Briefing: Clear the street of zombies.\nMissionReward: 160", h.Screen());
 				Assert.Equal(4, Constants.Selected_Level);
 				Assert.Equal("Street Clean", Constants.MissionTitle);
@@ -126,6 +131,9 @@ namespace Tests {
 				Assert.Contains("Member1: Rook\nMember2: Vega\nMember3: Hale\nMember4: Orion", h.Screen());
 				h.Run("tap Member1", "wait 1");
 				Assert.Contains("Name: Rook\nSpeciality: Steady aim", h.Screen());
+				// His health and accuracy bars, against the best member's.
+				MainMenu menu = UnityEngine.Object.FindObjectOfType<MainMenu>();
+				Assert.Equal(new[] { new Vector3(0.5f, 1, 1), new Vector3(0.6f, 1, 1) }, new[] { menu.SelectScreenHpBar.transform.localScale, menu.SelectScreenAccuracyBar.transform.localScale });
 				h.Run("tap Hire", "wait 1", "tap Member1", "wait 1");
 				Assert.Contains("Hired: In your squad", h.Screen());
 				Assert.Contains("Coins: 4", h.Screen());
@@ -175,6 +183,8 @@ namespace Tests {
 				h.Run("wait 1", "tap HireSquad", "wait 1");
 				Assert.DoesNotContain("Tutorial: Tap Member2", h.Screen());
 				Assert.DoesNotContain("Welcome", h.Run("tap Store", "wait 1", "screen"));
+				// The tutorial done, an upgrade leaves the button on.
+				Assert.Equal("\n", h.Run("tap UpgradeGun", "tap UpgradeGun"));
 			}
 		}
 
@@ -205,6 +215,8 @@ namespace Tests {
 			using (Harness h = new Harness()) {
 				h.Run("wait 12", "tap Play", "wait 2");
 				Assert.Equal("Level0", Engine.LoadedScene);
+				// The menu starts no mission of its own while the tutorial level loads.
+				Assert.DoesNotContain("Current Gun", h.Log);
 				h.Restart();
 				h.Run("wait 12");
 				Assert.DoesNotContain("Tutorial: Tap Play", h.Screen());
@@ -214,6 +226,7 @@ namespace Tests {
 				h.Run("wait 1", "tap Play", "wait 4");
 				Assert.Equal("Menu", Engine.LoadedScene);
 				Assert.Contains("RefillEnergy", h.Screen());
+				Assert.Single(Regex.Matches(h.Log, "OnEnergyPressed::"));
 			}
 		}
 

@@ -166,6 +166,10 @@ namespace Tests {
 				h.Run("tap Begin", "wait 0.2", "tap Fire");
 				Assert.True(Constants.KillShotActive && Game.InputController.GetComponent<KillShotManager>().killShotBullet.activeSelf);
 				Assert.DoesNotContain("Fire", h.Screen());
+				// The bullet reaches the zombie in 3 s of real time, and time runs again.
+				h.Run("wait 4");
+				Assert.False(Constants.KillShotActive);
+				Assert.Equal(1f, Time.timeScale);
 				for (int i = 0; i < 200 && Shown(h, "WinTitle") == null; i++) h.Run("wait 1");
 				h.Run("wait 6");
 				Assert.Equal("Mission Complete", Shown(h, "WinTitle"));

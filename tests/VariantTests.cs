@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityStandardAssets.Vehicles.Aeroplane;
 using UnityStandardAssets.Vehicles.Car;
@@ -149,6 +150,11 @@ namespace Tests {
 					Assert.Equal(i + 1, Constants.kill_count_soldier);
 					Assert.Equal(3 - i, LMC.g_enemyUnitsRemaining);
 				}
+				// A fallen target shot again counts no second kill.
+				Ready(h);
+				ShootAt(h, targets[0].transform.TransformPoint(new Vector3(0, 0.8f, 0)));
+				Assert.Equal(4, Constants.kill_count_soldier);
+				Assert.Equal(0, LMC.g_enemyUnitsRemaining);
 				WaitForResult(h, 10);
 				Assert.Equal("Mission Complete", Shown(h, "WinTitle"));
 			}
@@ -221,6 +227,10 @@ namespace Tests {
 				at = stolen.transform.position;
 				h.Run("wait 2");
 				Assert.Equal(at, stolen.transform.position);
+				// Left for the menu after a theft whose driver still lives: the event holds no car of the old scene.
+				h.Run("tap Pause", "tap Quit", "wait 2", "tap Play", "wait 5", "tap Begin", "wait 12", "tap Pause", "tap Quit", "wait 2");
+				Delegate handlers = (Delegate)typeof(EnemyScript).GetField("OnDriverKilled", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+				Assert.DoesNotContain(handlers.GetInvocationList(), d => d.Target is CarAIControl);
 			}
 		}
 

@@ -146,6 +146,9 @@ public static class LeanTween {
 	public static LTDescr scaleX(GameObject gameObject, float to, float time) { return Add(gameObject, LTDescr.Kind.ScaleX, new Vector3(to, 0, 0), time); }
 	public static LTDescr scaleY(GameObject gameObject, float to, float time) { return Add(gameObject, LTDescr.Kind.ScaleY, new Vector3(0, to, 0), time); }
 
+	/// <summary>Whether a tween of the object is running.</summary>
+	public static bool isTweening(GameObject gameObject) { return tweens.Exists(d => d.target == gameObject); }
+
 	/// <summary>Stops every tween of the object where it is, without calling completions.</summary>
 	public static void cancel(GameObject gameObject) { tweens.RemoveAll(d => d.target == gameObject); }
 }
