@@ -161,9 +161,9 @@ public class EnemyScript : MonoBehaviour
 		}
 		if (self == null)
 		{
-			self = ((Component)this).gameObject.GetComponent<NavMeshAgent>();
+			self = gameObject.GetComponent<NavMeshAgent>();
 			playerScript = UnityEngine.Object.FindObjectOfType<PlayerScript>();
-			if ((bool)MuzzleFlash)
+			if (MuzzleFlash)
 			{
 				MuzzleScale = MuzzleFlash.transform.localScale;
 			}
@@ -171,25 +171,23 @@ public class EnemyScript : MonoBehaviour
 		// This static flag is shared by every enemy, so each enemy that starts clears a stop set
 		// by an earlier vehicle death.
 		EnemyScript.StopAllCars = false;
-		BoxCollider[] componentsInChildren = ((Component)this).GetComponentsInChildren<BoxCollider>();
-		BoxCollider[] array = componentsInChildren;
-		foreach (BoxCollider boxCollider in array)
+		foreach (BoxCollider boxCollider in GetComponentsInChildren<BoxCollider>())
 		{
 			// Any child box collider whose name contains "head" in any case is renamed to exactly
 			// "Head" and becomes the head target. If several match, the last one found wins.
-			if (((UnityEngine.Object)boxCollider).name.ToLower().Contains("head"))
+			if (boxCollider.name.ToLower().Contains("head"))
 			{
-				((UnityEngine.Object)boxCollider).name = "Head";
-				Head = ((Component)boxCollider).gameObject;
+				boxCollider.name = "Head";
+				Head = boxCollider.gameObject;
 				if (this is EnemySoldierScript)
 				{
-					((EnemySoldierScript)this).HeadArea = ((Component)boxCollider).gameObject;
+					((EnemySoldierScript)this).HeadArea = boxCollider.gameObject;
 				}
 			}
 		}
 		isAlive = true;
 		isFiring = false;
-		if ((bool)Head)
+		if (Head)
 		{
 			Head.SetActive(value: true);
 		}
@@ -197,10 +195,10 @@ public class EnemyScript : MonoBehaviour
 		// from MAX_HEALTH only after this wait.
 		yield return new WaitForEndOfFrame();
 		hud = GameObject.FindGameObjectWithTag("Hud").GetComponent<HudScript>();
-		if ((bool)self)
+		if (self)
 		{
 			// The int overload excludes the upper bound, so the offset is 1 to 9.
-			distanceOffset = UnityEngine.Random.Range(1, 10);
+			distanceOffset = UnityEngine.Random.Range(MIN_RAND_STOP, MAX_RAND_STOP);
 		}
 		myData.health = MAX_HEALTH;
 		currentHealth = myData.health;
@@ -230,9 +228,9 @@ public class EnemyScript : MonoBehaviour
 	{
 		started = true;
 		yield return new WaitForSeconds(behaviourStartDelay);
-		if ((bool)self)
+		if (self)
 		{
-			if (target != null && ((Behaviour)self).enabled)
+			if (target != null && self.enabled)
 			{
 				self.SetDestination(target.transform.position);
 				if (targetIsMoving)
@@ -246,22 +244,21 @@ public class EnemyScript : MonoBehaviour
 						}
 						// Re-paths every 0.5 s while further than targetDistanceThreshold. Once
 						// inside it, the run ends after at most one attack.
-						if (Vector3.Distance(((Component)this).transform.position, target.transform.position) > targetDistanceThreshold)
+						if (Vector3.Distance(transform.position, target.transform.position) > targetDistanceThreshold)
 						{
 							self.SetDestination(target.transform.position);
 							continue;
 						}
 						self.Stop();
-						EnemyScript component = target.GetComponent<EnemyScript>();
-						if ((bool)component && component.isAlive)
+						EnemyScript targetEnemy = target.GetComponent<EnemyScript>();
+						if (targetEnemy && targetEnemy.isAlive)
 						{
 							shouldAnimateRunAutomatically = false;
-							ModelAnimatorScript component2 = ((Component)this).GetComponent<ModelAnimatorScript>();
-							component2.playAnim(ANIMATIONSTATES.Infantry.HITPUNCHKICK);
+							GetComponent<ModelAnimatorScript>().playAnim(ANIMATIONSTATES.Infantry.HITPUNCHKICK);
 							yield return new WaitForSeconds(0.5f);
 							// A damage of 1000 is meant to kill the target outright, whatever its
 							// health.
-							component.setDamage(1000f, target.transform.position);
+							targetEnemy.setDamage(1000f, target.transform.position);
 							yield return new WaitForSeconds(0.5f);
 							shouldAnimateRunAutomatically = true;
 						}
@@ -277,7 +274,7 @@ public class EnemyScript : MonoBehaviour
 			{
 				// Picks a random patrol point. The int overload's upper bound is exclusive, so
 				// every index can be chosen.
-				Transform target = Targets[UnityEngine.Random.Range(0, Targets.Length)];
+				Transform patrolPoint = Targets[UnityEngine.Random.Range(0, Targets.Length)];
 				while (IsAlive)
 				{
 					yield return new WaitForSeconds(0.5f);
@@ -285,9 +282,9 @@ public class EnemyScript : MonoBehaviour
 					{
 						break;
 					}
-					if (Vector3.Distance(((Component)this).transform.position, ((Component)target).transform.position) > targetDistanceThreshold)
+					if (Vector3.Distance(transform.position, patrolPoint.transform.position) > targetDistanceThreshold)
 					{
-						self.SetDestination(((Component)target).transform.position);
+						self.SetDestination(patrolPoint.transform.position);
 					}
 					else
 					{
@@ -295,7 +292,7 @@ public class EnemyScript : MonoBehaviour
 						// Waits 1 to 4 s at a reached point before choosing the next one. The same
 						// point can be chosen again.
 						yield return new WaitForSeconds(UnityEngine.Random.Range(1f, 4f));
-						target = Targets[UnityEngine.Random.Range(0, Targets.Length)];
+						patrolPoint = Targets[UnityEngine.Random.Range(0, Targets.Length)];
 					}
 				}
 			}
@@ -310,7 +307,7 @@ public class EnemyScript : MonoBehaviour
 	private IEnumerator StaticBehaviourCoRoutine()
 	{
 		yield return new WaitForSeconds(behaviourStartDelay);
-		if ((bool)target)
+		if (target)
 		{
 			while (isAlive)
 			{
@@ -321,12 +318,12 @@ public class EnemyScript : MonoBehaviour
 				}
 				// A static enemy never moves here. It only checks every 0.5 s whether the target
 				// has come within the threshold.
-				if (Vector3.Distance(((Component)this).transform.position, target.transform.position) <= targetDistanceThreshold)
+				if (Vector3.Distance(transform.position, target.transform.position) <= targetDistanceThreshold)
 				{
-					EnemyScript component = target.GetComponent<EnemyScript>();
-					if (component != null && component.isAlive)
+					EnemyScript targetEnemy = target.GetComponent<EnemyScript>();
+					if (targetEnemy != null && targetEnemy.isAlive)
 					{
-						component.setDamage(1000f, target.transform.position);
+						targetEnemy.setDamage(1000f, target.transform.position);
 					}
 					if (OnStaticTargetReached != null)
 					{
@@ -345,10 +342,10 @@ public class EnemyScript : MonoBehaviour
 		myData.copyValues(pData);
 		if (self == null)
 		{
-			self = ((Component)this).gameObject.GetComponent<NavMeshAgent>();
+			self = gameObject.GetComponent<NavMeshAgent>();
 			target = GameObject.FindGameObjectWithTag("Player");
 			playerScript = target.GetComponent<PlayerScript>();
-			if ((bool)MuzzleFlash)
+			if (MuzzleFlash)
 			{
 				MuzzleScale = MuzzleFlash.transform.localScale;
 			}
@@ -356,43 +353,43 @@ public class EnemyScript : MonoBehaviour
 		// MAX_HEALTH comes from the spawn data, so health-bar ratios are relative to each spawn's
 		// starting health.
 		MAX_HEALTH = myData.health;
-		if ((bool)self)
+		if (self)
 		{
 			self.speed = myData.moveSpeed;
 		}
 		isAlive = true;
 		isFiring = false;
-		((Component)this).gameObject.GetComponent<Collider>().enabled = true;
-		if ((bool)Head)
+		gameObject.GetComponent<Collider>().enabled = true;
+		if (Head)
 		{
 			Head.SetActive(value: true);
 		}
 		hud = GameObject.FindGameObjectWithTag("Hud").GetComponent<HudScript>();
-		if ((bool)LMC.currentLevelData)
+		if (LMC.currentLevelData)
 		{
 			switch (LMC.currentLevelData.missionType)
 			{
 			case LevelData.MissionType.StandAndDeliver:
-				if ((bool)self)
+				if (self)
 				{
-					((Behaviour)self).enabled = true;
+					self.enabled = true;
 					// A stopping distance of zero leaves the stop decision to the distance check
 					// in the movement coroutine.
 					self.stoppingDistance = 0f;
-					distanceOffset = UnityEngine.Random.Range(1, 10);
+					distanceOffset = UnityEngine.Random.Range(MIN_RAND_STOP, MAX_RAND_STOP);
 					self.SetDestination(target.transform.position);
 					StartCoroutine("SADmoveToTargetNavMesh");
 				}
 				else
 				{
-					((Component)this).transform.LookAt(target.transform);
+					transform.LookAt(target.transform);
 					StartCoroutine("SADmoveToTargetSimple");
 				}
 				break;
 			case LevelData.MissionType.PointAtoB:
-				if ((bool)self)
+				if (self)
 				{
-					((Behaviour)self).enabled = true;
+					self.enabled = true;
 					self.stoppingDistance = 0f;
 					StartCoroutine("PABmoveToTargetNavMesh");
 				}
@@ -408,8 +405,7 @@ public class EnemyScript : MonoBehaviour
 			return;
 		}
 		// Range(0, 100) gives 0 to 99, so values 81 to 99 play a sound: about 19 spawns in 100.
-		int num = UnityEngine.Random.Range(0, 100);
-		if (num > 80)
+		if (UnityEngine.Random.Range(0, 100) > 80)
 		{
 			Methods.playSound(randomSoldierSounds[UnityEngine.Random.Range(0, randomSoldierSounds.Length)]);
 		}
@@ -424,7 +420,7 @@ public class EnemyScript : MonoBehaviour
 			{
 				if (!isFiring)
 				{
-					distance = Vector3.Distance(target.transform.position, ((Component)this).transform.position);
+					distance = Vector3.Distance(target.transform.position, transform.position);
 					// Firing starts at stopDistance plus the random offset. For example,
 					// stopDistance 20 and offset 3 start firing at 23 units.
 					if (distance <= myData.stopDistance + distanceOffset)
@@ -444,7 +440,7 @@ public class EnemyScript : MonoBehaviour
 			else if (target != null && isFiring)
 			{
 				stopFiring();
-				if ((bool)self)
+				if (self)
 				{
 					self.Stop();
 				}
@@ -459,7 +455,7 @@ public class EnemyScript : MonoBehaviour
 	{
 		// The path counts as complete when within stoppingDistance and either a path exists or the
 		// agent has stopped moving.
-		if (Vector3.Distance(self.destination, ((Component)self).transform.position) <= self.stoppingDistance && (self.hasPath || self.velocity.sqrMagnitude == 0f))
+		if (Vector3.Distance(self.destination, self.transform.position) <= self.stoppingDistance && (self.hasPath || self.velocity.sqrMagnitude == 0f))
 		{
 			return true;
 		}
@@ -474,20 +470,20 @@ public class EnemyScript : MonoBehaviour
 			// The sign flips every frame, so the object moves back and forth by 1e-6 on x and the
 			// net drift stays zero.
 			offsetForShake *= -1f;
-			((Component)this).transform.Translate(1E-06f * offsetForShake, 0f, 0f);
+			transform.Translate(1E-06f * offsetForShake, 0f, 0f);
 			if (target != null)
 			{
 				if (!playerScript.isPlayerDead() && !LMC.gameplayOver)
 				{
-					distance = Vector3.Distance(target.transform.position, ((Component)this).transform.position);
+					distance = Vector3.Distance(target.transform.position, transform.position);
 					if (distance > myData.stopDistance)
 					{
-						((Component)this).transform.rotation = Quaternion.Slerp(((Component)this).transform.rotation, Quaternion.LookRotation(target.transform.position - ((Component)this).transform.position), rotationSpeed * Time.deltaTime);
-						((Component)this).transform.position += ((Component)this).transform.forward * myData.moveSpeed * Time.deltaTime;
+						transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(target.transform.position - transform.position), rotationSpeed * Time.deltaTime);
+						transform.position += transform.forward * myData.moveSpeed * Time.deltaTime;
 					}
 					else if (!isFiring)
 					{
-						((Component)this).transform.LookAt(target.transform.position);
+						transform.LookAt(target.transform.position);
 						startFiring();
 					}
 				}
@@ -505,7 +501,7 @@ public class EnemyScript : MonoBehaviour
 	{
 		// The exit check below uses the distance measured on the previous pass, so the exit is
 		// reported one frame after arrival.
-		float num = Vector3.Distance(((Component)this).transform.position, target.transform.position);
+		float distanceToTarget = Vector3.Distance(transform.position, target.transform.position);
 		while (true)
 		{
 			if (!playerScript.isPlayerDead() && isAlive && !LMC.gameplayOver)
@@ -513,11 +509,11 @@ public class EnemyScript : MonoBehaviour
 				yield return new WaitForEndOfFrame();
 				self.destination = target.transform.position;
 				// Within 5 units of the end point, the enemy is counted as having exited.
-				if (num <= 5f)
+				if (distanceToTarget <= EXIT_DISTANCE_OFFSET)
 				{
 					PABRecycle();
 				}
-				num = Vector3.Distance(((Component)this).transform.position, target.transform.position);
+				distanceToTarget = Vector3.Distance(transform.position, target.transform.position);
 				yield return Methods._sync(this);
 				continue;
 			}
@@ -528,19 +524,19 @@ public class EnemyScript : MonoBehaviour
 
 	private IEnumerator PABmoveToTargetSimple()
 	{
-		float num = Vector3.Distance(((Component)this).transform.position, target.transform.position);
+		float distanceToTarget = Vector3.Distance(transform.position, target.transform.position);
 		while (true)
 		{
 			if (!playerScript.isPlayerDead() && isAlive && !LMC.gameplayOver)
 			{
 				yield return new WaitForEndOfFrame();
-				((Component)this).transform.rotation = Quaternion.Slerp(((Component)this).transform.rotation, Quaternion.LookRotation(target.transform.position - ((Component)this).transform.position), rotationSpeed * Time.deltaTime);
-				((Component)this).transform.position += ((Component)this).transform.forward * myData.moveSpeed * Time.deltaTime;
-				if (num <= 5f)
+				transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(target.transform.position - transform.position), rotationSpeed * Time.deltaTime);
+				transform.position += transform.forward * myData.moveSpeed * Time.deltaTime;
+				if (distanceToTarget <= EXIT_DISTANCE_OFFSET)
 				{
 					PABRecycle();
 				}
-				num = Vector3.Distance(((Component)this).transform.position, target.transform.position);
+				distanceToTarget = Vector3.Distance(transform.position, target.transform.position);
 				yield return Methods._sync(this);
 				continue;
 			}
@@ -599,20 +595,20 @@ public class EnemyScript : MonoBehaviour
 			return;
 		}
 		// For example, health 30 out of a maximum of 100 gives an x scale of 0.3 for the bar.
-		float num = myData.health / MAX_HEALTH;
-		if ((bool)healthBar)
+		float healthFraction = myData.health / MAX_HEALTH;
+		if (healthBar)
 		{
 			Vector3 localScale = healthBar.transform.localScale;
-			healthBar.transform.localScale = new Vector3(num, localScale.y, localScale.z);
+			healthBar.transform.localScale = new Vector3(healthFraction, localScale.y, localScale.z);
 		}
 	}
 
 	private void DropCarryItem()
 	{
-		if ((bool)GetComponent<PrisonerBehaviour>())
+		if (GetComponent<PrisonerBehaviour>())
 		{
 			GameObject carryItem = GetComponent<PrisonerBehaviour>().CarryItem;
-			if ((bool)carryItem)
+			if (carryItem)
 			{
 				carryItem.transform.parent = null;
 				// Detaches the carried item and gives it a Rigidbody so it falls under physics.
@@ -659,9 +655,9 @@ public class EnemyScript : MonoBehaviour
 		}
 		if (myData.health <= 0f)
 		{
-			if ((bool)healthBar)
+			if (healthBar)
 			{
-				((Component)healthBar.transform.parent).gameObject.SetActive(value: false);
+				healthBar.transform.parent.gameObject.SetActive(value: false);
 			}
 			if (isBulletSticky)
 			{
@@ -673,7 +669,7 @@ public class EnemyScript : MonoBehaviour
 			}
 			if (isCivilian)
 			{
-				if ((bool)Head)
+				if (Head)
 				{
 					Head.SetActive(value: false);
 				}
@@ -683,7 +679,7 @@ public class EnemyScript : MonoBehaviour
 				{
 					isAlive = false;
 				}
-				((Component)((Component)this).transform).GetComponent<Collider>().enabled = false;
+				transform.GetComponent<Collider>().enabled = false;
 				stopFiring();
 				if (isBulletSticky)
 				{
@@ -695,7 +691,7 @@ public class EnemyScript : MonoBehaviour
 				}
 				if (self != null && !isBulletSticky)
 				{
-					((Behaviour)self).enabled = false;
+					self.enabled = false;
 				}
 				if (isBulletSticky)
 				{
@@ -714,7 +710,7 @@ public class EnemyScript : MonoBehaviour
 				}
 				return false;
 			}
-			if ((bool)GetComponent<PrisonerBehaviour>() && GetComponent<PrisonerBehaviour>().isKillerWithBody)
+			if (GetComponent<PrisonerBehaviour>() && GetComponent<PrisonerBehaviour>().isKillerWithBody)
 			{
 				Invoke("makeDeadBodyFall", 1f);
 			}
@@ -724,42 +720,40 @@ public class EnemyScript : MonoBehaviour
 			{
 				// Vehicles and prisoners report their kill index. The enemy handler lowers the
 				// remaining-enemy count on OnEnemyKilled below, so this kill is not counted in it yet.
-				if (isVehical || (bool)GetComponent<PrisonerBehaviour>())
+				if (isVehical || GetComponent<PrisonerBehaviour>())
 				{
 					SingeltonBase<GAManager>.Instance.LogDesignEvent("Mission" + Constants.Selected_Level + ":EnemyKilled" + (TotalEnemiesInLevel - LMC.g_enemyUnitsRemaining + 1));
 				}
-				if ((bool)LMC.currentLevelData && LMC.currentLevelData.missionType == LevelData.MissionType.PointAtoB)
+				if (LMC.currentLevelData && LMC.currentLevelData.missionType == LevelData.MissionType.PointAtoB)
 				{
 					LMC.totalEnemyUnitsInScene--;
 					Debug.Log("Death Recycle : " + LMC.totalEnemyUnitsInScene);
 				}
-				if ((bool)Head)
+				if (Head)
 				{
 					Head.SetActive(value: false);
 				}
 				isAlive = false;
-				((Component)((Component)this).transform).GetComponent<Collider>().enabled = false;
+				transform.GetComponent<Collider>().enabled = false;
 				stopFiring();
 				// Movement coroutines are stopped now and again after 2 s.
 				Invoke("stopMovement", 2f);
 				stopMovement();
-				if ((bool)self)
+				if (self)
 				{
-					((Behaviour)self).enabled = false;
+					self.enabled = false;
 				}
 				if (isVehical)
 				{
 					// One vehicle death sets the shared flag that tells every car to stop, and
 					// greys every child mesh.
 					StopAllCars = true;
-					MeshRenderer[] componentsInChildren = ((Component)this).GetComponentsInChildren<MeshRenderer>();
-					MeshRenderer[] array = componentsInChildren;
-					foreach (MeshRenderer obj in array)
+					foreach (MeshRenderer meshRenderer in GetComponentsInChildren<MeshRenderer>())
 					{
-						((Renderer)obj).material.color = Color.grey;
+						meshRenderer.material.color = Color.grey;
 					}
 				}
-				float num = Vector3.Distance(((Component)playerScript).gameObject.transform.position, ((Component)base.gameObject.transform).gameObject.transform.position);
+				float num = Vector3.Distance(playerScript.gameObject.transform.position, base.gameObject.transform.gameObject.transform.position);
 				// The death animation is skipped when no enemies remained before this kill.
 				if (LMC.g_enemyUnitsRemaining >= 1)
 				{
@@ -812,17 +806,17 @@ public class EnemyScript : MonoBehaviour
 	{
 		GameObject deadBody = GetComponent<PrisonerBehaviour>().deadBody;
 		deadBody.transform.parent = null;
-		deadBody.GetComponentInChildren<Animator>().SetInteger("State", 60);
+		deadBody.GetComponentInChildren<Animator>().SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEADBODYLYINGDOWN);
 	}
 
 	private void stopMovement()
 	{
-		if ((bool)LMC.currentLevelData)
+		if (LMC.currentLevelData)
 		{
 			switch (LMC.currentLevelData.missionType)
 			{
 			case LevelData.MissionType.StandAndDeliver:
-				if ((bool)self)
+				if (self)
 				{
 					StopCoroutine("SADmoveToTargetNavMesh");
 				}
@@ -832,7 +826,7 @@ public class EnemyScript : MonoBehaviour
 				}
 				break;
 			case LevelData.MissionType.PointAtoB:
-				if ((bool)self)
+				if (self)
 				{
 					StopCoroutine("PABmoveToTargetNavMesh");
 				}
@@ -852,17 +846,16 @@ public class EnemyScript : MonoBehaviour
 
 	public virtual void playHitAnimation()
 	{
-		Animator componentInChildren = ((Component)this).GetComponentInChildren<Animator>();
+		Animator animator = GetComponentInChildren<Animator>();
 		// Stores the current state so restoreNormalStateAfterHit can return to it 1 s later.
-		_stateBeforeHit = componentInChildren.GetInteger("State");
-		componentInChildren.SetInteger("State", 62);
+		_stateBeforeHit = animator.GetInteger("State");
+		animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.BULLETHITEFFECT);
 		base.Invoke("restoreNormalStateAfterHit", 1f);
 	}
 
 	private void restoreNormalStateAfterHit()
 	{
-		Animator componentInChildren = ((Component)this).GetComponentInChildren<Animator>();
-		componentInChildren.SetInteger("State", _stateBeforeHit);
+		GetComponentInChildren<Animator>().SetInteger("State", _stateBeforeHit);
 	}
 
 	public virtual void setColoredExplosionPosition(Vector3 pos)
@@ -872,55 +865,55 @@ public class EnemyScript : MonoBehaviour
 	private void PlayHeadShotDeathAnimation()
 	{
 		// The int overload excludes 5, so the result is 1 to 4 and every value has a case.
-		int num = UnityEngine.Random.Range(1, 5);
-		Animator componentInChildren = ((Component)this).GetComponentInChildren<Animator>();
-		switch (num)
+		int variant = UnityEngine.Random.Range(1, 5);
+		Animator animator = GetComponentInChildren<Animator>();
+		switch (variant)
 		{
 		case 4:
-			componentInChildren.SetInteger("State", 38);
+			animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEATHFROMFROMHEADSHOT);
 			break;
 		case 3:
-			componentInChildren.SetInteger("State", 37);
+			animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEATHFLYBACK);
 			break;
 		case 2:
-			componentInChildren.SetInteger("State", 39);
+			animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEATHFROMBACK);
 			break;
 		case 1:
-			componentInChildren.SetInteger("State", 40);
+			animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEATHFROMBACKHEADSHOT);
 			break;
 		}
 	}
 
 	private void PlayBodyDeathAnimation()
 	{
-		int num = UnityEngine.Random.Range(1, 5);
-		Animator componentInChildren = ((Component)this).GetComponentInChildren<Animator>();
-		switch (num)
+		int variant = UnityEngine.Random.Range(1, 5);
+		Animator animator = GetComponentInChildren<Animator>();
+		switch (variant)
 		{
 		case 4:
-			componentInChildren.SetInteger("State", 41);
+			animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEATH);
 			break;
 		case 3:
-			componentInChildren.SetInteger("State", 38);
+			animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEATHFROMFROMHEADSHOT);
 			break;
 		case 2:
-			componentInChildren.SetInteger("State", 39);
+			animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEATHFROMBACK);
 			break;
 		case 1:
-			componentInChildren.SetInteger("State", 40);
+			animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEATHFROMBACKHEADSHOT);
 			break;
 		}
 	}
 
-	public void SetIsHeadShot(bool flag)
+	public void SetIsHeadShot(bool headShot)
 	{
-		isHeadShot = flag;
+		isHeadShot = headShot;
 	}
 
 	public virtual void playDeathAnimation()
 	{
 		isAlive = false;
-		Animator componentInChildren = ((Component)this).GetComponentInChildren<Animator>();
+		Animator animator = GetComponentInChildren<Animator>();
 		if (isBiker)
 		{
 			if (makeParentNull)
@@ -931,28 +924,28 @@ public class EnemyScript : MonoBehaviour
 			{
 				CarController bikeController = GetComponentInParent<CarController>();
 				bikeSteeringWheel.BikeSteering = null;
-				if ((bool)bike)
+				if (bike)
 				{
 					// The duration is divided by timeScale. For example, 0.1 s at a timeScale of
 					// 0.5 becomes 0.2.
 					LeanTween.rotateZ(bike, 70f, 0.1f / Time.timeScale).setOnComplete(delegate
 					{
-						if ((bool)bikeController)
+						if (bikeController)
 						{
 							bikeController.MaxSpeed = 0f;
-							((Behaviour)((Component)bikeController).GetComponent<CarAIControl>()).enabled = false;
-							((Behaviour)bikeController).enabled = false;
-							((Component)bikeController).GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
-							((Component)bikeController).GetComponent<Rigidbody>().drag = 10f * BikeDownForceMultiplier;
-							((Component)bikeController).GetComponent<Rigidbody>().AddRelativeTorque(Vector3.up * 1E+11f);
-							((Component)bikeController).GetComponent<Rigidbody>().AddRelativeForce(((Component)bikeController).transform.forward * 100000f * BikeDownForceMultiplier, ForceMode.Force);
+							bikeController.GetComponent<CarAIControl>().enabled = false;
+							bikeController.enabled = false;
+							bikeController.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
+							bikeController.GetComponent<Rigidbody>().drag = 10f * BikeDownForceMultiplier;
+							bikeController.GetComponent<Rigidbody>().AddRelativeTorque(Vector3.up * 1E+11f);
+							bikeController.GetComponent<Rigidbody>().AddRelativeForce(bikeController.transform.forward * 100000f * BikeDownForceMultiplier, ForceMode.Force);
 						}
 					});
 				}
 			}
-			if (!isBikerHasRagDoll && (bool)componentInChildren)
+			if (!isBikerHasRagDoll && animator)
 			{
-				componentInChildren.SetInteger("State", 59);
+				animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.BIKEDEATH);
 			}
 		}
 		else if (makeParentNull)
@@ -960,7 +953,7 @@ public class EnemyScript : MonoBehaviour
 			base.gameObject.transform.parent = null;
 		}
 		base.Invoke("delayedHitImpactSound", 2.5f);
-		if (!dontPlayDeathAnimation && (bool)componentInChildren)
+		if (!dontPlayDeathAnimation && animator)
 		{
 			if (isHeadShot)
 			{
@@ -975,7 +968,7 @@ public class EnemyScript : MonoBehaviour
 		// every Rigidbody axis except Y position is frozen.
 		if (DisableColForBoat)
 		{
-			((Component)this).GetComponent<CapsuleCollider>().enabled = false;
+			GetComponent<CapsuleCollider>().enabled = false;
 			Head.GetComponent<BoxCollider>().enabled = false;
 			StartCoroutine("disableColAfterDelay");
 		}
@@ -984,9 +977,9 @@ public class EnemyScript : MonoBehaviour
 	private IEnumerator disableColAfterDelay()
 	{
 		yield return new WaitForSeconds(1f);
-		((Component)this).GetComponent<Rigidbody>().constraints = ~RigidbodyConstraints.FreezePositionY;
-		((Component)this).GetComponent<Rigidbody>().isKinematic = false;
-		((Component)this).GetComponent<Rigidbody>().useGravity = true;
+		GetComponent<Rigidbody>().constraints = ~RigidbodyConstraints.FreezePositionY;
+		GetComponent<Rigidbody>().isKinematic = false;
+		GetComponent<Rigidbody>().useGravity = true;
 	}
 
 	private void delayedHitImpactSound()
@@ -1002,21 +995,21 @@ public class EnemyScript : MonoBehaviour
 				yield break;
 			}
 			// Falls back to the enemy's own position when firePosition is not set.
-			Vector3 shootPoint = ((!((UnityEngine.Object)firePosition == (UnityEngine.Object)null)) ? firePosition.position : ((Component)this).transform.position);
+			Vector3 shootPoint = ((!(firePosition == null)) ? firePosition.position : transform.position);
 			OnGunFired();
 			if (!isRayCastFire)
 			{
 				playerScript.setDamage(myData.fireDamage);
-				playerScript.CalculateEnemyDirection(((Component)this).gameObject.transform);
+				playerScript.CalculateEnemyDirection(gameObject.transform);
 			}
 			else
 			{
 				// Raycast reach is 1.5 times stopDistance. For example, stopDistance 20 reaches 30
 				// units, and only a hit tagged "Player" deals damage.
-				if (Physics.Raycast(shootPoint, fireComponent.transform.forward, out hit, myData.stopDistance * 1.5f) && ((Component)hit.transform).tag.Equals("Player"))
+				if (Physics.Raycast(shootPoint, fireComponent.transform.forward, out hit, myData.stopDistance * 1.5f) && hit.transform.tag.Equals("Player"))
 				{
 					playerScript.setDamage(myData.fireDamage);
-					playerScript.CalculateEnemyDirection(((Component)this).gameObject.transform);
+					playerScript.CalculateEnemyDirection(gameObject.transform);
 				}
 				Debug.DrawRay(shootPoint, fireComponent.transform.forward * (myData.stopDistance * 1.5f), Color.yellow);
 			}
@@ -1029,12 +1022,12 @@ public class EnemyScript : MonoBehaviour
 	{
 		if (!disableFireEffect)
 		{
-			Vector3 newPoint = ((Component)playerScript).transform.position;
+			Vector3 newPoint = playerScript.transform.position;
 			// Builds a point from the player's own x, y and z, so the enemy looks straight at the
 			// player.
-			newPoint = new Vector3(newPoint.x, ((Component)playerScript).transform.position.y, ((Component)playerScript).transform.position.z);
-			((Component)this).transform.LookAt(newPoint);
-			if ((bool)MuzzleFlash)
+			newPoint = new Vector3(newPoint.x, playerScript.transform.position.y, playerScript.transform.position.z);
+			transform.LookAt(newPoint);
+			if (MuzzleFlash)
 			{
 				animateMuzzle();
 			}
@@ -1051,7 +1044,7 @@ public class EnemyScript : MonoBehaviour
 		// Resets the scale before each tween, because the previous tween left the flash at zero
 		// scale.
 		MuzzleFlash.transform.localScale = MuzzleScale;
-		LeanTween.scale(MuzzleFlash, Vector3.zero, 0.1f).setOnComplete((Action)onMuzzleComplete);
+		LeanTween.scale(MuzzleFlash, Vector3.zero, 0.1f).setOnComplete(onMuzzleComplete);
 	}
 
 	private void onMuzzleComplete()
@@ -1078,7 +1071,7 @@ public class EnemyScript : MonoBehaviour
 		// enemies already at zero.
 		if (myData.health >= 0f)
 		{
-			setDamage(MAX_HEALTH, ((Component)playerCamScript).transform.position);
+			setDamage(MAX_HEALTH, playerCamScript.transform.position);
 		}
 	}
 

@@ -21,7 +21,7 @@ public class HealthController : MonoBehaviour {
         // At zero or below, sets Animator State 41 and disables the SphereCollider; health is not
         // clamped.
         if (Health <= 0) {
-            anim.SetInteger("State", 41);
+            anim.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEATH);
 			GetComponent<SphereCollider>().enabled = false;
 		}
 	}
