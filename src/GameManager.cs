@@ -14,7 +14,7 @@ public class GameManager : SingeltonBase<GameManager> {
 	
 	public bool MovementTutorialOverride ; 
 	
-	private float tempX , tempY ;
+	private float dragX , dragY ;
 
 	public bool  ResetGesture ;
 	private float Speed = 0.5f ;
@@ -49,12 +49,12 @@ public class GameManager : SingeltonBase<GameManager> {
 		{
 			// Drag delta is scaled by frame time and by FOV: clamp(FOV*2, 45, 60)/60 gives 0.75 at
 			// FOV 22.5 or below and 1 at FOV 30 or above, so zoomed aiming moves slower.
-			tempX = gesture.DeltaMove.x * (Time.deltaTime * 2) * Speed * (Mathf.Clamp(fpsController.FPSCamera.fieldOfView*2,45,60)/60)  ;
-			tempY = gesture.DeltaMove.y * (Time.deltaTime * 2) * Speed  * (Mathf.Clamp(fpsController.FPSCamera.fieldOfView*2,45,60)/60) ;
+			dragX = gesture.DeltaMove.x * (Time.deltaTime * 2) * Speed * (Mathf.Clamp(fpsController.FPSCamera.fieldOfView*2,45,60)/60)  ;
+			dragY = gesture.DeltaMove.y * (Time.deltaTime * 2) * Speed  * (Mathf.Clamp(fpsController.FPSCamera.fieldOfView*2,45,60)/60) ;
 		}
 		else
 		{
-			// After a reset, this gesture's delta is cleared and tempX/tempY keep their previous
+			// After a reset, this gesture's delta is cleared and dragX/dragY keep their previous
 			// values for this one frame.
 			gesture.setDeltaMove() ; 
 			ResetGesture= false ; 
@@ -68,7 +68,7 @@ public class GameManager : SingeltonBase<GameManager> {
 	
 	public Vector2 GetDragAxis()
 	{
-		return new Vector2 (tempX,tempY);
+		return new Vector2 (dragX,dragY);
 	}
 	
 	public void Shoot() {

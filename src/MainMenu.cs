@@ -23,8 +23,6 @@ public class MainMenu : MonoBehaviour {
     IEnumerator CheckAdLoad()
     {
 
-        int count = 0;
-
         yield return null;
 
 
@@ -467,8 +465,7 @@ public class MainMenu : MonoBehaviour {
     }
 
     public void setBuySelectButton(int i){
-        bool flag = PreferenceManager.getSquad(i);
-        if(flag){
+        if(PreferenceManager.getSquad(i)){
             squadSelect.SetActive(true);
             squadBuy.SetActive(false);
         }else{

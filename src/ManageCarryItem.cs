@@ -28,7 +28,7 @@ public class ManageCarryItem : MonoBehaviour {
 		// The receiver must have a PrisonerBehaviour, a child DummyScript tagged
 		// CarryItemReceiver, and hp above 0.
 		recieverPB = other.GetComponent<PrisonerBehaviour>();
-		DummyScript itemHolderDummy = other.gameObject.GetComponentInChildren<DummyScript>() as DummyScript;
+		DummyScript itemHolderDummy = other.gameObject.GetComponentInChildren<DummyScript>();
 
 		if(itemHolderDummy!=null)
 			if(itemHolderDummy.tag.Equals("CarryItemReceiver"))
@@ -51,9 +51,8 @@ public class ManageCarryItem : MonoBehaviour {
 		if(recieverPB && recieverPB.gameObject.GetComponent<EnemyScript>().currentHealth>0)
 		{
 			recieverPB.CarryItem.SetActive(true);
-			// 30 is Infantry.HandShake; hp is checked again because the receiver may have died
-			// during the 0.1 s delay.
-			recieverPB.animator.SetInteger("State" , 30);
+			// hp is checked again because the receiver may have died during the 0.1 s delay.
+			recieverPB.animator.SetInteger("State" , (int)ANIMATIONSTATES.Infantry.HandShake);
 			// Turning off the receiver's DummyScript object stops a second handoff to the same
 			// character.
 			recieverPB.GetComponentInChildren<DummyScript>().gameObject.SetActive(false);

@@ -43,8 +43,8 @@ public class MouseLook : MonoBehaviour
     private int mGrenadeLauncherTotalDelay;
     private FingerGestures.SwipeDirection direction;
     private float rotationX;
-    private float tempX;
-    private float tempY;
+    private float dragX;
+    private float dragY;
     private float missionStartTime;
     private float missionEndTime;
     public GameObject[] GunsSection;
@@ -117,7 +117,7 @@ public class MouseLook : MonoBehaviour
     private bool isPlayZoomedAnimation;
     private DummyScript dummy;
     private GameObject enemytoLook;
-    private EmptyScript es;
+    private EmptyScript lookAtHelper;
     public GameObject binoculour;
     private PoolingSystem poolingSystem;
     private GameObject currentGunSound;
@@ -231,8 +231,7 @@ public class MouseLook : MonoBehaviour
         float zoomValue = SingeltonBase<LoadGunData>.Instance.GunDataList[GunSelected].GunZoom;
         // The narrowest FOV is maxFOV divided by the gun's zoom factor; a zoom of 4 gives 40 / 4 =
         // 10 degrees. A zoom value of zero divides by zero and yields infinity.
-        float minFOV = maxFOV * (1f / zoomValue);
-        this.minFOV = minFOV;
+        this.minFOV = maxFOV * (1f / zoomValue);
         this.maxFOV = 40;
     }
 
@@ -299,8 +298,7 @@ public class MouseLook : MonoBehaviour
         float zoomValue = SingeltonBase<LoadGunData>.Instance.GunDataList[Gun].GunZoom;
         // Same derivation as the other overload, but with a per-squad-member maxFOV; e.g. maxFOV
         // 30 and zoom 3 gives a minFOV of 10.
-        float minFOV = maxFOV * (1f / zoomValue);
-        this.minFOV = minFOV;
+        this.minFOV = maxFOV * (1f / zoomValue);
         this.maxFOV = maxFOV;
     }
 
@@ -501,8 +499,7 @@ public class MouseLook : MonoBehaviour
         SkinnedMeshRenderer HandsMesh = _SniperAnimator.GetComponentInChildren<SkinnedMeshRenderer>();
         HandsMesh.enabled = true;
 
-        Vector3 orignalPos = orignalPosBeforeAnim;
-        Guns.transform.localPosition = orignalPos;
+        Guns.transform.localPosition = orignalPosBeforeAnim;
 
         currentSensitivity = noZoomSensitivity;
 
@@ -962,11 +959,11 @@ public class MouseLook : MonoBehaviour
 
                                     // The electric effect is parented to the enemy's DummyScript
                                     // child, so robot enemies must have one.
-                                    GameObject splRetval2 = (GameObject)PoolHandler.Instance.CreateElectricEffect(Vector3.zero);
-                                    splRetval2.transform.parent = enemy.gameObject.GetComponentInChildren<DummyScript>().transform;
-                                    splRetval2.transform.localPosition = Vector3.zero;
-                                    splRetval2.gameObject.SetActive(true);
-                                    Destroy(splRetval2, 2f);
+                                    GameObject electricEffect = PoolHandler.Instance.CreateElectricEffect(Vector3.zero);
+                                    electricEffect.transform.parent = enemy.gameObject.GetComponentInChildren<DummyScript>().transform;
+                                    electricEffect.transform.localPosition = Vector3.zero;
+                                    electricEffect.gameObject.SetActive(true);
+                                    Destroy(electricEffect, 2f);
                                 }
                                 else
                                 {
@@ -1026,11 +1023,11 @@ public class MouseLook : MonoBehaviour
 
                                 if (enemy.isRobotEnemy)
                                 {
-                                    GameObject splRetval2 = (GameObject)PoolHandler.Instance.CreateElectricEffect(Vector3.zero);
-                                    splRetval2.transform.parent = enemy.gameObject.GetComponentInChildren<DummyScript>().transform;
-                                    splRetval2.transform.localPosition = Vector3.zero;
-                                    splRetval2.gameObject.SetActive(true);
-                                    Destroy(splRetval2, 2f);
+                                    GameObject electricEffect = PoolHandler.Instance.CreateElectricEffect(Vector3.zero);
+                                    electricEffect.transform.parent = enemy.gameObject.GetComponentInChildren<DummyScript>().transform;
+                                    electricEffect.transform.localPosition = Vector3.zero;
+                                    electricEffect.gameObject.SetActive(true);
+                                    Destroy(electricEffect, 2f);
                                 }
                                 else
                                 {
@@ -1123,8 +1120,8 @@ public class MouseLook : MonoBehaviour
             if (isZoomSlider)
             {
 
-                tempY = gesture.DeltaMove.y * (Time.deltaTime * SloMoScale * scopeSlider.rotTol);
-                float y = scopeSlider.transform.localPosition.y + tempY;
+                dragY = gesture.DeltaMove.y * (Time.deltaTime * SloMoScale * scopeSlider.rotTol);
+                float y = scopeSlider.transform.localPosition.y + dragY;
 
                 y = Mathf.Clamp(y, scopeSlider.lowZRot, scopeSlider.topZRot);
 
@@ -1142,14 +1139,14 @@ public class MouseLook : MonoBehaviour
 
             // Sensitivity is scaled by FOV * 2 clamped to [0.75, 1] of defaultFOV, so aiming slows
             // when zoomed; at FOV 20 and default 60, 40 clamps to 45 and the factor is 0.75.
-            tempX = gesture.DeltaMove.x * (Time.deltaTime * SloMoScale * currentSensitivity) * Speed * (Mathf.Clamp(GetComponent<Camera>().fieldOfView * 2, defaultFOV * 0.75f, defaultFOV) / defaultFOV);
-            tempY = gesture.DeltaMove.y * (Time.deltaTime * SloMoScale * currentSensitivity) * Speed * (Mathf.Clamp(GetComponent<Camera>().fieldOfView * 2, defaultFOV * 0.75f, defaultFOV) / defaultFOV);
+            dragX = gesture.DeltaMove.x * (Time.deltaTime * SloMoScale * currentSensitivity) * Speed * (Mathf.Clamp(GetComponent<Camera>().fieldOfView * 2, defaultFOV * 0.75f, defaultFOV) / defaultFOV);
+            dragY = gesture.DeltaMove.y * (Time.deltaTime * SloMoScale * currentSensitivity) * Speed * (Mathf.Clamp(GetComponent<Camera>().fieldOfView * 2, defaultFOV * 0.75f, defaultFOV) / defaultFOV);
 
-            TargetX += tempX;
-            TargetY += tempY;
+            TargetX += dragX;
+            TargetY += dragY;
 
-            LastX = tempX;
-            LastY = tempY;
+            LastX = dragX;
+            LastY = dragY;
                        
             // Rotation eases toward the accumulated target rather than jumping, so TargetX and
             // TargetY must be reset from the transform on finger down or the view would snap back.
@@ -1258,18 +1255,18 @@ public class MouseLook : MonoBehaviour
             }
             else if(enemy.isRobotEnemy)
             {
-                GameObject splRetval2 = (GameObject)PoolHandler.Instance.CreateElectricEffect(hit.point);
-                splRetval2.transform.parent = enemy.gameObject.GetComponentInChildren<DummyScript>().transform;
-                splRetval2.transform.localPosition = Vector3.zero;
-                splRetval2.gameObject.SetActive(true);
-                Destroy(splRetval2, 2f);
+                GameObject electricEffect = PoolHandler.Instance.CreateElectricEffect(hit.point);
+                electricEffect.transform.parent = enemy.gameObject.GetComponentInChildren<DummyScript>().transform;
+                electricEffect.transform.localPosition = Vector3.zero;
+                electricEffect.gameObject.SetActive(true);
+                Destroy(electricEffect, 2f);
             }
             else
             {
-                BloodSplatScript splRetval = (BloodSplatScript)PoolHandler.Instance.CreateSplat(hit.point);
-                splRetval.transform.parent = enemy.transform;
-                splRetval.gameObject.SetActive(true);
-                splRetval.playSplat();
+                BloodSplatScript splat = PoolHandler.Instance.CreateSplat(hit.point);
+                splat.transform.parent = enemy.transform;
+                splat.gameObject.SetActive(true);
+                splat.playSplat();
             }
         }
     }
@@ -1321,8 +1318,7 @@ public class MouseLook : MonoBehaviour
             SoundManager.GetInstance().StopSound(SoundManager.Sound.BG_MUSIC2);
         }
 
-        Sniper3DCannonEmitPoint sniper3DCannonEmitPoint = GetComponentInChildren<Sniper3DCannonEmitPoint>();
-        sniper3DCannonEmitPoint.SetCannonEmitPoint();
+        GetComponentInChildren<Sniper3DCannonEmitPoint>().SetCannonEmitPoint();
 
         Constants.DontPause = true;
         // Slows time for the bullet flight; the LeanTween moves use estimated (unscaled) time so
@@ -1352,10 +1348,10 @@ public class MouseLook : MonoBehaviour
             StartCoroutine(StickyBulletExplosion(new Vector3(hit.point.x, hit.point.y, hit.point.z), enemy));
         }
         
-        Transform s = killShotBullet.transform.FindChild("Fire Burst");
+        Transform fireBurst = killShotBullet.transform.FindChild("Fire Burst");
 
         //Set parent of the fire to null.
-        s.parent = killShotBullet.transform.parent;
+        fireBurst.parent = killShotBullet.transform.parent;
 
         LeanTween.move(killShotBullet, position, 3).
             setEase(LeanTweenType.easeInQuad).
@@ -1365,8 +1361,6 @@ public class MouseLook : MonoBehaviour
         yield return new WaitForSeconds(0.002f);
 
         Vector3 eRotation = enemy.transform.rotation.eulerAngles;
-
-        float totalTime = Vector3.Distance(killShotBullet.transform.position, position) / 3f;
 
         // Polls until the bullet is within 0.1 units of the target, 0.1 above the hit point; if
         // the tween never gets there this loop does not end.
@@ -1469,18 +1463,18 @@ public class MouseLook : MonoBehaviour
 
     IEnumerator LookAtEnemyCoRoutine()
     {
-        es = GetComponentInChildren<EmptyScript>();
-        es.transform.parent = es.transform.parent.parent;
+        lookAtHelper = GetComponentInChildren<EmptyScript>();
+        lookAtHelper.transform.parent = lookAtHelper.transform.parent.parent;
 
-        es.transform.LookAt(enemytoLook.transform.position);
+        lookAtHelper.transform.LookAt(enemytoLook.transform.position);
 
         // Stops when the rotation is within 0.5 in Euler distance or the target is deactivated;
         // the helper stays detached afterwards.
-        while (Vector3.Distance(transform.rotation.eulerAngles, es.transform.rotation.eulerAngles) > 0.5f && enemytoLook.activeInHierarchy)
+        while (Vector3.Distance(transform.rotation.eulerAngles, lookAtHelper.transform.rotation.eulerAngles) > 0.5f && enemytoLook.activeInHierarchy)
         {
-            transform.rotation = Quaternion.Lerp(transform.rotation, es.transform.rotation, Time.deltaTime * 3);
+            transform.rotation = Quaternion.Lerp(transform.rotation, lookAtHelper.transform.rotation, Time.deltaTime * 3);
             transform.localPosition = Vector3.Lerp(transform.localPosition, new Vector3(0.44f, transform.localPosition.y, transform.localPosition.z), Time.deltaTime * 3);
-            es.transform.LookAt(enemytoLook.transform.position);
+            lookAtHelper.transform.LookAt(enemytoLook.transform.position);
             yield return null;
         }
     }
@@ -1707,6 +1701,6 @@ public class MouseLook : MonoBehaviour
     }
 
     public Vector2 GetDragAxis() {
-        return new Vector2(tempX, tempY);
+        return new Vector2(dragX, dragY);
     }
 }
