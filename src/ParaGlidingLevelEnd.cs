@@ -20,7 +20,7 @@ public class ParaGlidingLevelEnd : MonoBehaviour {
 	void OnTriggerEnter(Collider collision) {
 		if (collision.gameObject.tag.Equals ("enemy")) {
 			Invoke ("doneColllision",0.5f);
-			GameObject explosion = (GameObject)Instantiate (this.Explosion,new Vector3(collision.transform.position.x,collision.transform.position.y+0.5f,collision.transform.position.z),Quaternion.identity);
+			Instantiate (this.Explosion,new Vector3(collision.transform.position.x,collision.transform.position.y+0.5f,collision.transform.position.z),Quaternion.identity);
 
 		}
 	}

@@ -123,7 +123,7 @@ public class PlayerScript : MonoBehaviour {
 		return source;
 	}
 	
-	public string GetIst(string source, int head_length){
+	public string GetFirst(string source, int head_length){
 		return source;
 	}
 

@@ -91,7 +91,7 @@ public class PreferenceManager
 	// A gun's clip size, stability and rate of fire (gun list index) are the gun list's.
 	public static int getAirGunCapacity(int gun)
 	{
-		return (int)SingeltonBase<LoadGunData>.Instance.GunDataList[gun].GunClipSize;
+		return SingeltonBase<LoadGunData>.Instance.GunDataList[gun].GunClipSize;
 	}
 
 	public static float getAirGunStability(int gun)

@@ -257,30 +257,30 @@ public class PrisonerBehaviour : MonoBehaviour
   
   IEnumerator StartLookAtTargetForShootMode ()
 		{
-	Quaternion bRot;
+	Quaternion targetRotation;
 		yield return new WaitForSeconds (1f);
 				// Turns in steps every half second rather than every frame, so a turn closes
 				// slowly while the level has not started.
 				while (canShoot && ShootMode) {
 			if (ShootingTarget) {
-				bRot = Quaternion.LookRotation (ShootingTarget.transform.position - this.transform.position);
-					while (Constants.AngleDiff (this.transform.rotation.eulerAngles.y, bRot.eulerAngles.y) > 1) {						
-						bRot = Quaternion.LookRotation (ShootingTarget.transform.position - this.transform.position);
-						this.transform.rotation = Quaternion.Lerp (this.transform.rotation, bRot, Time.deltaTime * 10);
+				targetRotation = Quaternion.LookRotation (ShootingTarget.transform.position - this.transform.position);
+					while (Constants.AngleDiff (this.transform.rotation.eulerAngles.y, targetRotation.eulerAngles.y) > 1) {						
+						targetRotation = Quaternion.LookRotation (ShootingTarget.transform.position - this.transform.position);
+						this.transform.rotation = Quaternion.Lerp (this.transform.rotation, targetRotation, Time.deltaTime * 10);
 						yield return new WaitForSeconds (0.5f);
 					}
 			} else {
-				Quaternion aRot = Quaternion.LookRotation(playerScript.transform.position - this.transform.position);
-				while (Constants.AngleDiff (this.transform.rotation.eulerAngles.y, aRot.eulerAngles.y) > 1) {						
-					aRot = Quaternion.LookRotation(playerScript.transform.position - this.transform.position);
+				Quaternion playerRotation = Quaternion.LookRotation(playerScript.transform.position - this.transform.position);
+				while (Constants.AngleDiff (this.transform.rotation.eulerAngles.y, playerRotation.eulerAngles.y) > 1) {						
+					playerRotation = Quaternion.LookRotation(playerScript.transform.position - this.transform.position);
 					
 					if (isOnlyYrotation) {
-						this.transform.eulerAngles = Vector3.Lerp (this.transform.eulerAngles, new Vector3 (this.transform.eulerAngles.x, aRot.eulerAngles.y, this.transform.eulerAngles.z), Time.deltaTime * 10);
+						this.transform.eulerAngles = Vector3.Lerp (this.transform.eulerAngles, new Vector3 (this.transform.eulerAngles.x, playerRotation.eulerAngles.y, this.transform.eulerAngles.z), Time.deltaTime * 10);
 						// Clears local X and Z tilt so only yaw stays.
 						this.transform.localEulerAngles = new Vector3 (0, this.transform.localEulerAngles.y, 0);
 					}
 					else {
-						this.transform.rotation = Quaternion.Lerp (this.transform.rotation, aRot, Time.deltaTime * 10);
+						this.transform.rotation = Quaternion.Lerp (this.transform.rotation, playerRotation, Time.deltaTime * 10);
 					}
 					yield return new WaitForSeconds (0.5f);
 				}
@@ -452,7 +452,7 @@ public class PrisonerBehaviour : MonoBehaviour
 				// One shot attempt per second. A shot fires when Random.Range(1,100) is below 75,
 				// that is 74 of the 99 possible values, about 75%.
 				while (isShooting && !Constants.isGameOver) {
-						EnemyScript _dm;
+						EnemyScript targetEnemy;
 						// Stops firing once the carried item has been unparented, meaning it was
 						// handed over or dropped.
 						if (CarryItem && CarryItem.transform.parent == null) {
@@ -465,9 +465,9 @@ public class PrisonerBehaviour : MonoBehaviour
 								}
 								
 								if (ShootingTarget) {
-										_dm = ShootingTarget.GetComponent<EnemyScript> ();
+										targetEnemy = ShootingTarget.GetComponent<EnemyScript> ();
 										if (this.GetComponent<EnemyScript> ().currentHealth > 0) {
-												_dm.setDamage ((int)shootDamage, ShootingTarget.transform.position);
+												targetEnemy.setDamage ((int)shootDamage, ShootingTarget.transform.position);
 										}
 										if ((GetComponentInChildren<MultiShooter> ())) {
 												GetComponentInChildren<MultiShooter> ().ShootEffect ();
@@ -475,7 +475,7 @@ public class PrisonerBehaviour : MonoBehaviour
 
 										// Firing ends when the target or the player reaches zero
 										// hp.
-										if (_dm.currentHealth <= 0) {
+										if (targetEnemy.currentHealth <= 0) {
 												isShooting = false;
 												canShoot = false;
 										}
@@ -637,7 +637,7 @@ public class PrisonerBehaviour : MonoBehaviour
 						animator.SetInteger ("State", 16); //snatch purse
 						Panic ();
 						NavMeshAgent _agent = enemyTarget.GetComponent<NavMeshAgent> ();
-						float tSp = _agent.speed;
+						float victimSpeed = _agent.speed;
 						_agent.speed = 0;
 						enemyTarget.GetComponentInChildren<Animator> ().SetInteger ("State", 19);//scaredAnim
 						PrisonerBehaviour _pb = enemyTarget.GetComponent<PrisonerBehaviour> ();
@@ -651,7 +651,7 @@ public class PrisonerBehaviour : MonoBehaviour
 								_point [i] = this.GetComponent<Point> ();
 								i++;
 						}
-						_agent.speed = tSp;
+						_agent.speed = victimSpeed;
 						// The victim is given this thief as thiefTarget, so its Update starts
 						// chasing the thief.
 						_pb.thiefTarget = gameObject;
@@ -897,25 +897,25 @@ public class PrisonerBehaviour : MonoBehaviour
   
   IEnumerator LookAtTarget ()
 		{
-	Quaternion bRot;
+	Quaternion targetRotation;
 				while (canShoot && ShootMode) {
 			if (ShootingTarget) {
-				bRot = Quaternion.LookRotation (ShootingTarget.transform.position - this.transform.position);
-					while (Constants.AngleDiff (this.transform.rotation.eulerAngles.y, bRot.eulerAngles.y) > 1) {
-						bRot = Quaternion.LookRotation (ShootingTarget.transform.position - this.transform.position);
+				targetRotation = Quaternion.LookRotation (ShootingTarget.transform.position - this.transform.position);
+					while (Constants.AngleDiff (this.transform.rotation.eulerAngles.y, targetRotation.eulerAngles.y) > 1) {
+						targetRotation = Quaternion.LookRotation (ShootingTarget.transform.position - this.transform.position);
 						counter = 0;
-						this.transform.rotation = Quaternion.Lerp (this.transform.rotation, bRot, Time.deltaTime * 10);
+						this.transform.rotation = Quaternion.Lerp (this.transform.rotation, targetRotation, Time.deltaTime * 10);
 						yield return null;
 					}
 			} else {
-				Quaternion aRot = Quaternion.LookRotation(playerScript.transform.position - this.transform.position);
-				while (Constants.AngleDiff (this.transform.rotation.eulerAngles.y, aRot.eulerAngles.y) > 1) {					
-					aRot = Quaternion.LookRotation(playerScript.transform.position - this.transform.position);
+				Quaternion playerRotation = Quaternion.LookRotation(playerScript.transform.position - this.transform.position);
+				while (Constants.AngleDiff (this.transform.rotation.eulerAngles.y, playerRotation.eulerAngles.y) > 1) {					
+					playerRotation = Quaternion.LookRotation(playerScript.transform.position - this.transform.position);
 					counter = 0;
 					if (isOnlyYrotation) {
-						this.transform.eulerAngles = Vector3.Lerp (this.transform.eulerAngles, new Vector3 (this.transform.eulerAngles.x, aRot.eulerAngles.y, this.transform.eulerAngles.z), Time.deltaTime * 10);
+						this.transform.eulerAngles = Vector3.Lerp (this.transform.eulerAngles, new Vector3 (this.transform.eulerAngles.x, playerRotation.eulerAngles.y, this.transform.eulerAngles.z), Time.deltaTime * 10);
 					} else {
-						this.transform.rotation = Quaternion.Lerp (this.transform.rotation, aRot, Time.deltaTime * 10);
+						this.transform.rotation = Quaternion.Lerp (this.transform.rotation, playerRotation, Time.deltaTime * 10);
 					}
 					yield return null;
 				}
@@ -926,32 +926,32 @@ public class PrisonerBehaviour : MonoBehaviour
 		
   IEnumerator LookForward ()
 		{
-				Quaternion bRot;
+				Quaternion targetRotation;
 		if (enemyTarget) {		
-						bRot = Quaternion.LookRotation (enemyTarget.transform.position - this.transform.position);
+						targetRotation = Quaternion.LookRotation (enemyTarget.transform.position - this.transform.position);
 						// Turning stops once within 1 degree of yaw, or when shooting starts.
 						// counter is held at zero while turning so the walker does not leave
 						// before it faces the right way.
-						while (!isShooting && Constants.AngleDiff (this.transform.rotation.eulerAngles.y, bRot.eulerAngles.y) > 1) {						
-								bRot = Quaternion.LookRotation (enemyTarget.transform.position - this.transform.position);
+						while (!isShooting && Constants.AngleDiff (this.transform.rotation.eulerAngles.y, targetRotation.eulerAngles.y) > 1) {						
+								targetRotation = Quaternion.LookRotation (enemyTarget.transform.position - this.transform.position);
 								counter = 0;
-								this.transform.rotation = Quaternion.Lerp (this.transform.rotation, bRot, Time.deltaTime * 10);
+								this.transform.rotation = Quaternion.Lerp (this.transform.rotation, targetRotation, Time.deltaTime * 10);
 								yield return null;
 						}
 		} else {
 						// With no enemy target, the walker lines up with the forward direction of
 						// the current point, or of the panic point when panicking.
 						if (!panic)
-								bRot = Quaternion.LookRotation (this.NextPoint.transform.forward);
+								targetRotation = Quaternion.LookRotation (this.NextPoint.transform.forward);
 						else
-								bRot = Quaternion.LookRotation (this.PanicPoint.transform.forward);
-						while (!isShooting && Constants.AngleDiff (this.transform.rotation.eulerAngles.y, bRot.eulerAngles.y) > 1) {						
+								targetRotation = Quaternion.LookRotation (this.PanicPoint.transform.forward);
+						while (!isShooting && Constants.AngleDiff (this.transform.rotation.eulerAngles.y, targetRotation.eulerAngles.y) > 1) {						
 								if (!panic)
-										bRot = Quaternion.LookRotation (this.NextPoint.transform.forward);
+										targetRotation = Quaternion.LookRotation (this.NextPoint.transform.forward);
 								else
-										bRot = Quaternion.LookRotation (this.PanicPoint.transform.forward);
+										targetRotation = Quaternion.LookRotation (this.PanicPoint.transform.forward);
 								counter = 0;
-								this.transform.rotation = Quaternion.Lerp (this.transform.rotation, bRot, Time.deltaTime * 10);
+								this.transform.rotation = Quaternion.Lerp (this.transform.rotation, targetRotation, Time.deltaTime * 10);
 								yield return null;
 						}
 		}
@@ -961,15 +961,15 @@ public class PrisonerBehaviour : MonoBehaviour
   IEnumerator FaceAttacker ()
 		{
 				if (enemyTarget) {
-						Quaternion bRot;
+						Quaternion targetRotation;
 						yield return new WaitForSeconds (1);
 						// Rotates enemyTarget, not this object, so the victim turns to face its
 						// attacker at a slow rate of 2.
-						bRot = Quaternion.LookRotation (this.transform.position - enemyTarget.transform.position);
-						while (Constants.AngleDiff (enemyTarget.transform.rotation.eulerAngles.y, bRot.eulerAngles.y) > 1) {						
-								bRot = Quaternion.LookRotation (this.transform.position - enemyTarget.transform.position);
+						targetRotation = Quaternion.LookRotation (this.transform.position - enemyTarget.transform.position);
+						while (Constants.AngleDiff (enemyTarget.transform.rotation.eulerAngles.y, targetRotation.eulerAngles.y) > 1) {						
+								targetRotation = Quaternion.LookRotation (this.transform.position - enemyTarget.transform.position);
 								counter = 0;
-								enemyTarget.transform.rotation = Quaternion.Lerp (enemyTarget.transform.rotation, bRot, Time.deltaTime * 2);
+								enemyTarget.transform.rotation = Quaternion.Lerp (enemyTarget.transform.rotation, targetRotation, Time.deltaTime * 2);
 								yield return null;
 						}
 				}
@@ -983,7 +983,6 @@ public class PrisonerBehaviour : MonoBehaviour
   public void Panic ()
 		{
 				if (!isThief || (isThief && snatched)) {
-			GameObject _obj = this.gameObject;
 						if (canShoot && !ExecutedOnce && ShootPoint != null) {
 								ShootMode = true;
 								ExecutedOnce = true;
@@ -1000,9 +999,9 @@ public class PrisonerBehaviour : MonoBehaviour
 								DestSet = false;
 								index = TargetPoints.Length - 1;
 								TargetPoints [index] = PanicPoint;
-				UsePanicPath _val = this.GetComponent<UsePanicPath>();
-				if(_val){
-					_val.startPanicPathBehaviour();
+				UsePanicPath panicPath = this.GetComponent<UsePanicPath>();
+				if(panicPath){
+					panicPath.startPanicPathBehaviour();
 				}
 						}
 				}
@@ -1050,17 +1049,16 @@ public class PrisonerBehaviour : MonoBehaviour
 								// Radial/2.
 								vec = Vector2.ClampMagnitude (vec, Radial / 2);
 								
-								//TEMPORARY FIX FOR SCALING INDICATOR SIZE
-								Rect a;
+								Rect indicatorRect;
 								// Scales the icon by dpi/150 when the dpi is known. For example,
 								// at 300 dpi a 50 px icon is drawn at 100 px.
 								if (Screen.dpi != 0) {
-										a = new Rect (Screen.width / 2f - vec.x - IndicatorDimension.x * Screen.dpi / 150 / 2,
+										indicatorRect = new Rect (Screen.width / 2f - vec.x - IndicatorDimension.x * Screen.dpi / 150 / 2,
 					            Screen.height / 2f - vec.y - IndicatorDimension.y * Screen.dpi / 150 / 2,
 					            IndicatorDimension.x * Screen.dpi / 150,
 					            IndicatorDimension.y * Screen.dpi / 150);
 								} else {
-										a = new Rect (Screen.width / 2f - vec.x - IndicatorDimension.x / 2,
+										indicatorRect = new Rect (Screen.width / 2f - vec.x - IndicatorDimension.x / 2,
 					            Screen.height / 2f - vec.y - IndicatorDimension.y / 2,
 					            IndicatorDimension.x,
 					            IndicatorDimension.y);                   
@@ -1071,7 +1069,7 @@ public class PrisonerBehaviour : MonoBehaviour
 								// Draws nothing when the target is behind the camera, since
 								// WorldToScreenPoint mirrors points that lie behind it.
 								if (dotFactor >= 0) {
-										GUI.DrawTexture (a, Indicator);
+										GUI.DrawTexture (indicatorRect, Indicator);
 								}
 						}
 				}

@@ -9,9 +9,8 @@ public class Sniper3DAutoDieScript : MonoBehaviour
         while(!Constants.BeginPressed)
             yield return null;
 
-        EnemyScript script= GetComponent<EnemyScript>();
         // The countdown starts at the begin press, so time before it does not count.
-        script.DieAfter(DieAfterSeconds);
+        GetComponent<EnemyScript>().DieAfter(DieAfterSeconds);
 	}
 	void Update ()
     {

@@ -90,8 +90,7 @@ public class Sniper3DClimberZombie : MonoBehaviour
                     target.setDamage(1000, script.target.transform.position ,false);
                 }
 
-                EnemyScript me = GetComponent<EnemyScript>();
-                me.OnStaticTargetReachedLocal();
+                GetComponent<EnemyScript>().OnStaticTargetReachedLocal();
 
                 break;
             }
