@@ -79,7 +79,7 @@ public class FiringRangeDummy : MonoBehaviour
     public void OnHit(string tag)
     {
         // A dead dummy, and a head-only dummy hit anywhere but DummyHead, ignore the hit.
-        if (IsDead || (IsHeadOnly && !tag.Equals("DummyHead")))
+        if (IsDead || (IsHeadOnly && !tag.Equals(TagManager.DUMMY_TARGET_HEAD)))
         {
             return;
         }

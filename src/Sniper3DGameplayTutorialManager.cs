@@ -88,7 +88,7 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
     public bool TutorialIsSlowMoPressed;
     public bool TutorialZoomPressed;
     private float slowMoWaitTimer = 0;
-    private float i;
+    private float followTime;
     public GameObject SlowMoBlockers;
     public GameObject SlowMOTutorialEnemy;
     [HideInInspector]
@@ -485,17 +485,17 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
 
             Vector3 dir = new Vector3(target.transform.position.x, target.transform.position.y+0.2f, target.transform.position.z) - mainplayerObject.transform.position;
 
-            Quaternion rot = Quaternion.LookRotation(new Vector3(dir.x, dir.y, dir.z));
+            Quaternion rot = Quaternion.LookRotation(dir);
 
             // Time.time grows for the whole session, so after the first half second the lerp
             // factor is above 1 and the rotation snaps straight to the target every frame.
             mainplayerObject.transform.rotation = Quaternion.Lerp(mainplayerObject.transform.rotation, rot, Time.time * 2);
 
-            i += Time.deltaTime;
-            // i is a class field that keeps growing between calls, and isFirstTime only lets the
+            followTime += Time.deltaTime;
+            // followTime is a class field that keeps growing between calls, and isFirstTime only lets the
             // freeze happen once per manager. The freeze after three seconds is skipped for the
             // squad case and once zoom has been pressed.
-            if (!is_squad_case && i >= 3 && isFirstTime && !TutorialZoomPressed && LMC.g_enemyUnitsRemaining >= 1)
+            if (!is_squad_case && followTime >= 3 && isFirstTime && !TutorialZoomPressed && LMC.g_enemyUnitsRemaining >= 1)
             {
                 // A time scale of 0 stops deltaTime-driven gameplay. SlowMoBlockers are shown at
                 // the same moment so the player has a visible prompt while the game is frozen.
@@ -510,12 +510,11 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
 
     IEnumerator FollowTutorialEnemy()
     {
-        // These locals hide the fields i and isFirstTime, so this freeze can happen again on every
+        // These locals hide the fields followTime and isFirstTime, so this freeze can happen again on every
         // run of this coroutine, unlike the one in followEnemy.
-        float i = 0;
+        float followTime = 0;
         CameraFollowingEnemy = true;
         bool isFirstTime = true;
-        MouseLook camera = FindObjectOfType<MouseLook>();
         SingeltonBase<GameManager>.Instance.MovementTutorialOverride = true;
         Hit_Head enemey_head = SlowMOTutorialEnemy.GetComponentInChildren<Hit_Head>();
         GameObject target = null;
@@ -523,26 +522,23 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
         {
             target = enemey_head.gameObject;
         }
-        int enemiesRemaining = 2;
-        int maxEnemies = 5;
         EnemyScript health = SlowMOTutorialEnemy.GetComponent<EnemyScript>();
-        int enemy_type_count = 5;
         // target is not checked for null here. If SlowMOTutorialEnemy has no Hit_Head child, the
         // loop body throws. The loop also stops when a kill shot starts.
         while (health.currentHealth > 0 && !Constants.KillShotActive)
         {
             GameObject mainplayerObject = SingeltonBase<GameManager>.Instance.fpsController.FPSmain;
 
-            Vector3 dir = new Vector3(target.transform.position.x, target.transform.position.y, target.transform.position.z) - mainplayerObject.transform.position;
+            Vector3 dir = target.transform.position - mainplayerObject.transform.position;
 
             Quaternion rot = Quaternion.LookRotation(dir);
 
             mainplayerObject.transform.rotation = Quaternion.Lerp(mainplayerObject.transform.rotation, rot, Time.time * 2);
             
-            i += Time.deltaTime;
+            followTime += Time.deltaTime;
             // Freezes time once, two seconds after the camera starts following, unless slow-mo was
             // already pressed or no enemies are left.
-            if (i >= 2 && isFirstTime && !TutorialIsSlowMoPressed && LMC.g_enemyUnitsRemaining >= 1)
+            if (followTime >= 2 && isFirstTime && !TutorialIsSlowMoPressed && LMC.g_enemyUnitsRemaining >= 1)
             {
 
                 Time.timeScale = 0;
@@ -557,7 +553,7 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
 
     private void stopMovement()
     {
-        if (i >= 2 && isFirstTime && !TutorialIsSlowMoPressed)
+        if (followTime >= 2 && isFirstTime && !TutorialIsSlowMoPressed)
         {
             Time.timeScale = 0;
             isFirstTime = false;

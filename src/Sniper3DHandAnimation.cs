@@ -28,7 +28,7 @@ public class Sniper3DHandAnimation : MonoBehaviour
     public float AnimationTime = 5f;
 
     /// <summary>
-    /// Shifts a point by half of an 800x240... by 400 and 240 so a screen point lands in a centred
+    /// Shifts a point left by 400 and down by 240 so a screen point lands in a centred
     /// 2D Toolkit frame, keeping this object's z.
     /// </summary>
     Vector3 ConvertTotk2dReference(Vector3 target)

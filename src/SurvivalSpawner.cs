@@ -68,14 +68,14 @@ public class SurvivalSpawner : MonoBehaviour {
 				
 				// The spawn point cycles through the first four entries, so SpawnPoints needs at
 				// least four; each enemy lands within 15 units of it on x and z.
-				GameObject temp = Instantiate(EnemyPrefabs[enemyType], new Vector3(SpawnPoints[counter % 4].position.x + (UnityEngine.Random.Range(0f, 30f) - 15f), SpawnPoints[counter % 4].position.y, SpawnPoints[counter % 4].position.z + (UnityEngine.Random.Range(0f, 30f) - 15f)), Quaternion.identity) as GameObject;
-				EnemySoldierScript tempScript = temp.GetComponent<EnemySoldierScript>();
-				tempScript.target = Targets [target].gameObject;
+				GameObject enemy = Instantiate(EnemyPrefabs[enemyType], new Vector3(SpawnPoints[counter % 4].position.x + (UnityEngine.Random.Range(0f, 30f) - 15f), SpawnPoints[counter % 4].position.y, SpawnPoints[counter % 4].position.z + (UnityEngine.Random.Range(0f, 30f) - 15f)), Quaternion.identity) as GameObject;
+				EnemySoldierScript soldier = enemy.GetComponent<EnemySoldierScript>();
+				soldier.target = Targets [target].gameObject;
 				// Health and speed are read at spawn time, so enemies already alive keep their old
 				// values when the interval raises them.
-				tempScript.MAX_HEALTH = CurrentHealth;
-				tempScript.GetComponent<UnityEngine.NavMeshAgent>().speed = CurrentSpeed;
-				StartCoroutine(tempScript.StartBehaviour());
+				soldier.MAX_HEALTH = CurrentHealth;
+				soldier.GetComponent<UnityEngine.NavMeshAgent>().speed = CurrentSpeed;
+				StartCoroutine(soldier.StartBehaviour());
 			}
 			
 			/////////// Dont Change this line

@@ -6,7 +6,7 @@ using UnityEngine;
 public class WeaponSway : MonoBehaviour {
 	public Vector3 defaultRotations;
 
-	private Quaternion rotationSpeed;
+	private Quaternion targetRotation;
 	private Vector2 rotationAxis;
 	public float speed = 3.0f;
 	// Use this for initialization
@@ -17,10 +17,10 @@ public class WeaponSway : MonoBehaviour {
 	void Update () {
 		
 		rotationAxis = GameManager.Instance.GetDragAxis();
-		rotationSpeed = Quaternion.Euler (rotationAxis.x + defaultRotations.x, rotationAxis.y + defaultRotations.y, defaultRotations.z);
+		targetRotation = Quaternion.Euler (rotationAxis.x + defaultRotations.x, rotationAxis.y + defaultRotations.y, defaultRotations.z);
 		// Slerp by speed times frame time eases in smoothly; at 3 and 60 fps it covers about 5% of
 		// the gap each frame.
-		transform.localRotation = Quaternion.Slerp (transform.localRotation, rotationSpeed, speed * Time.deltaTime);
+		transform.localRotation = Quaternion.Slerp (transform.localRotation, targetRotation, speed * Time.deltaTime);
 	
 	}
 }

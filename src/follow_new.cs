@@ -43,7 +43,6 @@ public class follow_new : MonoBehaviour {
 		Vector3 pos;
 		
 		pos = target.position;
-		pos = target.position;
 		// With distance 10 and heading 90, the point lies 10 units along -x from the target.
 		pos -= currentRotation * Vector3.forward * distance;
 		Vector3 setpos = pos;
