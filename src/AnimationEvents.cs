@@ -30,21 +30,21 @@ public class AnimationEvents : MonoBehaviour {
 
 		if(!is_Not_AnimateTarget)
 		{
-			// 21 is Infantry.HITREACTION, played on the prisoner's enemy target; TargetAnimator
+			// Played on the prisoner's enemy target; TargetAnimator
 			// stays null if there was no target at Start.
-			TargetAnimator.SetInteger("State" , 21);
+			TargetAnimator.SetInteger("State" , (int) ANIMATIONSTATES.Infantry.HITREACTION);
 
 		}
 	}
 
 	void HitFromFront()
 	{
-		TargetAnimator.SetInteger("State" , 21);
+		TargetAnimator.SetInteger("State" , (int) ANIMATIONSTATES.Infantry.HITREACTION);
 	}
 	
 	void UpperCut()
 	{
-		TargetAnimator.SetInteger("State" , 21);
+		TargetAnimator.SetInteger("State" , (int) ANIMATIONSTATES.Infantry.HITREACTION);
 	}
 
 

@@ -10,7 +10,7 @@ public class AsLevelManager {
 	/// <summary>
 	/// Only the first four entries of the seven-entry data arrays are ever read.
 	/// </summary>
-	const int TOTAL_ENEMIES = 4;
+	const int TOTAL_ENEMIES_TYPE = 4;
 	public const int BOSS_SHOW_LEVEL = 5;
 	const float BOSS_BASE_HEALTH = 1500;
 	const float BOSS_HEALTH_STEP = 450;
@@ -29,7 +29,7 @@ public class AsLevelManager {
 	int[] unitStartingCountArray = new int[] { 3, 1 ,1, 1, 1, 1, 1};
 	int[] unitIncrementCountArray = new int[] { 3, 4 ,6, 7, 8, 8, 10};
 	float[] currentHealthArray;
-	int[] individualEnemyCount = new int[TOTAL_ENEMIES];
+	int[] individualEnemyCount = new int[TOTAL_ENEMIES_TYPE];
 
 	/// <summary>
 	/// The order matters: calculateStrategy sets totalEnemies, which sizes the spawn array, and
@@ -62,7 +62,7 @@ public class AsLevelManager {
 	public void shuffleEnemyList() {
 		enemySpawnId = new int[totalEnemies];
 		int counter = 0;
-		for(int i=0;i<TOTAL_ENEMIES;i++) {
+		for(int i=0;i<TOTAL_ENEMIES_TYPE;i++) {
 			for(int j=0;j<individualEnemyCount[i];j++) {
 				enemySpawnId[counter] = i;
 				counter++;
@@ -81,7 +81,7 @@ public class AsLevelManager {
 		return enemySpawnId[spawnIdCounter++];
 	}
 
-	public bool isLastShark() {
+	public bool isLastEnemy() {
 		return spawnIdCounter == enemySpawnId.Length;
 	}
 
@@ -109,11 +109,11 @@ public class AsLevelManager {
 	}
 
 	void calculateStrategy() {
-		for(int i=0;i<TOTAL_ENEMIES;i++) {
+		for(int i=0;i<TOTAL_ENEMIES_TYPE;i++) {
 			if(isEnemyUnlocked(i)) {
 				// This is integer division, so at level 10, type 0 gets 3 + 10/3 = 6 and type 1
 				// gets 1 + 10/4 = 3; locked types stay at 0.
-				individualEnemyCount[i] = unitStartingCountArray[i] + ((int)currentLevel/unitIncrementCountArray[i]);
+				individualEnemyCount[i] = unitStartingCountArray[i] + (currentLevel/unitIncrementCountArray[i]);
 				totalEnemies += individualEnemyCount[i];
 			}
 		}
@@ -124,7 +124,7 @@ public class AsLevelManager {
 	}
 
 	void calculateHealth() {
-		currentHealthArray = new float[TOTAL_ENEMIES];
+		currentHealthArray = new float[TOTAL_ENEMIES_TYPE];
 		for(int i=0;i<currentHealthArray.Length;i++) {
 			// This is float division, so at level 10, type 0 gets 2 * (24 + 9/24 + 0) = 48.75.
 			currentHealthArray[i] = 2 * (baseHealthArray[i] + ((currentLevel - unitUnlockLevelArray[i])/baseHealthArray[i]) + healthOffsetArray[i]);

@@ -3,13 +3,13 @@ using System.Collections;
 
 public class BlinkingLight : MonoBehaviour
 {
-    Light _bullet_light;
+    Light _light;
     public AudioClip LightSound;
     public float blinkTime = 0.1f;
 
     void Start()
     {
-        _bullet_light = this.gameObject.GetComponent<Light>();
+        _light = this.gameObject.GetComponent<Light>();
         StartCoroutine(LightOnOff());
     }
 
@@ -27,13 +27,13 @@ public class BlinkingLight : MonoBehaviour
         while (true)
         {
             yield return new WaitForSeconds(blinkTime);
-            if (_bullet_light.enabled)
+            if (_light.enabled)
             {
-                _bullet_light.enabled = false;
+                _light.enabled = false;
             }
             else
             {
-                _bullet_light.enabled = true;
+                _light.enabled = true;
                 if (LightSound)
                 {
                     AudioSource.PlayClipAtPoint(LightSound, Vector3.zero);

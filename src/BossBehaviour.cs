@@ -342,12 +342,12 @@ public class BossBehaviour : MonoBehaviour {
 
 	IEnumerator LookForward(){
 
-		float val = 1;
+		float angleTolerance = 1;
 		targetRotation = Quaternion.LookRotation(currentTarget.transform.forward);
 		animator.SetInteger ("State", 2);
 		// Keeps counter at 0 while turning so the stay time is measured from when the boss faces
 		// the point's forward direction.
-		while (Constants.AngleDiff(transform.rotation.eulerAngles.y,targetRotation.eulerAngles.y)  > val)
+		while (Constants.AngleDiff(transform.rotation.eulerAngles.y,targetRotation.eulerAngles.y)  > angleTolerance)
 		{
 			counter = 0;
 			transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, Time.deltaTime * 2);

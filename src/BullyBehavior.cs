@@ -47,7 +47,7 @@ public class BullyBehavior : MonoBehaviour {
 	void delayedDeath()
 	{
 		prisonerScript.enemyTarget.GetComponent<PrisonerBehaviour>().enabled = false;
-		TargetAnimator.SetInteger("State", 41);
+		TargetAnimator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEATH);
 		
 	}
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// An enemy's gun, held in EnemyScript.gun; nothing in the game calls it yet.
+/// An enemy's gun, held in EnemyScript.gun; nothing in the game calls it.
 /// </summary>
 public class Canon : MonoBehaviour
 {

@@ -9,7 +9,7 @@ public class CivilianBehavior : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		// Collects the AnimationType points under Path; nothing in this class reads them yet.
+		// Collects the AnimationType points under Path; nothing in this class reads them.
 		_BehaviorPath = Path.GetComponentsInChildren<AnimationType> ();
 		_EnemyScript = GetComponent<EnemyScript> ();
 	}

@@ -83,7 +83,7 @@ public class EffectsManager : MonoBehaviour {
 			if (Player != null) {
 				StartCoroutine("AnimateLit");
 				
-				if((bool)SoundManager.GetInstance()) {
+				if(SoundManager.GetInstance()) {
 					SoundManager.GetInstance().Play(SoundManager.Sound.THUNDER);
 				}
 			}

@@ -32,15 +32,15 @@ public class EnableBoss : MonoBehaviour {
 
     void OnEnable()
     {
-        HudScript.PlayerFire += EnableGO;
+        HudScript.PlayerFire += PanicBoss;
     }
 
     void OnDisable()
     {
-        HudScript.PlayerFire -= EnableGO;
+        HudScript.PlayerFire -= PanicBoss;
     } 
 
-    void EnableGO()
+    void PanicBoss()
     {
         // Sets panic directly, so a boss activated after a shot starts in panic, but without
         // Panic's reset of counter and DestSet.

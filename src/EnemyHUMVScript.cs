@@ -16,8 +16,8 @@ public class EnemyHUMVScript : EnemyScript {
 		particles.emit = false;
 	}
 
-	public void onHUMVSpawnPAB(EnemyDO pData, Transform et) {
-		onSpawn(pData, et);
+	public void onHUMVSpawnPAB(EnemyDO pData, Transform exitTransform) {
+		onSpawn(pData, exitTransform);
 		particles.emit = false;
 	}
 

@@ -11,7 +11,7 @@ public class EnemyIndicator : MonoBehaviour
 	public Vector2 IndicatorDimension;
 	public Vector3 Offset;
 	private bool is_Initialized;
-	private EnemyScript _dm;
+	private EnemyScript _enemy;
 	private MouseLook _Cam;
 	/// <summary>
 	/// The clamp box scales with screen width: 375 units at 800 pixels wide, 750 at 1600.
@@ -24,9 +24,9 @@ public class EnemyIndicator : MonoBehaviour
 		// OnGUI draws nothing until is_Initialized.
 		yield return new WaitForSeconds(1);
 		_Cam = FindObjectOfType(typeof(MouseLook)) as MouseLook;
-		_PointerTarget = _PointerTarget = transform.FindChild(PointerTargetTag);
+		_PointerTarget = transform.FindChild(PointerTargetTag);
 		is_Initialized = true;
-		_dm = 	GetComponent<EnemyScript>();
+		_enemy = 	GetComponent<EnemyScript>();
 	}
 	
 	void Update ()
@@ -38,7 +38,7 @@ public class EnemyIndicator : MonoBehaviour
 		if(Constants.BeginPressed)
 			if(is_Initialized)
 				if(Camera.main!=null)
-					if(_dm.currentHealth > 0)
+					if(_enemy.currentHealth > 0)
 						if(Indicator)
 							if(!Constants.isGameOver && !Methods.isPausedVar && !Constants.LevelFail && !Constants.MenuFromPause && LMC.g_enemyUnitsRemaining>0)
 							{
@@ -47,13 +47,13 @@ public class EnemyIndicator : MonoBehaviour
 								
 								// Y is flipped because screen points count up from the bottom
 								// while GUI counts down from the top.
-								Vector3 MyVector = new Vector3(Mathf.Clamp(EnemyScreenPos.x,Screen.width/2f - Radial/2 , Screen.width/2f + Radial/2),
+								Vector3 clampedScreenPos = new Vector3(Mathf.Clamp(EnemyScreenPos.x,Screen.width/2f - Radial/2 , Screen.width/2f + Radial/2),
 								                               Mathf.Clamp(Screen.height - EnemyScreenPos.y,Screen.height/2f - Radial/2 , Screen.height/2f + Radial/2),
 								                               EnemyScreenPos.z);	
 								
 								// Offset from screen centre, clamped to half of Radial so the
 								// marker stays on a circle around the centre.
-								Vector2 DrawVector = new Vector2((Screen.width/2f - MyVector.x) , (Screen.height/2f - MyVector.y));
+								Vector2 DrawVector = new Vector2((Screen.width/2f - clampedScreenPos.x) , (Screen.height/2f - clampedScreenPos.y));
 								
 								DrawVector = Vector2.ClampMagnitude(DrawVector, Radial/2 );
 								

@@ -16,7 +16,7 @@ namespace Tests {
 				List<int> order = new List<int>();
 				for (int id = level.generateEnemyId(); id != -1; id = level.generateEnemyId()) order.Add(id);
 				Assert.Equal(counts, Enumerable.Range(0, 4).Select(t => order.Count(id => id == t)).ToArray());
-				Assert.True(level.isLastShark());
+				Assert.True(level.isLastEnemy());
 
 				Assert.Equal(48.75f, level.getEnemyHealth(0));
 				Assert.True(level.IsBossLevel());
