@@ -13,7 +13,7 @@ public class EnvironmentLoadingManager : MonoBehaviour
     {
         if (_INSTANCE == null)
         {
-            _INSTANCE=FindObjectOfType<EnvironmentLoadingManager>() as EnvironmentLoadingManager; 
+            _INSTANCE=FindObjectOfType<EnvironmentLoadingManager>(); 
         }
         return _INSTANCE;
     }

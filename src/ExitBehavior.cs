@@ -309,7 +309,7 @@ public class ExitBehavior : MonoBehaviour
 				// The trigger's collider turns off half a second later, so the bomber cannot set
 				// it off again.
 				Invoke("doneColllision", 0.5f);
-				GameObject g = (GameObject)GameObject.Instantiate(Explosion,new Vector3(other.transform.position.x,other.transform.position.y+0.5f,other.transform.position.z),Quaternion.identity);
+				GameObject.Instantiate(Explosion,new Vector3(other.transform.position.x,other.transform.position.y+0.5f,other.transform.position.z),Quaternion.identity);
 				// 100 damage is applied to the bomber itself so it dies in the blast.
 				other.GetComponent<EnemyScript>().setDamage(100,this.gameObject.transform.position,false);
 				ExitBehavior.OnGameOver ();
@@ -321,7 +321,7 @@ public class ExitBehavior : MonoBehaviour
 			if(other.GetComponent<PrisonerBehaviour>().IsBoss)
 			{
 				
-				GameObject g = (GameObject)GameObject.Instantiate(Explosion,blastPos.position, Quaternion.identity);
+				GameObject.Instantiate(Explosion,blastPos.position, Quaternion.identity);
 
 				other.gameObject.SetActive(false);
 				Bomb.SetActive(false);

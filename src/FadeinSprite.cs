@@ -22,7 +22,7 @@ public class FadeInSprite : MonoBehaviour {
 		   return;
 		}
 		alpha +=Time.deltaTime;
-		Color col = (Color)sprite.color;
+		Color col = sprite.color;
 		col.a = alpha;
 		sprite.color = col;
 	}

@@ -4,7 +4,7 @@ using System.Collections;
 public class FlickerSprite : MonoBehaviour
 {
     public GameObject FlickerObject;
-    int temp;
+    int extraBlinks;
 	// Use this for initialization
 	void Start ()
     {
@@ -24,8 +24,8 @@ public class FlickerSprite : MonoBehaviour
             yield return new WaitForSeconds(0.05f);
             FlickerObject.SetActive(false);
             // Int range: 1 to 3 extra blinks, each 0.05 s on and 0.05 s off.
-            temp = UnityEngine.Random.Range(1, 4);
-            for(int i=0;i<temp;i++)
+            extraBlinks = UnityEngine.Random.Range(1, 4);
+            for(int i=0;i<extraBlinks;i++)
             {
                 FlickerObject.SetActive(true);
                 yield return new WaitForSeconds(0.05f);

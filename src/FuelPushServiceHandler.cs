@@ -28,21 +28,21 @@ public class FuelPushServiceHandler : MonoBehaviour {
 			timeToNotify = -2000;
 		}
 		
-		int sharkenergymillliseconds = (int)HealthManager.RemainingSeconds;
-		if(sharkenergymillliseconds<=0) {
-			sharkenergymillliseconds = -2;
+		int healthSeconds = (int)HealthManager.RemainingSeconds;
+		if(healthSeconds<=0) {
+			healthSeconds = -2;
 		}
-		int sharkdailymillliseconds = (int)Constants.DailyTimer;
-		if(sharkdailymillliseconds<=0) {
-			sharkdailymillliseconds = -2;
+		int dailyTimer = (int)Constants.DailyTimer;
+		if(dailyTimer<=0) {
+			dailyTimer = -2;
 		}
-		int sharkweeklymillliseconds = (int)Constants.WeeklyTimer;
-		if(sharkweeklymillliseconds<=0) {
-			sharkweeklymillliseconds = -2;
+		int weeklyTimer = (int)Constants.WeeklyTimer;
+		if(weeklyTimer<=0) {
+			weeklyTimer = -2;
 		}
-		int sharkmonthlymillliseconds = (int)Constants.MonthlyTimer;
-		if(sharkmonthlymillliseconds<=0) {
-			sharkmonthlymillliseconds = -2;
+		int monthlyTimer = (int)Constants.MonthlyTimer;
+		if(monthlyTimer<=0) {
+			monthlyTimer = -2;
 		}
 		
 		  using(AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer")){

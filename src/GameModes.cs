@@ -30,7 +30,7 @@ public class GameModes : MonoBehaviour
 
     public void Initializer()
     {
-        GameObject gameObject;
+        GameObject episodePanel;
 
         _LevelScreenManager = FindObjectOfType<Sniper3DLevelManager>();
         numOfEpisodes = _LevelScreenManager._EpisodeInfo._EpisodeData.Length;
@@ -38,28 +38,28 @@ public class GameModes : MonoBehaviour
         {
             // Each episode adds panelSizeForContent to the content width.
             ContentPanel.GetComponent<RectTransform>().sizeDelta = new Vector2(ContentPanel.GetComponent<RectTransform>().rect.width + panelSizeForContent, ContentPanel.GetComponent<RectTransform>().rect.height);
-            gameObject = (GameObject)Instantiate(EpisodePanelPrefab, Vector3.one, Quaternion.identity);
-            gameObject.transform.parent = ContentPanel.transform;
-            gameObject.GetComponent<RectTransform>().localScale = Vector3.one;
+            episodePanel = (GameObject)Instantiate(EpisodePanelPrefab, Vector3.one, Quaternion.identity);
+            episodePanel.transform.parent = ContentPanel.transform;
+            episodePanel.GetComponent<RectTransform>().localScale = Vector3.one;
             // A copy of i is taken so that each listener keeps its own episode number and not the
             // loop's final value.
-            int xyz = i;
-            gameObject.GetComponentInChildren<Button>().onClick.AddListener(() => OnEpisode(xyz));
+            int episode = i;
+            episodePanel.GetComponentInChildren<Button>().onClick.AddListener(() => OnEpisode(episode));
 
 
-            gameObject.GetComponent<EpisodePanelData>().initialize(i);
+            episodePanel.GetComponent<EpisodePanelData>().initialize(i);
             
 
         }
 
-        int temp = PreferenceManager.getLatestLevel();
+        int latestLevel = PreferenceManager.getLatestLevel();
         EpisodePanelData[] panelScript = GetComponentsInChildren<EpisodePanelData>();
 
         // This assumes the panels are returned in the same order as _EpisodeData, with panel index
         // i matching episode i+1.
         for (int i = 0; i < panelScript.Length; i++)
         {
-            if (_LevelScreenManager._EpisodeInfo._EpisodeData[i].LevelToUnlockEpisode <= temp)
+            if (_LevelScreenManager._EpisodeInfo._EpisodeData[i].LevelToUnlockEpisode <= latestLevel)
             {
                 panelScript[i].UnlockEpisode();
             }

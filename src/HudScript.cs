@@ -126,9 +126,9 @@ public class HudScript : MonoBehaviour
 		SloMo = true;
 	}
 	
-	public void ShowMissionDetailDialog(bool flag)
+	public void ShowMissionDetailDialog(bool show)
 	{
-		MissionDetailsDialog.gameObject.SetActive(flag);
+		MissionDetailsDialog.gameObject.SetActive(show);
 	}
 	
 	public int getCurrentLevel()
@@ -272,9 +272,9 @@ public class HudScript : MonoBehaviour
 		updateHealthBar();
 	}
 
-	public void ShowCivilianWarning(bool flag)
+	public void ShowCivilianWarning(bool show)
 	{
-		CivilianWarning.SetActive(flag);
+		CivilianWarning.SetActive(show);
 	}
 	
 	public void OnPausePressed()
@@ -335,18 +335,18 @@ public class HudScript : MonoBehaviour
 		float enemyBarCount = 0;
 		// Throws if no Sniper3DEnemyHandler exists in the scene.
 		int   totalEnemies  = FindObjectOfType<Sniper3DEnemyHandler>().totalEnemies;
-		int   a             = Constants.getLevelKP();
-		txtEnemyCount.text = a + "/" + totalEnemies;
+		int   levelKP       = Constants.getLevelKP();
+		txtEnemyCount.text = levelKP + "/" + totalEnemies;
 		
 		// Zero enemies divides to NaN or infinity; the fill then comes from that value.
-		enemyBarCount = (float) a / totalEnemies;
+		enemyBarCount = (float) levelKP / totalEnemies;
 		
 		// Totals above 1000 stand for endless play, so the bar stays empty and the count shows
 		// "Infinity".
 		if (totalEnemies > 1000)
 		{
 			enemyBarCount       = 0;
-			txtEnemyCount.text = a + "/Infinity";
+			txtEnemyCount.text = levelKP + "/Infinity";
 		}
 
 		enemiesKilledBar.fillAmount = enemyBarCount;
@@ -495,12 +495,12 @@ public class HudScript : MonoBehaviour
 		headShot.SetActive(true);
 		
 		// Duration scales with timeScale, so in slow motion the pop is shorter in game time.
-		LeanTween.scale(headShot, (Vector2) new Vector2(1.2f, 1.2f), 0.5f * Time.timeScale).setOnComplete(onHeadTextShowComplete);
+		LeanTween.scale(headShot, new Vector2(1.2f, 1.2f), 0.5f * Time.timeScale).setOnComplete(onHeadTextShowComplete);
 	}
 	
 	void onHeadTextShowComplete()
 	{
-		LeanTween.scale(headShot, (Vector2) new Vector2(1.0f, 1.0f), 0.4f);
+		LeanTween.scale(headShot, new Vector2(1.0f, 1.0f), 0.4f);
 		// Hidden straight away, so the shrink back to 1.0 runs on an inactive object and is not
 		// seen.
 		headShot.SetActive(false);
@@ -530,12 +530,12 @@ public class HudScript : MonoBehaviour
 
 	public void OnSound()
 	{
-		bool flag = PreferenceManager.getSoundStatus();
-		PreferenceManager.setSoundStatus(!flag);
-		flag = !flag;
+		bool soundOn = PreferenceManager.getSoundStatus();
+		PreferenceManager.setSoundStatus(!soundOn);
+		soundOn = !soundOn;
 		if (SoundText)
 		{
-			if (flag)
+			if (soundOn)
 				SoundText.text = "Sound/On";
 			else
 				SoundText.text = "Sound/Off";
@@ -544,10 +544,10 @@ public class HudScript : MonoBehaviour
 
 	void SetSoundText()
 	{
-		bool flag = PreferenceManager.getSoundStatus();
+		bool soundOn = PreferenceManager.getSoundStatus();
 		if (SoundText)
 		{
-			if (flag)
+			if (soundOn)
 				SoundText.text = "Sound/On";
 			else
 				SoundText.text = "Sound/Off";

@@ -258,11 +258,11 @@ public class LevelCompleteFailScript : MonoBehaviour
 	{
 		// Stops every AudioSource on objects tagged "enemy", so their sounds do not carry over
 		// onto the result screen.
-		GameObject[] arr=GameObject.FindGameObjectsWithTag("enemy");
+		GameObject[] enemies=GameObject.FindGameObjectsWithTag("enemy");
 
-		foreach (GameObject i in arr)
+		foreach (GameObject enemy in enemies)
 		{
-			AudioSource[] sounds=i.GetComponents<AudioSource>();
+			AudioSource[] sounds=enemy.GetComponents<AudioSource>();
 			foreach (AudioSource s in sounds)
 			{
 				Methods.stopSound(s);

@@ -316,13 +316,13 @@ public class LevelWinFail : MonoBehaviour
         int KillPoints;
         
         float missionTime = SingeltonBase<GameManager>.Instance.getMissionCompleteTime();
-        float bulletsLeft = SingeltonBase<GameManager>.Instance.getBulletsFired();
+        float bulletsFired = SingeltonBase<GameManager>.Instance.getBulletsFired();
         // Time bonus is 1000 / seconds, rounded and clamped to 10..100; 25 s gives 40, 5 s gives
         // 100, 200 s gives 10.
         timeBonusValue = Mathf.Clamp(Mathf.Round(1000 / missionTime), 10, 100);
         // Accuracy is enemies / shots fired * 10; 8 enemies and 10 shots give 8. Zero shots gives
         // infinity, and a result over 1000 is shown as 0 further down.
-        AccuracyValue = Mathf.Round(enemyhandler.totalEnemies / bulletsLeft * 10);
+        AccuracyValue = Mathf.Round(enemyhandler.totalEnemies / bulletsFired * 10);
 
         if (Application.loadedLevelName.Contains(TrainingLevel))
         {
@@ -372,7 +372,7 @@ public class LevelWinFail : MonoBehaviour
             Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial3(true);
         }
 
-        if (Constants.Selected_Level == 1 && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial() )
+        if (Constants.Selected_Level == Sniper3DGameplayTutorialManager.ZoomShootTutorialNum && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial() )
         {
             Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(true);
         }
